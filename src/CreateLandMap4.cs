@@ -1,0 +1,121 @@
+using UnityEngine;
+
+public class CreateLandMap4 : MonoBehaviour {
+	public Camera camera;
+	private float widthMap;
+	private float hightMap = 6.46f;
+	public GameObject ThangMay;
+	public AudioClip musicBg;
+
+	private int countLand;
+	private int typeNgangDuoi;
+
+	// Use this for initialization
+	void Start () {
+		this.GetComponent<AudioSource>().clip = musicBg;
+		if(GameSetting.isMusicOn()) {
+			this.GetComponent<AudioSource>().Play(); 
+		}
+
+		Resources.Load("LandElement/Map4/LandTrenMap1");
+		for(int i=0; i<10; i++) {
+			GameObject land = Instantiate(Resources.Load("LandElement/Map4/LandTrenMap1" , typeof(GameObject))) as GameObject;
+			land.transform.parent = this.transform;
+			land.transform.localPosition = new Vector3(widthMap, hightMap,0f);
+			widthMap += 2.01f;
+		}
+	}
+	
+	void Update () {
+		for(int i=0; i<this.transform.childCount; i++) {
+			if(camera != null) {
+				if(this.transform.GetChild(i).transform.localPosition.x <  camera.transform.position.x - 4f) {
+					Destroy( this.transform.GetChild(i).gameObject);
+				}
+			}
+			
+			if(this.transform.childCount < 10) {
+				createLandElement();
+			}
+		}
+	}
+
+
+	void createLandElement() {
+		GameObject land = null;
+		if(widthMap >= ControlCreate.rangeMap && CreateMapDuoiDat.modelGame == CreateMapDuoiDat.MODEL_GAME.END_GAME) {
+			return;
+		}
+
+		if(typeNgangDuoi <= 3 ) {
+			land = Instantiate(Resources.Load("LandElement/Map4/LandTrenMap1" , typeof(GameObject))) as GameObject;
+			typeNgangDuoi =  UnityEngine.Random.Range(0, 5);
+		} else if(typeNgangDuoi >= 4) {
+			int numRand;
+			if(ControlCreate.player.transform.localPosition.y >= 4f) {
+				numRand = UnityEngine.Random.Range(2, 4);
+			} else {
+				numRand = UnityEngine.Random.Range(1, 4);
+			}
+			
+			if(numRand == 1) {
+				createThangMay();
+			}
+			widthMap += 2.01f * numRand;
+			typeNgangDuoi = 0;
+		}
+		
+		if(land != null) {
+			land.transform.parent = this.transform;
+			land.transform.localPosition = new Vector3(widthMap, hightMap,0f);
+			widthMap += 2.01f;
+		}
+	}
+
+	public void createThangMay() {
+		if(ControlCreate.player != null) {
+			if(ControlCreate.player.transform.localPosition.y >= 4)
+				return;
+			
+		}
+		
+		GameObject land = Instantiate(Resources.Load("BgMap4/ThangMay4" , typeof(GameObject))) as GameObject;
+		land.transform.parent = ThangMay.transform;
+		land.transform.localPosition = new Vector3(widthMap, 0f, 0f);	
+	}
+	
+	void createVatCan() {
+		countLand ++;
+		
+		if(countLand == 4) {
+			countLand = 0;
+			int num = UnityEngine.Random.Range(0, 2);
+			
+			if(num == 0) {
+				GameObject vatcan = null;
+				num = UnityEngine.Random.Range(0, 5);
+				if(num == 0) {
+					vatcan = Instantiate(Resources.Load("VatCan/Barrier" , typeof(GameObject))) as GameObject;
+				}
+				
+				if(num == 1) {
+					vatcan = Instantiate(Resources.Load("VatCan/DenGT" , typeof(GameObject))) as GameObject;
+				}
+				
+				if(num == 2) {
+					vatcan = Instantiate(Resources.Load("VatCan/MayATM" , typeof(GameObject))) as GameObject;
+				}
+				
+				if(num == 3) {
+					vatcan = Instantiate(Resources.Load("VatCan/PoliceCar" , typeof(GameObject))) as GameObject;
+				}
+				if(num == 4) {
+					vatcan = Instantiate(Resources.Load("VatCan/ThungRac" , typeof(GameObject))) as GameObject;
+				}
+				
+				vatcan.transform.parent = this.transform;
+				vatcan.transform.localPosition = new Vector3(widthMap + 1f, hightMap + 3f, -0.2f);
+			}
+		}
+	}
+}

@@ -1,0 +1,299 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Spine.Unity;
+using Spine;
+
+public class RobotR11 : MonoBehaviour
+{
+    SkeletonAnimation skeletonAnimation;
+
+    public GameObject objectAttack1;
+
+    public GameObject objectAttack2;
+
+    public GameObject componentDie;
+
+    ControlRobot controlSke;
+
+    string strHit = "hit";
+    string strMove = "move";
+    string strWalk = "";
+    string strIdle = "stand";
+    string strJump = "";
+
+    public AudioClip s_FireBullet;
+
+    public AudioClip s_StepBullet;
+
+    string strAttack1 = "attack";
+    string strAttack2 = "attack";
+
+    string strDie = "";
+    string strBlock = "";
+    string strEmpty = "<none>";
+
+    bool checkMoveAttack1;
+    float timeMoveAttack1 = 1f;
+    public int indexThongMinh = 1;// 1 là Non Hiền Dễ Đánh, 2 là Non Hiền Thường Đánh, 3 Thì Thông Minh
+
+    // Call this method so animations are able to be set.
+    void Start()
+    {
+        skeletonAnimation = GetComponent<SkeletonAnimation>();
+        controlSke = GetComponent<ControlRobot>();
+        controlSke.setupSke = true;
+        if (indexThongMinh < 3)
+        {
+            moveBeforePlayer();
+        }
+    }
+
+    public void UpdateBones(SkeletonAnimation skeletonAnimation)
+    {
+    }
+
+    private void Update()
+    {
+        updateTrangThaiSke();
+    }
+
+    private void updateTrangThaiSke()
+    {
+        if (skeletonAnimation != null && controlSke != null)
+        {
+            if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.HIT
+            && !skeletonAnimation.state.ToString().Equals(strHit))
+            {
+                controlSke.robotIdle();
+            }
+
+            if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.BLOCK
+            && !skeletonAnimation.state.ToString().Equals(strBlock))
+            {
+                controlSke.robotIdle();
+            }
+
+            if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK1
+            && !checkMoveAttack1
+            && !skeletonAnimation.state.ToString().Equals(strAttack1))
+            {
+                controlSke.robotIdle();
+                if (objectAttack1 != null)
+                {
+                    objectAttack1.SetActive(false);
+                }
+            }
+
+            if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK2
+            && !skeletonAnimation.state.ToString().Equals(strAttack2))
+            {
+                controlSke.robotIdle();
+                if (objectAttack2 != null)
+                {
+                    objectAttack2.SetActive(false);
+                }
+            }
+        }
+    }
+
+    private void moveBeforePlayer()
+    {
+        Vector3 v3New = new Vector3(transform.position.x, ControlCreate.player.transform.position.y + 1f, controlSke.transform.position.z);
+        iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", v3New, "time", 1f, "easetype", iTween.EaseType.linear));
+        controlSke.robotMove();
+    }
+
+    public void skeHit()
+    {
+        if (!strHit.Equals(""))
+        {
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
+        }
+        StopAllCoroutines();
+        if (objectAttack1 != null && objectAttack1.activeSelf)
+        {
+            objectAttack1.SetActive(false);
+        }
+        if (objectAttack2 != null && objectAttack2.activeSelf)
+        {
+            objectAttack2.SetActive(false);
+        }
+    }
+
+    public void skeMove()
+    {
+        if (!strMove.Equals(""))
+        {
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strMove, true));
+        }
+    }
+
+    public void skeJump()
+    {
+        if (!strJump.Equals(""))
+        {
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strJump, false));
+        }
+    }
+
+    public void skeDie()
+    {
+        StopAllCoroutines();
+        if (!strDie.Equals(""))
+        {
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strDie, false));
+        }
+
+        if (componentDie != null)
+        {
+            GameObject objDie = Instantiate(componentDie) as GameObject;
+            objDie.transform.position = transform.position;
+            objDie.SetActive(true);
+            objDie.transform.parent = transform.parent;
+            gameObject.SetActive(false);
+        }
+    }
+
+    public void skeAttack1()
+    {
+        if (objectAttack1 != null)
+        {
+            var infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+            if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
+            {
+                StartCoroutine(actionAttack1(infoWeapon));
+            }
+            else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.TAY)
+            {
+                objectAttack1.SetActive(true);
+                if (!strAttack1.Equals(""))
+                {
+                    controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));
+                }
+            }
+            infoWeapon.indexDam = controlSke.damAttack1;
+        }
+    }
+
+    private float changeGocBan(float kc2Object, float kcDoCao2Object)
+    {
+        float goc = Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
+        return goc;
+
+    }
+
+    private IEnumerator actionAttack1(InfoWeapon infoWeapon)
+    {
+        checkMoveAttack1 = true;
+        if (indexThongMinh == 3)
+        {
+            float indexRd = Random.Range(0, 10) / 10f;
+            Vector3 v3New = new Vector3(controlSke.enemyTarget.transform.position.x + 6f, controlSke.enemyTarget.transform.position.y + 0.1f + (indexRd), controlSke.enemyTarget.transform.position.z);
+            iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", v3New, "time", timeMoveAttack1, "easetype", iTween.EaseType.linear));
+            controlSke.canCheckFlipSke = false; // không xét lật
+            skeletonAnimation.skeleton.flipX = true;
+            controlSke.robotMove();
+            yield return new WaitForSeconds(timeMoveAttack1);
+        }
+
+        if (!strAttack1.Equals(""))
+        {
+            skeletonAnimation.state.SetAnimation(0, strIdle, false);
+            skeletonAnimation.skeleton.SetToSetupPose(); // xóa track cũ
+            skeletonAnimation.Update();
+
+            controlSke.canCheckFlipSke = true; // cho xét lật
+            controlSke.robotFlip();
+
+            yield return new WaitForSeconds(0.2f);
+
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));
+
+            skeletonAnimation.skeleton.SetToSetupPose(); // xóa track cũ
+            skeletonAnimation.Update();
+        }
+
+        checkMoveAttack1 = false;
+        if (s_FireBullet != null)
+        {
+            GetComponent<AudioSource>().clip = s_FireBullet;
+            GetComponent<AudioSource>().loop = false;
+            GetComponent<AudioSource>().Play();
+        }
+        // set še bắn
+        yield return new WaitForSeconds(0.2f);
+        objectAttack1.SetActive(true);
+        infoWeapon.skeMain = gameObject;
+        if (controlSke.enemyTarget != null)
+        {
+            float goc1 = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x, objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
+            float d0 = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
+            float d1 = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
+            float setV0 = 0f;
+            float setV1 = 0f;
+            if (d0 == 0)
+            {
+                setV0 = 0;
+                setV1 = 1;
+            }
+            else if (d1 == 0)
+            {
+                setV0 = 1;
+                setV1 = 0;
+            }
+            else if (d0 > d1)
+            {
+                setV1 = d1 / d0;
+                setV0 = 1;
+            }
+            else
+            {
+                setV0 = d0 / d1;
+                setV1 = 1;
+            }
+            infoWeapon.AttackWeapon(goc1, -setV0, -setV1);
+        }
+    }
+
+    public void skeAttack2()
+    {
+        if (objectAttack2 != null)
+        {
+            objectAttack2.SetActive(true);
+            var infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+            if (infoWeapon != null)
+            {
+                infoWeapon.indexDam = controlSke.damAttack2;
+            }
+        }
+        if (!strAttack2.Equals(""))
+        {
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack2, false));
+        }
+    }
+
+    public void skeBlock()
+    {
+        if (!strBlock.Equals(""))
+        {
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strBlock, false));
+        }
+    }
+
+    public void skeIdle()
+    {
+        if (!strIdle.Equals(""))
+        {
+            controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strIdle, true));
+        }
+    }
+
+    public void skeFlip()
+    {
+        if (skeletonAnimation != null)
+        {
+            skeletonAnimation.skeleton.flipX = !controlSke.checkFlip;
+        }
+    }
+}

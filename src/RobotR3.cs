@@ -1,0 +1,151 @@
+using UnityEngine;
+
+public class RobotR3 : MonoBehaviour {
+
+  #region Variable
+
+  SkeletonAnimation skeletonAnimation;
+
+  public GameObject objectAttack1;
+  public GameObject objectAttack2;
+  public GameObject componentDie;
+
+  ControlRobot controlSke;
+
+  string strHit = "hit";
+  string strMove = "run";
+  string strWalk = "walk";
+  string strIdle = "stand";
+  string strJump = "jump";
+  string strAttack1 = "attack";
+  string strAttack2 = "attack";
+  string strDie = string.Empty;
+  string strBlock = string.Empty;
+  string strEmpty = "<none>";
+
+  #endregion
+
+  // Use this for initialization
+  void Start () {
+    skeletonAnimation = GetComponent<SkeletonAnimation>();
+    controlSke = GetComponent<ControlRobot>();
+    controlSke.setupSke = true;
+  }
+
+  // Update is called once per frame
+  void Update () {
+    updateTrangThaiSke();
+  }
+
+  void updateTrangThaiSke() {
+    if (skeletonAnimation != null && controlSke != null) {
+      if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.HIT) {
+        if (!skeletonAnimation.state.ToString().Equals(strHit)) {
+          controlSke.robotIdle();
+        }
+      }
+      if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.BLOCK) {
+        if (!skeletonAnimation.state.ToString().Equals(strBlock)) {
+          controlSke.robotIdle();
+        }
+      }
+      if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK1) {
+        if (!skeletonAnimation.state.ToString().Equals(strAttack1)) {
+          controlSke.robotIdle();
+          if (objectAttack1 != null) {
+              objectAttack1.SetActive(false);
+          }
+        }
+      }
+      if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK2) {
+        if (!skeletonAnimation.state.ToString().Equals(strAttack2)) {
+          controlSke.robotIdle();
+          if (objectAttack2 != null) {
+              objectAttack2.SetActive(false);
+          }
+        }
+      }
+    }
+  }
+
+  #region Action
+  // R3
+  public void skeHit() {
+    if (!strHit.Equals(string.Empty)) {
+      controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
+    }
+  }
+
+  public void skeMove() {
+    if (!strMove.Equals(string.Empty)) {
+      controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strMove, true));
+    }
+  }
+
+  public void skeJump() {
+    if (!strJump.Equals(string.Empty)) {
+      controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strJump, false));
+    }
+  }
+
+  public void skeDie() {
+    StopAllCoroutines();
+    if (objectAttack1 != null && objectAttack1.activeSelf) {
+        Destroy(objectAttack1);
+    }
+    if (objectAttack2 != null && objectAttack2.activeSelf) {
+        Destroy(objectAttack2);
+    }
+    if (!strDie.Equals(string.Empty)) {
+      controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strDie, false));
+    }
+    if (componentDie != null) {
+      GameObject tempObj = Instantiate(componentDie);
+      tempObj.transform.position = this.transform.position;
+      tempObj.SetActive(true);
+      tempObj.transform.parent = this.transform.parent;
+      gameObject.SetActive(false);
+    }
+  }
+
+  public void skeAttack1() {
+    if (objectAttack1 != null) {
+      InfoWeapon tempInfo = objectAttack1.GetComponent<InfoWeapon>();
+      if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
+          objectAttack1.SetActive(true);
+          tempInfo.skeMain = this.gameObject;
+          tempInfo.AttackWeapon();
+      } else if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
+        objectAttack1.SetActive(true);
+      }
+      tempInfo.indexDam = controlSke.damAttack1;
+    }
+    if (!strAttack1.Equals(string.Empty)) {
+      controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));
+    }
+  }
+
+  public void skeAttack2() {
+    if (objectAttack2 != null) {
+        objectAttack2.SetActive(true);
+        InfoWeapon tempInfo = objectAttack1.GetComponent<InfoWeapon>();
+        tempInfo.indexDam = controlSke.damAttack2;
+    }
+    if (!strAttack2.Equals(string.Empty)) {
+        controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack2, false));
+    }
+  }
+
+  public void skeBlock() {
+    if (!strBlock.Equals(string.Empty)) {
+      controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strBlock, false));
+    }
+  }
+
+  public void skeIdle() {
+    if (!strIdle.Equals(string.Empty)) {
+      controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strIdle, true));
+    }
+  }
+  #endregion
+}

@@ -1,0 +1,233 @@
+using UnityEngine;
+using System.Collections;
+using Spine.Unity;
+using Spine;
+
+public class RobotR5 : MonoBehaviour {
+	SkeletonAnimation skeletonAnimation;
+	
+	public GameObject objectAttack1;
+	public GameObject objectAttack2;
+	public GameObject componentDie;
+	
+	ControlRobot controlSke;
+	public AudioClip s_FireBullet;
+	public AudioClip s_StepBullet;
+	bool checkMoveAttack1;
+	
+	private string strHit = "hit";
+	private string strMove = "move";
+	private string strWalk = string.Empty;
+	private string strIdle = "stand";
+	private string strJump = string.Empty;
+	private string strAttack1 = "attack";
+	private string strAttack2 = "attack";
+	private string strDie = string.Empty;
+	private string strBlock = string.Empty;
+	private string strEmpty = "<none>";
+	private float timeMoveAttack1 = 1f;
+	public int indexThongMinh = 1;
+	// Use this for initialization
+	void Start () {
+		skeletonAnimation = GetComponent<SkeletonAnimation>();
+		controlSke = GetComponent<ControlRobot>();
+		controlSke.setupSke = true;
+	}
+
+	public void UpdateBones (SkeletonAnimation skeletonAnimation) {
+	}	
+	private void Update () {
+		updateTrangThaiSke();
+	}
+
+	void updateTrangThaiSke(){
+		if(skeletonAnimation != null && controlSke != null){
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.HIT && 
+			   !skeletonAnimation.state.ToString().Equals(strHit)){
+				controlSke.robotIdle();
+			}
+			
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.BLOCK && 
+			   !skeletonAnimation.state.ToString().Equals(strBlock)){
+				controlSke.robotIdle();
+			}	
+			
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK1 && 
+			   !checkMoveAttack1 && !skeletonAnimation.state.ToString().Equals(strAttack1)){
+				controlSke.robotIdle();
+				if(objectAttack1 != null){
+					objectAttack1.SetActive(false);
+				}
+			}
+			
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK2 && 
+			   !skeletonAnimation.state.ToString().Equals(strAttack2)){
+				controlSke.robotIdle();
+				if(objectAttack2 != null){
+					objectAttack2.SetActive(false);
+				}
+			}
+		}
+	}
+	
+	private void moveBeforePlayer(){
+		Vector3 v3New = new Vector3(transform.position.x,ControlCreate.player.transform.position.y + 1,controlSke.transform.position.z);
+		iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", v3New, "time",1f, "easetype", iTween.EaseType.linear));
+		controlSke.robotMove();
+	}
+
+
+	public void skeHit(){
+		if(!strHit.Equals(string.Empty)){
+			
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strHit, false));
+		}
+		StopAllCoroutines();
+		if(objectAttack1 != null && objectAttack1.activeSelf){
+			objectAttack1.SetActive(false);
+		}
+		
+		if(objectAttack2 != null && objectAttack2.activeSelf){
+			objectAttack2.SetActive(false);
+		}
+	}
+	
+	public void skeMove(){
+		if(!strMove.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strMove, true));
+		}
+	}
+	
+	
+	public void skeJump(){
+		
+		if(!strJump.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strJump, false));
+		}
+	}
+
+	public void skeDie(){
+		StopAllCoroutines();
+		if(!strDie.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strDie, false));
+		}	
+		
+		if(componentDie != null){
+			GameObject gameComponent = Instantiate(componentDie) as GameObject;
+			gameComponent.transform.position = transform.position;
+			gameComponent.SetActive(true);
+			gameComponent.transform.parent = transform.parent;
+			gameObject.SetActive(false);
+		}
+	}
+	
+	public void skeAttack1(){
+		if(objectAttack1 != null){
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
+				StartCoroutine(actionAttack1(infoWeapon));
+			} else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.CHEM){
+				objectAttack1.SetActive(true);
+				if(!strAttack1.Equals(string.Empty)){
+					controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack1, false));
+				}
+			}
+			infoWeapon.indexDam = controlSke.damAttack1;
+		}
+	}
+	
+	private float changeGocBan(float kc2Object, float kcDoCao2Object){ // tìm gốc đạn => trả về góc nâng đạn
+		float gocX = Mathf.Atan2(kcDoCao2Object,kc2Object) * Mathf.Rad2Deg;
+		return gocX;
+	}
+	
+	private IEnumerator actionAttack1(InfoWeapon infoWeapon){
+		checkMoveAttack1 = true;
+		if(indexThongMinh == 3){
+			float indexRd = Random.Range(0,10)/10.0f;
+			Vector3 v3New = new Vector3(controlSke.enemyTarget.transform.position.x  + 6, controlSke.enemyTarget.transform.position.y + 0.1f + indexRd ,controlSke.enemyTarget.transform.position.z);
+			iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", v3New, "time",timeMoveAttack1, "easetype", iTween.EaseType.linear));
+			controlSke.canCheckFlipSke = false;
+			skeletonAnimation.skeleton.flipX = true;
+			controlSke.robotMove();
+			yield return new WaitForSeconds(timeMoveAttack1);
+		}
+		if(!strAttack1.Equals(string.Empty)){
+			skeletonAnimation.state.SetAnimation(0,strIdle, false);
+			skeletonAnimation.skeleton.SetToSetupPose();
+			skeletonAnimation.Update();
+
+			controlSke.canCheckFlipSke = true;
+			controlSke.robotFlip();
+			yield return new WaitForSeconds(0.2f);
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack1, false));
+
+			skeletonAnimation.skeleton.SetToSetupPose();
+			skeletonAnimation.Update();
+		}
+		checkMoveAttack1 = false;
+		if(s_FireBullet != null){
+			GetComponent<AudioSource>().clip = s_FireBullet;
+			GetComponent<AudioSource>().loop = false;
+			GetComponent<AudioSource>().Play();
+		}
+		yield return new WaitForSeconds(0.2f);
+		objectAttack1.SetActive(true);
+		infoWeapon.skeMain = gameObject;
+		if(controlSke.enemyTarget != null){
+			float goc = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x,objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
+			float k2 = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
+			float c2 = objectAttack1.transform.position.y - (controlSke.enemyTarget.transform.position.y);
+			float scaleX = 0;
+			float scaleY = 0;
+			if(k2 == 0)
+			{
+				scaleX = 0;
+				scaleY = 1;
+			} else if(c2 == 0){
+				scaleX = 1;
+				scaleY = 0;
+			} else if(k2 > c2){
+				scaleY = c2/k2;
+				scaleX = 1;
+			} else {
+				scaleX = k2/c2;
+				scaleY = 1;
+			}
+			infoWeapon.AttackWeapon(goc,-scaleX,-scaleY);
+		}
+	}
+	
+	
+	public void skeAttack2(){
+		if(objectAttack2 != null){
+			objectAttack2.SetActive(true);
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
+		}
+		if(!strAttack2.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack2, false));
+		}
+	}
+	
+	
+	
+	
+	public void skeBlock(){
+		if(!strBlock.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strBlock, false));
+		}
+	}
+	
+	public void skeIdle(){
+		if(!strIdle.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strIdle, true));
+		}
+	}
+	
+	public void skeFlip(){
+		if(skeletonAnimation != null){
+			skeletonAnimation.skeleton.flipX = !controlSke.checkFlip;
+		}
+	}
+}

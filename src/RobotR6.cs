@@ -1,0 +1,179 @@
+using UnityEngine;
+using System.Collections;
+using Spine.Unity;
+using Spine;
+public class RobotR6 : MonoBehaviour {
+	SkeletonAnimation skeletonAnimation;
+	
+	public GameObject objectAttack1;
+	public GameObject objectAttack2;
+	public GameObject componentDie;
+	
+	ControlRobot controlSke;
+	public AudioClip s_FireBullet;
+	public AudioClip s_StepBullet;
+	
+	private string strHit = "hit";
+	private string strMove = string.Empty;
+	private string strWalk = string.Empty;
+	private string strIdle = "stand";
+	private string strJump = string.Empty;
+	private string strAttack1 = "attack";
+	private string strAttack2 = "attack";
+	private string strDie = string.Empty;
+	private string strBlock = string.Empty;
+	private string strEmpty = "<none>";
+	// Use this for initialization
+	void Start () {
+		skeletonAnimation = GetComponent<SkeletonAnimation>();
+		controlSke = GetComponent<ControlRobot>();
+		controlSke.setupSke = true;
+
+	}
+
+	// Update is called once per frame
+	void Update () {
+		updateTrangThaiSke();
+	}
+	
+	void updateTrangThaiSke(){
+		if(skeletonAnimation != null && controlSke != null){
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.HIT && 
+			   !skeletonAnimation.state.ToString().Equals(strHit)){
+				controlSke.robotIdle();
+			}
+			
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.BLOCK && 
+			   !skeletonAnimation.state.ToString().Equals(strBlock)){
+				controlSke.robotIdle();
+			}	
+			
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK1 && 
+			   !skeletonAnimation.state.ToString().Equals(strAttack1)){
+				controlSke.robotIdle();
+				if(objectAttack1 != null){
+					objectAttack1.SetActive(false);
+				}
+			}
+			
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK2 && 
+			   !skeletonAnimation.state.ToString().Equals(strAttack2)){
+				controlSke.robotIdle();
+				if(objectAttack2 != null){
+					objectAttack2.SetActive(false);
+				}
+			}
+		}
+	}
+	
+	
+	public void skeHit(){
+		StopAllCoroutines();
+		if(objectAttack1 != null && objectAttack1.activeSelf){
+			objectAttack1.SetActive(false);
+		}
+		
+		if(objectAttack2 != null && objectAttack2.activeSelf){
+			objectAttack2.SetActive(false);
+		}
+		if(!strHit.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strHit, false));
+		}
+	}
+	
+	public void skeMove(){
+		if(!strMove.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strMove, true));
+		}
+	}
+	
+	
+	public void skeJump(){
+		
+		if(!strJump.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strJump, false));
+		}
+	}
+	
+	
+	
+	public void skeDie(){
+		StopAllCoroutines();
+		SoundManager.Instance.enemyDie();
+		if(objectAttack2 != null && objectAttack2.activeSelf){
+			Destroy(objectAttack2);
+		}
+		if(!strDie.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strDie, false));
+		}	
+		
+		if(componentDie != null){
+			GameObject gameComponent = Instantiate(componentDie) as GameObject;
+			gameComponent.transform.position = transform.position;
+			gameComponent.SetActive(true);
+			gameComponent.transform.parent = transform.parent;
+			gameObject.SetActive(false);
+		}
+	}
+	
+	IEnumerator ationAttack1(InfoWeapon infoWeapon){
+		if(s_FireBullet != null){
+			GetComponent<AudioSource>().clip = s_FireBullet;
+			GetComponent<AudioSource>().loop = false;
+			GetComponent<AudioSource>().Play();
+		}
+		yield return new WaitForSeconds(0.2f);
+		objectAttack1.SetActive(true);
+		infoWeapon.skeMain = gameObject;
+		infoWeapon.AttackWeapon();
+	}
+	
+	public void skeAttack1(){
+		if(objectAttack1 != null){
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
+				StartCoroutine(ationAttack1(infoWeapon));
+			} else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.CHEM){
+				objectAttack1.SetActive(true);
+			}
+			infoWeapon.indexDam = controlSke.damAttack1;
+		}
+		if(!strAttack1.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack1, false));
+		}
+	}
+	
+	
+	
+	public void skeAttack2(){
+		if(objectAttack2 != null){
+			objectAttack2.SetActive(true);
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
+		}
+		if(!strAttack2.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack2, false));
+		}
+	}
+	
+	
+	
+	
+	public void skeBlock(){
+		if(!strBlock.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strBlock, false));
+		}
+	}
+	
+	public void skeIdle(){
+		if(!strIdle.Equals(string.Empty)){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strIdle, true));
+		}
+	}
+	
+	public void skeFlip(){
+		if(skeletonAnimation != null){
+			skeletonAnimation.skeleton.flipX = !controlSke.checkFlip;
+		}
+	}
+}

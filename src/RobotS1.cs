@@ -1,0 +1,198 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class RobotS1 : MonoBehaviour
+{
+	private SkeletonAnimation skeletonAnimation;
+
+	public GameObject objectAttack1;
+
+	public GameObject objectAttack2;
+
+	public GameObject componentDie;
+
+	private ControlRobot controlSke;
+
+	private string strHit = "hit";
+
+	private string strMove = "move";
+
+	private string strWalk = "walk";
+
+	private string strIdle = "stand";
+
+	private string strJump = string.Empty;
+
+	private string strAttack1 = "attack";
+
+	private string strAttack2 = "attack";
+
+	private string strDie = string.Empty;
+
+	private string strBlock = string.Empty;
+
+	private string strEmpty = "<none>";
+
+	private void Start()
+	{
+		skeletonAnimation = GetComponent<SkeletonAnimation>();
+		controlSke = GetComponent<ControlRobot>();
+		controlSke.setupSke = true;
+	}
+
+	private void Update()
+	{
+		updateTrangThaiSke();
+	}
+
+	private void updateTrangThaiSke()
+	{
+		if (skeletonAnimation != null && controlSke != null)
+		{
+			if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.HIT && !skeletonAnimation.state.ToString().Equals(strHit))
+			{
+				controlSke.robotIdle();
+			}
+			if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.BLOCK && !skeletonAnimation.state.ToString().Equals(strBlock))
+			{
+				controlSke.robotIdle();
+			}
+			if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK1 && !skeletonAnimation.state.ToString().Equals(strAttack1))
+			{
+				controlSke.robotIdle();
+				if (objectAttack1 != null)
+				{
+					objectAttack1.SetActive(false);
+				}
+			}
+			if (controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK2 && !skeletonAnimation.state.ToString().Equals(strAttack2))
+			{
+				controlSke.robotIdle();
+				if (objectAttack2 != null)
+				{
+					objectAttack2.SetActive(false);
+				}
+			}
+		}
+	}
+
+	public void skeHit()
+	{
+		if (!strHit.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
+		}
+		StopAllCoroutines();
+		if (objectAttack1 != null && objectAttack1.activeSelf)
+		{
+			objectAttack1.SetActive(false);
+		}
+		if (objectAttack2 != null && objectAttack2.activeSelf)
+		{
+			objectAttack2.SetActive(false);
+		}
+	}
+
+	public void skeMove()
+	{
+		if (!strMove.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strMove, true));
+		}
+	}
+
+	public void skeJump()
+	{
+		if (!strJump.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strJump, false));
+		}
+	}
+
+	public void skeDie()
+	{
+		StopAllCoroutines();
+		SoundManager.Instance.enemyDie();
+		if (!strDie.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strDie, false));
+		}
+		if (componentDie != null)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(componentDie);
+			gameObject.transform.position = base.transform.position;
+			gameObject.SetActive(true);
+			gameObject.transform.parent = base.transform.parent;
+			base.gameObject.SetActive(false);
+		}
+	}
+
+	public void skeAttack1()
+	{
+		if (objectAttack1 != null)
+		{
+			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
+			if (component.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
+			{
+				objectAttack1.SetActive(true);
+				component.skeMain = base.gameObject;
+				component.AttackWeapon();
+			}
+			else if (component.type_weapon == InfoWeapon.TYPE_WEAPON.GAS)
+			{
+				StartCoroutine(setupAttack1());
+			}
+			component.indexDam = controlSke.damAttack1;
+		}
+		if (!strAttack1.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));
+		}
+	}
+
+	private IEnumerator setupAttack1()
+	{
+		objectAttack1.SetActive(true);
+		yield return new WaitForSeconds(0.5f);
+		objectAttack1.SetActive(false);
+	}
+
+	public void skeAttack2()
+	{
+		if (objectAttack2 != null)
+		{
+			objectAttack2.SetActive(true);
+			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
+			component.indexDam = controlSke.damAttack2;
+		}
+		if (!strAttack2.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack2, false));
+		}
+	}
+
+	public void skeBlock()
+	{
+		if (!strBlock.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strBlock, false));
+		}
+	}
+
+	public void skeIdle()
+	{
+		if (!strIdle.Equals(string.Empty))
+		{
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strIdle, true));
+		}
+	}
+
+	public void skeFlip()
+	{
+		if (skeletonAnimation != null)
+		{
+			skeletonAnimation.skeleton.flipX = !controlSke.checkFlip;
+		}
+	}
+}

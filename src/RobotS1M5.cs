@@ -1,0 +1,155 @@
+using UnityEngine;
+
+[RequireComponent(typeof(SkeletonAnimation))]
+
+public class RobotS1M5 : MonoBehaviour {
+
+	SkeletonAnimation skeletonAnimation;
+	string strHit = "hit";
+	string strMove = "run";
+	string strWalk = "run";
+	string strIdle = "stand";
+	string strJump = "";
+	public GameObject objectAttack1;
+	public GameObject objectAttack2;
+	string strAttack1 = "attack";
+	string strAttack2 = "attack";
+	string strDie = "";
+	string strBlock = "";
+	public GameObject componentDie;
+	string strEmpty = "<none>";
+	ControlRobot controlSke;
+	// Use this for initialization
+	void Start () {
+		skeletonAnimation = GetComponent<SkeletonAnimation>();
+		controlSke = GetComponent<ControlRobot>();
+		controlSke.setupSke = true;
+
+	}
+	
+	void Update()
+	{
+		updateTrangThaiSke();
+	}
+	
+	void updateTrangThaiSke()
+	{
+		if(skeletonAnimation != null && controlSke != null){
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.HIT && !skeletonAnimation.state.ToString().Equals(strHit)){
+				controlSke.robotIdle();
+			}
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.BLOCK && !skeletonAnimation.state.ToString().Equals(strBlock)){
+				controlSke.robotIdle();
+			}
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK1 && !skeletonAnimation.state.ToString().Equals(strAttack1)){
+				controlSke.robotIdle();
+				if(objectAttack1 != null){
+					objectAttack1.SetActive(false);
+				}
+				
+			}
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK2 && !skeletonAnimation.state.ToString().Equals(strAttack2)){
+				controlSke.robotIdle();
+				if(objectAttack2 != null){
+					objectAttack2.SetActive(false);
+				}
+			}
+		}
+	}
+	
+	public void skeHit()
+	{
+		if(!strHit.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strHit,false));
+		}
+		StopAllCoroutines();
+		if(objectAttack1 != null && objectAttack1.activeSelf){
+			objectAttack1.SetActive(false);
+		}
+		if(objectAttack2 != null && objectAttack2.activeSelf){
+			objectAttack2.SetActive(false);
+		}
+	}
+	
+	public void skeMove()
+	{
+		if(!strMove.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strMove,true));
+		}
+		
+	}	
+	
+	public void skeJump()
+	{
+		if(!strJump.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strJump,false));
+		}
+	}	
+	
+	public void skeDie()
+	{
+		StopAllCoroutines();
+		SoundManager.Instance.enemyDie();
+		if(!strDie.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strDie,false));
+		}
+		if(componentDie != null){
+			GameObject go = (GameObject) Instantiate(componentDie);
+			go.transform.position = transform.position;
+			go.SetActive(true);
+			go.transform.parent = transform.parent;
+			gameObject.SetActive(false);
+		}
+	}
+	public void skeAttack1()
+	{
+		if(objectAttack1 != null){
+			InfoWeapon infoWeap = objectAttack1.GetComponent<InfoWeapon>();
+			if(infoWeap.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
+				objectAttack1.SetActive(true);
+				infoWeap.skeMain = gameObject;
+				infoWeap.AttackWeapon();
+			}else if(infoWeap.type_weapon == InfoWeapon.TYPE_WEAPON.BAO_LUC){
+				objectAttack1.SetActive(true);
+			}
+			infoWeap.indexDam = controlSke.damAttack1;
+		}
+		if(!strAttack1.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack1,false));
+		}
+	}
+	public void skeAttack2()
+	{
+		if(objectAttack2 != null){
+			objectAttack2.SetActive(true);
+			InfoWeapon infoWeap = objectAttack2.GetComponent<InfoWeapon>();
+			if(infoWeap != null){
+				infoWeap.indexDam = controlSke.damAttack2;
+			}
+		}
+		if(!strAttack2.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack2,false));
+		}
+	}
+	
+	public void skeBlock()
+	{
+		if(!strBlock.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strBlock,false));
+		}
+	}
+	
+	public void skeIdle()
+	{
+		if(!strIdle.Equals("")){
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strIdle,true));
+		}
+	}
+	
+	public void skeFlip()
+	{
+		if(skeletonAnimation != null){
+			skeletonAnimation.skeleton.flipX = !controlSke.checkFlip;
+		}
+	}
+}

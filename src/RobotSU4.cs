@@ -1,0 +1,167 @@
+using UnityEngine;
+
+public class RobotSU4 : MonoBehaviour {
+
+	SkeletonAnimation skeletonAnimation;
+
+	public GameObject objectAttack1;
+
+	public GameObject objectAttack2;
+
+	public GameObject componentDie;
+
+	ControlRobot controlSke;
+
+	string strHit = string.Empty;
+
+	string strMove = "move";
+
+	string strWalk = string.Empty;
+
+	string strIdle = "stand";
+
+	string strJump = string.Empty;
+
+	string strAttack1 = string.Empty;
+
+	string strAttack2 = string.Empty;
+
+	string strDie = string.Empty;
+
+	string strBlock = string.Empty;
+
+	string strEmpty = "<none>";
+
+
+
+	void Start ()
+	{
+		skeletonAnimation = GetComponent<SkeletonAnimation>();
+		controlSke = GetComponent<ControlRobot>();
+		controlSke.setupSke = true;
+		if(objectAttack1!=null && objectAttack1.GetComponent<InfoWeapon>()!=null){
+			objectAttack1.GetComponent<InfoWeapon>().indexDam = controlSke.damAttack1;
+		}
+		objectAttack1.SetActive(true);
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		updateTrangThaiSke();
+	}  
+
+	void FixedUpdate (){
+		if (GetComponent<Rigidbody>().IsSleeping()) { 
+			GetComponent<Rigidbody>().WakeUp(); 
+		}
+		GetComponent<Rigidbody>().velocity =  new Vector2(-1.5f,GetComponent<Rigidbody>().velocity.y) ;
+	}
+
+	void updateTrangThaiSke ()
+	{
+		if(skeletonAnimation!=null && controlSke!=null){
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.HIT && 
+			   !skeletonAnimation.state.ToString().Equals(strHit)){
+				controlSke.robotIdle();
+			}
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.BLOCK && 
+			   !skeletonAnimation.state.ToString().Equals(strBlock)){
+				controlSke.robotIdle();
+			}
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK1 && 
+			   !skeletonAnimation.state.ToString().Equals(strAttack1)){
+				controlSke.robotIdle();
+			}
+			if(controlSke.type_state == ControlRobot.TYPE_STATE_ROBOT.ATTACK2 && 
+			   !skeletonAnimation.state.ToString().Equals(strAttack2)){
+				controlSke.robotIdle();
+				if(objectAttack2!=null){
+					objectAttack2.SetActive(false);
+				}
+			}
+		}
+	}
+
+	public void skeHit ()
+	{
+		if(!strHit.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strHit, false));
+		}
+	}
+
+	public void skeMove ()
+	{
+		if(!strMove.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strMove, true));
+		}
+	}
+
+	public void skeJump ()
+	{
+		if(!strJump.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strJump, false));
+		}
+	}
+
+	public void skeDie ()
+	{
+		StopAllCoroutines();
+		SoundManager.Instance.enemyDie();
+		cameraShake.Shake();
+		if(!strDie.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strDie, false));
+		}
+		if(componentDie!=null){
+			GameObject game = Instantiate(componentDie) as GameObject;
+			game.transform.position = this.transform.position;
+			game.SetActive(true);
+			game.transform.parent = this.transform.parent;
+			this.gameObject.SetActive(false);
+		}
+	}
+
+	public void skeAttack1 ()
+	{
+		objectAttack1.SetActive(true);
+		if(!strMove.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strMove, false));
+		}
+	}
+
+	public void skeAttack2 ()
+	{
+		if(objectAttack2!=null){
+			objectAttack2.SetActive(true);
+			InfoWeapon info = objectAttack2.GetComponent<InfoWeapon>();
+			if(info!=null){
+				info.indexDam = controlSke.damAttack2;
+			}
+		}
+		if(!strAttack2.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strAttack2, false));
+		}
+	}
+
+	public void skeBlock ()
+	{
+		if(!strBlock.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strBlock, false));
+		}
+	}
+
+	public void skeIdle ()
+	{
+		if(!strIdle.Equals(string.Empty)){
+			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strIdle, true));
+		}
+	}
+
+	public void skeFlip ()
+	{
+		if(skeletonAnimation!=null){
+			skeletonAnimation.skeleton.flipX = !controlSke.checkFlip;
+		}
+	}
+		
+}

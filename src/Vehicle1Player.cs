@@ -1,0 +1,134 @@
+using UnityEngine;
+
+public class Vehicle1Player : MonoBehaviour
+{
+	private SkeletonAnimation skeletonAnimation;
+
+	private ControlPlayer controlSke;
+
+	private string strHit = string.Empty;
+
+	private string strMove = "run";
+
+	private string strWalk = "run";
+
+	private string strIdle = "stand";
+
+	private string strJump = string.Empty;
+
+	private string strAttackJump = string.Empty;
+
+	private string strAttackThang = "attack1";
+
+	private string strAttackThang2 = "attack2";
+
+	private string strAttackThangJump = "attack1";
+
+	private string strAttackThangJump2 = "attack2";
+
+	private string strAttackXuong = string.Empty;
+
+	private string strDie = string.Empty;
+
+	private string strBlock = string.Empty;
+
+	private string strEmpty = "<none>";
+
+	private void Start()
+	{
+		skeletonAnimation = GetComponent<SkeletonAnimation>();
+		controlSke = GetComponent<ControlPlayer>();
+	}
+
+	private void Update()
+	{
+		updateTrangThaiSke();
+	}
+
+	private void updateTrangThaiSke()
+	{
+		if (skeletonAnimation != null && controlSke != null) {
+		}
+	}
+
+	public void skeHit()
+	{
+		if (!strHit.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, loop: false));
+		}
+	}
+
+	public void skeMove()
+	{
+		if (!strMove.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strMove, loop: true));
+		}
+	}
+
+	public void skeJump()
+	{
+		if (!strJump.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strJump, loop: false));
+		}
+	}
+
+	public void skeDie()
+	{
+		if (!strDie.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strDie, loop: false));
+		}
+	}
+
+	public void skeAttackJump()
+	{
+		if (!strAttackJump.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackJump, loop: false));
+		}
+	}
+
+	public void skeAttackThang()
+	{
+		if (controlSke.indexCombo == 1) {
+			if (!controlSke.checkActionJump) {
+				if (!strAttackThangJump.Equals(string.Empty)) {
+					skeletonAnimation.state.TimeScale = 0.05f;
+					controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThangJump, loop: false), attack: true);
+				}
+			} else if (!strAttackThang.Equals(string.Empty)) {
+				skeletonAnimation.state.TimeScale = 0.05f;
+				controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThang, loop: false), attack: true);
+			}
+		} else if (controlSke.indexCombo == 2) {
+			if (!controlSke.checkActionJump) {
+				if (!strAttackThangJump2.Equals(string.Empty)) {
+					skeletonAnimation.state.TimeScale = 0.05f;
+					controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThangJump2, loop: false), attack: true);
+				}
+			} else if (!strAttackThang2.Equals(string.Empty)) {
+				skeletonAnimation.state.TimeScale = 0.05f;
+				controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThang2, loop: false), attack: true);
+			}
+		}
+	}
+
+	public void skeAttackXuong()
+	{
+		if (!strAttackXuong.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackXuong, loop: false));
+		}
+	}
+
+	public void skeBlock()
+	{
+		if (!strBlock.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strBlock, loop: true));
+		}
+	}
+
+	public void skeIdle()
+	{
+		if (!strIdle.Equals(string.Empty)) {
+			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strIdle, loop: true));
+		}
+	}
+}
