@@ -253,7 +253,7 @@ public class ControlPlayer : MonoBehaviour
 		setupBeforCamera ();
 		// Keeps the base speed, so updateTangSpeed can restore it after a speed boost.
 		speedThuc = new Vector2 (speed.x, speed.y);
-		if (ControlCreate.idPlayer == ControlCreate.ID_PLAYER.P0) {
+		if (ControlCreate.idPlayer == ControlCreate.ID_PLAYER.P1) {
 			timeDelayAttack = 0f;
 		} else if (ControlCreate.idPlayer == ControlCreate.ID_PLAYER.P2) {
 			timeDelayAttack = 0.06f;
@@ -544,9 +544,9 @@ public class ControlPlayer : MonoBehaviour
 	/// <summary>
 	/// For attacks, the new track plays at speedAttack. Either way it becomes the tracked entry.
 	/// </summary>
-	public void setTrackSke (TrackEntry trackEntryNew, bool checkActack)
+	public void setTrackSke (TrackEntry trackEntryNew, bool attack)
 	{
-		if (checkActack) {
+		if (attack) {
 			trackEntryNew.timeScale = speedAttack;
 			trackEntrySke = trackEntryNew;
 		} else {
@@ -731,7 +731,7 @@ public class ControlPlayer : MonoBehaviour
 								if (!tr.gameObject.activeSelf) {
 									yield return new WaitForSeconds (timeDelayAttack);
 									if (tr.GetComponent<InfoWeapon> () != null && tr.GetComponent<InfoWeapon> ().type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
-										if (ControlCreate.idVehicle == ControlCreate.ID_VEHICLES.POLICE_CAR) {
+										if (ControlCreate.idVehicle == ControlCreate.ID_VEHICLES.CAR_POLICLE) {
 											tr.GetComponent<InfoWeapon> ().skeMain = gameObject;
 											tr.GetComponent<InfoWeapon> ().lvParen = 1;
 											tr.GetComponent<InfoWeapon> ().AttackCarPolicePlayer ();
@@ -759,7 +759,7 @@ public class ControlPlayer : MonoBehaviour
 								if (!tr.gameObject.activeSelf) {
 									yield return new WaitForSeconds (timeDelayAttack);
 									if (tr.GetComponent<InfoWeapon> () != null && tr.GetComponent<InfoWeapon> ().type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
-										if (ControlCreate.idVehicle == ControlCreate.ID_VEHICLES.POLICE_CAR) {
+										if (ControlCreate.idVehicle == ControlCreate.ID_VEHICLES.CAR_POLICLE) {
 											tr.GetComponent<InfoWeapon> ().skeMain = gameObject;
 											tr.GetComponent<InfoWeapon> ().lvParen = 1;
 											tr.GetComponent<InfoWeapon> ().AttackCarPolicePlayer ();

@@ -32,7 +32,7 @@ public class ControlThanhTrangThai : MonoBehaviour {
         if (modelGame == CreateMapDuoiDat.MODEL_GAME.END_GAME)
         {
             iconModeGame.SetSprite(24);
-        }else if (modelGame==CreateMapDuoiDat.MODEL_GAME.NO_END_GAME)
+        }else if (modelGame==CreateMapDuoiDat.MODEL_GAME.COUNT_KILL)
         {
             iconModeGame.SetSprite(20);
         }else if (modelGame == CreateMapDuoiDat.MODEL_GAME.COUNT_TIME)

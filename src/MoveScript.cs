@@ -25,7 +25,7 @@ public class MoveScript : MonoBehaviour {
 		{
 			if(moveThuong)
 			{
-				if(ControlCreate.stageGame == ControlCreate.STAGE_GAME.Normal)
+				if(ControlCreate.stageGame == ControlCreate.STAGE_GAME.RUNNING)
 				{
 					transform.position = new Vector3(transform.position.x + speed.x * direction.x, transform.position.y + speed.y * direction.y, transform.position.z);
 				}

@@ -1,0 +1,44 @@
+/*
+ * The map select screen's progress, kept in PlayerPrefs. getDay is the highest map the player has
+ * reached: 0 before the first win, when only the tutorial map 0 is open. getLevelQuest is the
+ * level reached on one map, starting at 1. checkquaDay runs on a win: it credits the gold and gems
+ * that ControlCreate.setupTextCompGame shows, opens the next map when the won map is the current
+ * one, and raises the won map's level.
+ */
+using UnityEngine;
+
+public class SelectMap : MonoBehaviour {
+	public const string DAY = "DAY_SELECT_MAP";
+	public const string LEVEL_QUEST = "LEVEL_QUEST";
+	public const int MAX_MAP = 5;
+
+	public static int getDay()
+	{
+		return PlayerPrefs.GetInt(DAY, 0);
+	}
+	public static int getLevelQuest(int map)
+	{
+		return PlayerPrefs.GetInt(LEVEL_QUEST + map, 1);
+	}
+	public static void checkquaDay()
+	{
+		int day = getDay();
+		int map = CreateMapDuoiDat.indexMap1;
+		int level = getLevelQuest(map);
+		if (day == 0) {
+			GameSetting.setGold(GameSetting.getGold() + 60000);
+			GameSetting.setGem(GameSetting.getGem() + 80);
+		} else if (map == day) {
+			GameSetting.setGold(GameSetting.getGold() + 200 + 10 * level);
+			GameSetting.setGem(GameSetting.getGem() + 5);
+		} else {
+			GameSetting.setGold(GameSetting.getGold() + 200 + 10 * level);
+			GameSetting.setGem(GameSetting.getGem() + 5 + (int)(0.5f * level));
+		}
+		if (map == day && day < MAX_MAP) {
+			PlayerPrefs.SetInt(DAY, day + 1);
+		}
+		PlayerPrefs.SetInt(LEVEL_QUEST + map, level + 1);
+		PlayerPrefs.Save();
+	}
+}
