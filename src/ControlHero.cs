@@ -129,7 +129,7 @@ public class ControlHero : MonoBehaviour {
 		int state = getEquipState(1);
 		if(state >= 2){
 			setEquipState(1, 1);
-			btnEquips[1].transform.GetChild(1).GetComponent<tk2dTextMesh>().Key = "upgrade";
+			btnEquips[1].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "upgrade";
 			btnEquips[1].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(4);
 			StartCoroutine(setShadowHero(1));
 			if(getEquipState(2) == 1){
@@ -193,8 +193,8 @@ public class ControlHero : MonoBehaviour {
 		int state = getEquipState(3);
 		if(state >= 2){
 			if(state == 2){
-				btnEquips[2].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "upgrade";
-				btnEquips[2].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(4);
+				btnEquips[3].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "upgrade";
+				btnEquips[3].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(4);
 				StartCoroutine(setShadowHero (3));
 				SoundManager.Instance.baymax();
 				setEquipState(3, 1);
@@ -214,9 +214,9 @@ public class ControlHero : MonoBehaviour {
 				}else{
 					StartCoroutine(setShadowHero (3));
 					GameSetting.setGem(GameSetting.getGem()-499);
-					btnEquips[2].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "equip";
-					btnEquips[2].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(51);
-					btnEquips[2].transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(false);
+					btnEquips[3].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "equip";
+					btnEquips[3].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(51);
+					btnEquips[3].transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(false);
 					
 					setEquipState(3, 2);
 					StartCoroutine(tmGem.GetComponent<EffectGold>().setTien(GameSetting.getGem()));

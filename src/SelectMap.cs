@@ -4,6 +4,9 @@
  * level reached on one map, starting at 1. checkquaDay runs on a win: it credits the gold and gems
  * that ControlCreate.setupTextCompGame shows, opens the next map when the won map is the current
  * one, and raises the won map's level.
+ * On its screen, Start seeds the saved stats through MySettings on the first launch. touchMap picks
+ * an open map with its level and game mode, touchPlay starts it through LoadingScene and touchShop
+ * opens the shop; each moves the tutorial on where Tutorial.setTut's steps point.
  */
 using UnityEngine;
 
@@ -11,6 +14,57 @@ public class SelectMap : MonoBehaviour {
 	public const string DAY = "DAY_SELECT_MAP";
 	public const string LEVEL_QUEST = "LEVEL_QUEST";
 	public const int MAX_MAP = 5;
+	public Tutorial tut;
+
+	void Start () {
+		new MySettings().Start();
+	}
+
+	void touchMap (int map) {
+		if (map < 0 || map > getDay())
+			return;
+		SoundManager.Instance.btnClickTouch();
+		CreateMapDuoiDat.indexMap1 = map;
+		CreateMapDuoiDat.lvMap = getLevelQuest(map);
+		switch (map) {
+		case 2:
+			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_KILL;
+			break;
+		case 3:
+			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_TIME;
+			break;
+		case 4:
+			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_RANGE;
+			break;
+		case 5:
+			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_ITEM;
+			break;
+		default:
+			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.END_GAME;
+			break;
+		}
+		if (map == 1 && Tutorial.getTutorial() == 5) {
+			Tutorial.setTutorial(6);
+			tut.setTut();
+		}
+	}
+
+	void touchPlay () {
+		SoundManager.Instance.btnClickTouch();
+		if (Tutorial.getTutorial() == 6) {
+			Tutorial.setTutorial(-1);
+		}
+		Loading.indexNext = 2;
+		Application.LoadLevel("LoadingScene");
+	}
+
+	void touchShop () {
+		SoundManager.Instance.btnClickTouch();
+		if (Tutorial.getTutorial() == 0) {
+			Tutorial.setTutorial(1);
+		}
+		Application.LoadLevel("ShopScene");
+	}
 
 	public static int getDay()
 	{

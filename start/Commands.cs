@@ -40,7 +40,7 @@ namespace Start
                 case "texts":
                     foreach (GameObject g in Engine.Objects.Where(o => o.activeInHierarchy))
                         foreach (tk2dTextMesh t in g.GetComponents<tk2dTextMesh>())
-                            output.WriteLine(g.name + ": " + t.text);
+                            output.WriteLine(PathOf(g) + ": " + t.text);
                     foreach (string drawn in GUILayout.Drawn) output.WriteLine("OnGUI: " + drawn);
                     break;
                 case "get":
@@ -55,6 +55,12 @@ namespace Start
                     break;
             }
             return true;
+        }
+
+        static string PathOf(GameObject g)
+        {
+            Transform parent = g.transform.parent;
+            return parent == null ? g.name : PathOf(parent.gameObject) + "/" + g.name;
         }
 
         /// <summary>A tap on a button: sends the method to the named object, then runs a frame.</summary>

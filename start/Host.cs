@@ -27,6 +27,7 @@ namespace Start
             LayerMask.Define(12, "Enemy");
             LayerMask.Define(13, "AttackEnemy");
             Menus.Register();
+            Shop.Register();
         }
     }
 }

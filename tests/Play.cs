@@ -58,5 +58,11 @@ public static class Play
 
     public static T Find<T>(string name) where T : Component { return Engine.Find(name).GetComponent<T>(); }
 
+    /// <summary>The named child (at any depth) of the named scene object.</summary>
+    public static GameObject Child(string parent, string name)
+    {
+        return Engine.Find(parent).GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+    }
+
     public static void NoErrors() { Assert.Empty(Engine.Errors); }
 }
