@@ -121,7 +121,7 @@ public class ControlRobot : MonoBehaviour
         hp =(int) (hp*((CreateMapDuoiDat.indexMap1*0.1f+1)*CreateMapDuoiDat.lvMap));
         score = RobotPrefs.getScore(idNameRobot.ToString());
         timeActiveAttack1Probability =RobotPrefs.getSpeed(idNameRobot.ToString());
-        timeActiveAttack2Probability =RobotPrefs.getSpeed(idNameRobot.ToString());
+        timeActiveAttack2Probability =RobotPrefs.getSpeed2(idNameRobot.ToString());
         int indexLvEnemy = 0;
         if (typeMove!=TYPE_WALL.BOOS_DIBO)
         {

@@ -2402,7 +2402,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										arrEnemy3.Remove(prefeb);
 									}else
 									{
-										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/N2SkeletonAnimation",typeof(GameObject)));
+										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/N3SkeletonAnimation",typeof(GameObject)));
 										prefeb.transform.parent= parentLandTide.transform;
 										prefeb.transform.position= new Vector3(0,0, prefeb.transform.position.z +parentLandTide.transform.position.z );
 									}
@@ -2414,7 +2414,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										arrEnemy2.Remove(prefeb);
 									}else
 									{
-										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/N3SkeletonAnimation",typeof(GameObject)));
+										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/N2SkeletonAnimation",typeof(GameObject)));
 										prefeb.transform.parent= parentLandTide.transform;
 										prefeb.transform.position= new Vector3(0,0, prefeb.transform.position.z +parentLandTide.transform.position.z );
 									}
@@ -2445,7 +2445,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										arrEnemy3.Remove(prefeb);
 									}else
 									{
-										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/S01SkeletonAnimation",typeof(GameObject)));
+										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R10SkeletonAnimation",typeof(GameObject)));
 										prefeb.transform.parent= parentLandTide.transform;
 										prefeb.transform.position= new Vector3(0,0, prefeb.transform.position.z +parentLandTide.transform.position.z );
 									}
@@ -2497,7 +2497,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										arrEnemy2.Remove(prefeb);
 									}else
 									{
-										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R10SkeletonAnimation",typeof(GameObject)));
+										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/S01SkeletonAnimation",typeof(GameObject)));
 										prefeb.transform.parent= parentLandTide.transform;
 										prefeb.transform.position= new Vector3(0,0, prefeb.transform.position.z +parentLandTide.transform.position.z );
 									}
@@ -2678,7 +2678,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										arrEnemy1.Remove(prefeb);
 									}else
 									{
-										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R10SkeletonAnimation",typeof(GameObject)));
+										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R12SkeletonAnimation",typeof(GameObject)));
 										prefeb.transform.parent= parentLandTide.transform;
 										prefeb.transform.position= new Vector3(0,0, prefeb.transform.position.z +parentLandTide.transform.position.z );
 									}
@@ -2760,7 +2760,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										arrEnemy1.Remove(prefeb);
 									}else
 									{
-										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R13SkeletonAnimation",typeof(GameObject)));
+										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R14SkeletonAnimation",typeof(GameObject)));
 										prefeb.transform.parent= parentLandTide.transform;
 										prefeb.transform.position= new Vector3(0,0, prefeb.transform.position.z +parentLandTide.transform.position.z );
 									}
@@ -2773,7 +2773,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										arrEnemy2.Remove(prefeb);
 									}else
 									{
-										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R14SkeletonAnimation",typeof(GameObject)));
+										prefeb =(GameObject)Instantiate(Resources.Load("Enemy/R13SkeletonAnimation",typeof(GameObject)));
 										prefeb.transform.parent= parentLandTide.transform;
 										prefeb.transform.position= new Vector3(0,0, prefeb.transform.position.z +parentLandTide.transform.position.z );
 									}
@@ -3205,6 +3205,10 @@ public class CreateMapDuoiDat : MonoBehaviour {
 					}
 					break;
 				}
+			}
+			if(indexDem==0)
+			{
+				aisle+=khoangCachMoiLan;
 			}
 			indexChu+= tileTangEnemy;
 		}

@@ -189,7 +189,7 @@ public class RobotR2 : MonoBehaviour {
   public void skeAttack2() {
     if (objectAttack2 != null) {
         objectAttack2.SetActive(true);
-        InfoWeapon tempInfo = objectAttack1.GetComponent<InfoWeapon>();
+        InfoWeapon tempInfo = objectAttack2.GetComponent<InfoWeapon>();
         tempInfo.indexDam = controlSke.damAttack2;
     }
     if (!strAttack2.Equals(string.Empty)) {

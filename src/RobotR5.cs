@@ -202,7 +202,7 @@ public class RobotR5 : MonoBehaviour {
 	public void skeAttack2(){
 		if(objectAttack2 != null){
 			objectAttack2.SetActive(true);
-			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
 			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		if(!strAttack2.Equals(string.Empty)){

@@ -250,7 +250,7 @@ public class RobotR8 : MonoBehaviour
 		if (objectAttack2 != null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon component = objectAttack2.GetComponent<InfoWeapon>();
 			component.indexDam = controlSke.damAttack2;
 		}
 		if (!strAttack2.Equals(string.Empty))

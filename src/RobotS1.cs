@@ -163,7 +163,7 @@ public class RobotS1 : MonoBehaviour
 		if (objectAttack2 != null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon component = objectAttack2.GetComponent<InfoWeapon>();
 			component.indexDam = controlSke.damAttack2;
 		}
 		if (!strAttack2.Equals(string.Empty))

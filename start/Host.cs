@@ -28,6 +28,8 @@ namespace Start
             LayerMask.Define(13, "AttackEnemy");
             Menus.Register();
             Shop.Register();
+            Level.Register();
+            Prefabs.Register();
         }
     }
 }

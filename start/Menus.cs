@@ -10,7 +10,6 @@ namespace Start
             Engine.RegisterScene("LoadingScene", Loading);
             Engine.RegisterScene("SelectMap", SelectMapScene);
             Engine.RegisterScene("StartMainScene", SelectMapScene);
-            Engine.RegisterScene("testSpine", () => { });
         }
 
         static void Loading()

@@ -64,5 +64,48 @@ public static class Play
         return Engine.Find(parent).GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
     }
 
+    /// <summary>Starts a map as a player does, from the map screen, and waits out the Ready countdown.</summary>
+    public static ControlPlayer Level(int map, int day = 5)
+    {
+        Fresh();
+        PlayerPrefs.SetInt(SelectMap.DAY, day);
+        Tutorial.setTutorial(-1);
+        Engine.LoadScene("SelectMap");
+        Do("wait 0.1");
+        Do("tap SelectMap touchMap " + map);
+        Do("tap SelectMap touchPlay");
+        Do("wait 1.2");
+        if (map == 0) Do("tap TutorialGamePlay clickCloseTutorial");
+        Do("wait 2");
+        return Hero;
+    }
+
+    public static ControlPlayer Hero { get { return ControlCreate.player.GetComponent<ControlPlayer>(); } }
+
+    /// <summary>Plays on, as a player would: attacks twice a second and jumps when held up,
+    /// closes the tutorial's dialogs, until the condition holds or the time runs out.</summary>
+    public static bool Fight(float seconds, Func<bool> until, bool jump = true)
+    {
+        float lastX = float.MinValue;
+        for (int step = 0; step < seconds * 4; step++)
+        {
+            if (until()) return true;
+            GameObject tutorial = Engine.Find("TutorialGamePlay");
+            if (tutorial != null && tutorial.activeSelf) Do("tap TutorialGamePlay clickCloseTutorial");
+            float x = ControlCreate.player.transform.position.x;
+            if (jump && x < lastX + 0.15f) Do("press J");
+            else if (step % 2 == 0) Do("press K");
+            lastX = x;
+            Engine.Run(0.25f);
+        }
+        return until();
+    }
+
+    /// <summary>The active robots of the level.</summary>
+    public static List<ControlRobot> Robots()
+    {
+        return Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<ControlRobot>()).Where(r => r != null).ToList();
+    }
+
     public static void NoErrors() { Assert.Empty(Engine.Errors); }
 }

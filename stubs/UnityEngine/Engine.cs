@@ -229,7 +229,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
-                if (!mb.started && mb.awoken && mb.isActiveAndEnabled)
+                if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !Pending(mb))
                 {
                     mb.started = true;
                     Invoke(mb, "Start", null);
@@ -240,8 +240,11 @@ namespace UnityEngine
         static void Call(string method)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.started && mb.isActiveAndEnabled) Invoke(mb, method, null);
+                if (mb.started && mb.isActiveAndEnabled && !Pending(mb)) Invoke(mb, method, null);
         }
+
+        /// <summary>Destroyed at the end of this frame: the engine calls it no more.</summary>
+        static bool Pending(Component c) { return c.destroyQueued || c.go.destroyQueued; }
 
         static MethodInfo Find(Type type, string name, int parameters)
         {

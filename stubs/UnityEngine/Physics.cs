@@ -158,7 +158,10 @@ namespace UnityEngine
                 {
                     Transform t = body.transform;
                     Bounds box = Union(shape);
-                    Vector3 pos = t.position;
+                    Vector3 push = Depenetrate(box, solids, shape[0]);
+                    if (push.y > 0 && v.y < 0) v.y = 0;
+                    box.center += push;
+                    Vector3 pos = t.position + push;
                     float dx = Sweep(box, solids, shape[0], move.x, 0);
                     if (dx != move.x)
                     {
@@ -189,6 +192,23 @@ namespace UnityEngine
             return new Bounds((min + max) * 0.5f, max - min);
         }
 
+        /// <summary>The shortest shift that takes the box out of a solid it sank into, as a moving platform pushes.</summary>
+        static Vector3 Depenetrate(Bounds box, List<Collider> solids, Collider self)
+        {
+            foreach (Collider s in solids)
+            {
+                if (!Layers(self, s)) continue;
+                Bounds o = s.WorldBox;
+                if (!Overlap(box, o, -0.001f)) continue;
+                float ox = Math.Min(box.max.x - o.min.x, o.max.x - box.min.x);
+                float oy = Math.Min(box.max.y - o.min.y, o.max.y - box.min.y);
+                if (Math.Min(ox, oy) > 0.5f) continue;
+                if (oy <= ox) return new Vector3(0, box.center.y >= o.center.y ? o.max.y - box.min.y : o.min.y - box.max.y, 0);
+                return new Vector3(box.center.x >= o.center.x ? o.max.x - box.min.x : o.min.x - box.max.x, 0, 0);
+            }
+            return Vector3.zero;
+        }
+
         /// <summary>How far the box can go along one axis before it meets a solid it was not already inside.</summary>
         static float Sweep(Bounds box, List<Collider> solids, Collider self, float d, int axis)
         {
@@ -199,7 +219,12 @@ namespace UnityEngine
             {
                 if (!Layers(self, s)) continue;
                 Bounds o = s.WorldBox;
-                if (!Overlap(moved, o, 0) || Overlap(box, o, -0.001f)) continue;
+                // Only what lies across the path counts: a wall merely touched at the side lets
+                // the body move along it.
+                bool across = axis == 0
+                    ? moved.min.y < o.max.y - 0.001f && o.min.y < moved.max.y - 0.001f
+                    : moved.min.x < o.max.x - 0.001f && o.min.x < moved.max.x - 0.001f;
+                if (!across || !Overlap(moved, o, 0) || Overlap(box, o, -0.001f)) continue;
                 float limit = axis == 0
                     ? (d > 0 ? o.min.x - box.max.x : o.max.x - box.min.x)
                     : (d > 0 ? o.min.y - box.max.y : o.max.y - box.min.y);

@@ -1,0 +1,130 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 13 to 16: the level's ground and enemies on each map, the controls, fights, the boss and
+// the mission modes.
+public class LevelTests
+{
+    static readonly string[][] enemies =
+    {
+        new[] { "N1", "N2", "N3" },
+        new[] { "R9", "S01", "R10", "SU4", "S1M1", "S2M1" },
+        new[] { "R5", "S1", "SU1", "R6", "S1M2", "S2M2" },
+        new[] { "R7", "S5", "SU2", "R8", "S1M3", "S2M3" },
+        new[] { "R12", "R11", "SU5", "S6", "S1M4", "S2M4" },
+        new[] { "R14", "R13", "SU6", "S7", "S1M5", "S2M5" },
+    };
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    [InlineData(5)]
+    public void EachMapLaysAndRecyclesItsGroundAndSendsItsEnemies(int map)
+    {
+        ControlPlayer hero = Play.Level(map);
+        hero.hp = 100000;
+        bool seen = false;
+        Play.Fight(30, () =>
+        {
+            seen |= Play.Robots().Any(r => enemies[map].Contains(r.idNameRobot.ToString()));
+            return hero.transform.position.x > 40;
+        });
+        Assert.True(hero.transform.position.x > 30, "the player ran on to " + hero.transform.position.x);
+        Assert.True(seen);
+        Assert.All(Play.Robots(), r => Assert.Contains(r.idNameRobot.ToString(), enemies[map]));
+        float cam = ControlCreate.Instance.cameraMain.transform.position.x;
+        var ground = Engine.Objects.Where(o => o.activeInHierarchy && o.GetComponent<MoTaVatThe>() != null
+            && o.GetComponent<MoTaVatThe>().scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Land).ToList();
+        Assert.Contains(ground, g => g.transform.position.x > cam + 5);
+        Assert.DoesNotContain(ground, g => g.transform.position.x < cam - 12);
+        Play.NoErrors();
+    }
+
+    [Fact]
+    public void JumpAttackAndBlock()
+    {
+        ControlPlayer hero = Play.Level(1);
+        float ground = hero.transform.position.y;
+        Play.Do("press J");
+        Play.Do("wait 0.3");
+        Assert.Equal(ControlPlayer.TYPE_STATE.DAM_LEN, hero.type_state);
+        Assert.True(hero.transform.position.y > ground + 0.5f);
+        Play.Do("wait 1.5");
+        Play.Do("press K");
+        Play.Do("wait 0.1");
+        Assert.Equal(ControlPlayer.TYPE_STATE.DAM_THANG, hero.type_state);
+        Assert.True(hero.attackThang.activeSelf);
+        Play.Do("wait 1");
+        Play.Do("down J");
+        Play.Do("down K");
+        Play.Do("wait 0.3");
+        Assert.Equal(ControlPlayer.TYPE_STATE.BLOCK, hero.type_state);
+        Assert.True(hero.checkBlock);
+        Play.Do("up J");
+        Play.Do("up K");
+        Assert.Equal(ControlPlayer.TYPE_STATE.RUN, hero.type_state);
+    }
+
+    [Fact]
+    public void EnemiesHitThePlayerAndFallToItsAttacks()
+    {
+        ControlPlayer hero = Play.Level(1);
+        Engine.Run(6);
+        Assert.True(hero.checkVaChamQuai);
+        Assert.True(hero.hp < hero.fullHp);
+        Assert.True(Play.Find<ControlUi>("ControlUi").spriteHp.ClipRect.width < 1);
+        hero.hp = 100000;
+        Assert.True(Play.Fight(20, () => ControlCreate.Instance.countKillInGame > 0, jump: false));
+        Play.Do("wait 2");
+        int score = RobotPrefs.getScore("R9");
+        Assert.Equal(score, GameSetting.getGold());
+        Assert.Contains("txtCoin: " + score, Play.Do("texts"));
+        Assert.Contains("txtScore: " + score, Play.Do("texts"));
+        Assert.Equal(1, DetailAchieve.getAchie(1));
+    }
+
+    [Fact]
+    public void TheBossComesAtTheEndAndItsDeathWinsTheLevel()
+    {
+        ControlPlayer hero = Play.Level(1, day: 1);
+        hero.hp = 100000;
+        hero.transform.position = new Vector3(ControlCreate.rangeMap - 2, 12, 0);
+        Play.Do("wait 5");
+        Assert.True(hero.isWatting || Play.Robots().Any(r => r.idNameRobot == ControlRobot.ID_NAME_ROBOT.Boss1));
+        Assert.True(Play.Fight(90, () => ControlCreate.Instance.popupCompQuest.activeSelf, jump: false));
+        Assert.Equal(1, DetailAchieve.getAchie(2));
+        Assert.Equal(2, SelectMap.getDay());
+        Play.Do("wait 1");
+        Assert.Contains("textCountGold: 210", Play.Do("texts"));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Theory]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    [InlineData(5)]
+    public void EachMissionModeCompletesOnItsTarget(int map)
+    {
+        ControlPlayer hero = Play.Level(map);
+        hero.hp = 100000;
+        ControlCreate create = ControlCreate.Instance;
+        bool done = Play.Fight(200, () =>
+        {
+            // Every robot that comes near falls, as to the player's hits, so kills and drops mount up.
+            foreach (ControlRobot r in Play.Robots())
+                if (r.type_state != ControlRobot.TYPE_STATE_ROBOT.DIE && System.Math.Abs(r.transform.position.x - hero.transform.position.x) < 6)
+                    r.robotDie();
+            return create.popupCompQuest.activeSelf;
+        });
+        Assert.True(done);
+        if (map == 2) Assert.True(create.countKillInGame >= 22);
+        if (map == 3) Assert.True(create.countTimeScene >= 35);
+        if (map == 4) Assert.True(hero.transform.position.x >= 110);
+        if (map == 5) Assert.True(create.countItemModel >= 5);
+    }
+}
