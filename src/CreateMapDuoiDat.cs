@@ -219,6 +219,8 @@ public class CreateMapDuoiDat : MonoBehaviour {
 			createHom();
 			createCotSet();
 			createHomHoaChat();
+			createCuaChan();
+			createItemMuaBoom();
 		}else if(indexMap1<6)
 		{
 			if(indexMap1==2)

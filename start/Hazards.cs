@@ -23,7 +23,7 @@ namespace Start
                 g.With<tk2dSprite>(s => s.artSize = new Vector3(0.89f, 0.48f, 1));
                 g.With<BoxCollider>(c => { c.isTrigger = true; c.center = new Vector3(0, 0.24f, 0); c.size = new Vector3(0.89f, 0.48f, 1); });
                 g.With<MoTaVatThe>(m => m.scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.Bay_min);
-                g.With<InfoWeapon>();
+                g.With<InfoWeapon>(i => i.collitionAnimator = Explosion(g));
                 return g;
             });
             Resources.Register("VatCan/cuachan", Door);

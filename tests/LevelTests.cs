@@ -48,6 +48,8 @@ public class LevelTests
     public void JumpAttackAndBlock()
     {
         ControlPlayer hero = Play.Level(1);
+        CreateMapDuoiDat.Instance.setupEndMission();
+        Play.Do("wait 1.5");
         float ground = hero.transform.position.y;
         Play.Do("press J");
         Play.Do("wait 0.3");
@@ -73,18 +75,19 @@ public class LevelTests
     public void EnemiesHitThePlayerAndFallToItsAttacks()
     {
         ControlPlayer hero = Play.Level(1);
-        Engine.Run(6);
-        Assert.True(hero.checkVaChamQuai);
-        Assert.True(hero.hp < hero.fullHp);
+        CreateMapDuoiDat.Instance.setupEndMission();
+        Play.Do("wait 1.5");
+        int hp = hero.hp, gold = GameSetting.getGold();
+        ControlRobot robot = Play.Lay("Enemy/R9SkeletonAnimation", hero.transform.position.x + 2, hero.transform.position.y + 0.5f).GetComponent<ControlRobot>();
+        Assert.True(Play.Fight(10, () => hero.hp < hp, jump: false, attack: false));
         Assert.True(Play.Find<ControlUi>("ControlUi").spriteHp.ClipRect.width < 1);
-        hero.hp = 100000;
-        Assert.True(Play.Fight(20, () => ControlCreate.Instance.countKillInGame > 0, jump: false));
+        Assert.True(Play.Fight(10, () => robot.type_state == ControlRobot.TYPE_STATE_ROBOT.DIE, jump: false));
         Play.Do("wait 2");
         int score = RobotPrefs.getScore("R9");
-        Assert.Equal(score, GameSetting.getGold());
-        Assert.Contains("txtCoin: " + score, Play.Do("texts"));
+        Assert.Equal(gold + score, GameSetting.getGold());
+        Assert.Contains("txtCoin: " + (gold + score), Play.Do("texts"));
         Assert.Contains("txtScore: " + score, Play.Do("texts"));
-        Assert.Equal(1, DetailAchieve.getAchie(1));
+        Assert.Equal(ControlCreate.Instance.countKillInGame, DetailAchieve.getAchie(1));
     }
 
     [Fact]

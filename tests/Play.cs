@@ -65,14 +65,16 @@ public static class Play
     }
 
     /// <summary>Starts a map as a player does, from the map screen, and waits out the Ready countdown.</summary>
-    public static ControlPlayer Level(int map, int day = 5)
+    public static ControlPlayer Level(int map, int day = 5, Action setup = null, CreateMapDuoiDat.MODEL_GAME? mode = null)
     {
         Fresh();
+        setup?.Invoke();
         PlayerPrefs.SetInt(SelectMap.DAY, day);
         Tutorial.setTutorial(-1);
         Engine.LoadScene("SelectMap");
         Do("wait 0.1");
         Do("tap SelectMap touchMap " + map);
+        if (mode != null) CreateMapDuoiDat.modelGame = mode.Value;
         Do("tap SelectMap touchPlay");
         Do("wait 1.2");
         if (map == 0) Do("tap TutorialGamePlay clickCloseTutorial");
@@ -82,9 +84,9 @@ public static class Play
 
     public static ControlPlayer Hero { get { return ControlCreate.player.GetComponent<ControlPlayer>(); } }
 
-    /// <summary>Plays on, as a player would: attacks twice a second and jumps when held up,
+    /// <summary>Plays on, as a player would: attacks twice a second and jumps when held up by a wall,
     /// closes the tutorial's dialogs, until the condition holds or the time runs out.</summary>
-    public static bool Fight(float seconds, Func<bool> until, bool jump = true)
+    public static bool Fight(float seconds, Func<bool> until, bool jump = true, bool attack = true)
     {
         float lastX = float.MinValue;
         for (int step = 0; step < seconds * 4; step++)
@@ -93,12 +95,21 @@ public static class Play
             GameObject tutorial = Engine.Find("TutorialGamePlay");
             if (tutorial != null && tutorial.activeSelf) Do("tap TutorialGamePlay clickCloseTutorial");
             float x = ControlCreate.player.transform.position.x;
-            if (jump && x < lastX + 0.15f) Do("press J");
-            else if (step % 2 == 0) Do("press K");
+            if (jump && x < lastX + 0.15f && !Hero.checkVaChamQuai) Do("press J");
+            else if (attack && step % 2 == 0) Do("press K");
             lastX = x;
             Engine.Run(0.25f);
         }
         return until();
+    }
+
+    /// <summary>A prefab the level loads, laid in the level at a point.</summary>
+    public static GameObject Lay(string path, float x, float y)
+    {
+        GameObject g = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path, typeof(GameObject)));
+        g.transform.parent = Engine.Find("landTide").transform;
+        g.transform.position = new Vector3(x, y, 0);
+        return g;
     }
 
     /// <summary>The active robots of the level.</summary>
