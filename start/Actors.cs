@@ -162,6 +162,11 @@ namespace Start
             robot.timeNextHit = 0.3f;
             robot.timeBlock = 1;
             robot.objectCheckLandT = Make.Blank("checkLandT", g);
+            // The area in which the robot sees the player and goes after it.
+            GameObject search = Make.Obj("search", g);
+            search.layer = AttackEnemy;
+            search.With<BoxCollider>(c => { c.isTrigger = true; c.center = new Vector3(-3, h / 2, 0); c.size = new Vector3(10, 4, 1); });
+            search.With<BoTimKiemScript>(b => b.objectRobot = g);
             robot.infoBarEnemy = Make.Obj("infoBar", g, 0, h + 0.2f).With<InfoEnemyBar>(b =>
             {
                 b.bloodS = Make.Obj("blood", b.gameObject).With<tk2dClippedSprite>();

@@ -29,6 +29,7 @@ namespace Start
             Menus.Register();
             Shop.Register();
             Level.Register();
+            Samples.Register();
             Prefabs.Register();
         }
     }

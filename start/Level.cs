@@ -40,7 +40,7 @@ namespace Start
             create.controlUI = ui;
             create.thanhTrangThai = progress;
             create.levelLayout = Make.Blank("levelLayout");
-            create.btnPause = Make.Blank("btnPause");
+            create.btnPause = Make.Script<MyButton>(name: "btnPause").gameObject;
             create.objectIconAvata = Make.Sprite("avatar", ui.gameObject);
             create.effectAddCoin = Make.Obj("effectAddCoin", ui.gameObject).With<ParticleSystem>();
             create.effectAddItemModel = Make.Obj("effectAddItemModel", ui.gameObject).With<ParticleSystem>();

@@ -80,7 +80,7 @@ namespace Start
         {
             Tutorial tut = Make.Script<global::Tutorial>();
             tut.btnShop = Make.Blank("btnShop", tut.gameObject, active: false);
-            tut.hand = Make.Blank("hand", tut.gameObject);
+            tut.hand = Make.Script<MuiTen>(tut.gameObject, "hand").gameObject;
             tut.map1 = Make.Blank("map1", tut.gameObject, active: false);
             tut.bgText = Make.Obj("bgText", tut.gameObject);
             tut.bgText.With<BoxCollider>(c => c.enabled = false);

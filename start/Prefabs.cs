@@ -166,7 +166,7 @@ namespace Start
             rocket.With<Rigidbody>();
             rocket.With<MoTaVatThe>(m => m.scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.Boom_MuaBom);
             rain.infW1 = rocket.With<InfoWeapon>(i => { i.type_weapon = InfoWeapon.TYPE_WEAPON.BOM_PLAYER; i.indexDam = 100; });
-            Make.Blank("fire", rocket, active: false);
+            Make.Obj("fire", rocket, active: false).With<TuDestroy>(t => t.timeDestroy = 1);
             rain.destroy = Make.Obj("destroy", g, active: false).With<tk2dSpriteAnimator>();
             rain.destroy.clips.Add(new tk2dSpriteAnimationClip { name = "blast", length = 0.4f, frames = 8 });
             GameObject blast = rain.destroy.gameObject;
@@ -184,6 +184,7 @@ namespace Start
             return Engine.Asset(() =>
             {
                 GameObject g = new GameObject("debris");
+                g.With<ComponentDestroy>();
                 foreach (var part in new[] { CompponenRobot.TYPE_COMPPONENT.HEAD, CompponenRobot.TYPE_COMPPONENT.BODY })
                 {
                     GameObject p = Make.Obj(part.ToString().ToLower(), g, 0, 0.5f);

@@ -8,12 +8,13 @@ namespace Start
 {
     public static class Program
     {
+        /// <summary>Starts at LoadingScene, or at the scene named by the first argument (e.g. Samples).</summary>
         public static int Main(string[] args)
         {
             PlayerPrefs.Open(Host.PrefsPath());
             Host.Boot();
             Engine.SceneLoaded += name => Console.WriteLine("-- scene " + name);
-            Engine.LoadScene("LoadingScene");
+            Engine.LoadScene(args.Length > 0 ? args[0] : "LoadingScene");
             string line;
             while ((line = Console.ReadLine()) != null)
                 if (!Commands.Run(line, Console.Out)) break;

@@ -19,6 +19,7 @@ namespace Start
             for (int i = 0; i < 5; i++)
             {
                 shop.buttonShop[i] = Make.Obj(tabs[i], shop.gameObject, -3 + 1.5f * i, i == 0 ? -0.37f : -0.28f);
+                shop.buttonShop[i].With<MyButton>();
                 Make.Sprite("icon", shop.buttonShop[i], i == 0 ? 50 : 49);
             }
             Notification note = Make.Script<Notification>(active: false);
