@@ -34,16 +34,10 @@ namespace Start
             player.timeFzzeHit = 0.5f;
             player.timeFzzeAttack = 0.3f;
             player.timeJumpMax = 0.6f;
-            player.sendMessageTarget = g;
-            player.SendMessageAttackDamThangMethodName = "skeAttackThang";
-            player.SendMessageAttackDamXuongMethodName = "skeAttackXuong";
-            player.SendMessageAttackDamLenMethodName = "skeAttackJump";
-            player.SendMessageIdleMethodName = "skeIdle";
-            player.SendMessageMoveMethodName = "skeMove";
-            player.SendMessageHitMethodName = "skeHit";
-            player.SendMessageBlockMethodName = "skeBlock";
-            player.SendMessageDieMethodName = "skeDie";
-            player.attackJump = HeroHit("attackJump", g, InfoWeapon.TYPE_WEAPON.DANH_GAN, 0.3f, 0.9f).gameObject;
+            Messages(player);
+            InfoWeapon jumpHit = HeroHit("attackJump", g, InfoWeapon.TYPE_WEAPON.DANH_GAN, 0.3f, 0.9f);
+            jumpHit.indexDam = 10;
+            player.attackJump = jumpHit.gameObject;
             player.attackThang = Make.Obj("attackThang", g);
             HeroHit("attackNgang1", player.attackThang, InfoWeapon.TYPE_WEAPON.CAN_CHIEN, 0.8f, 0.65f).gameObject.SetActive(false);
             HeroHit("attackNgang2", player.attackThang, InfoWeapon.TYPE_WEAPON.CAN_CHIEN, 0.9f, 0.65f).gameObject.SetActive(false);
@@ -61,10 +55,25 @@ namespace Start
             return g;
         }
 
+        /// <summary>Sends the player's state changes to its own skeleton script, as ske* messages.</summary>
+        static void Messages(ControlPlayer player)
+        {
+            player.sendMessageTarget = player.gameObject;
+            player.SendMessageAttackDamThangMethodName = "skeAttackThang";
+            player.SendMessageAttackDamXuongMethodName = "skeAttackXuong";
+            player.SendMessageAttackDamLenMethodName = "skeAttackJump";
+            player.SendMessageIdleMethodName = "skeIdle";
+            player.SendMessageMoveMethodName = "skeMove";
+            player.SendMessageHitMethodName = "skeHit";
+            player.SendMessageBlockMethodName = "skeBlock";
+            player.SendMessageDieMethodName = "skeDie";
+        }
+
         /// <summary>A hero's attack hitbox ahead of it, with the point where its hit effects show.</summary>
         static InfoWeapon HeroHit(string name, GameObject parent, InfoWeapon.TYPE_WEAPON type, float x, float y)
         {
             InfoWeapon w = Weapon(name, parent, AttackPlayer, MoTaVatThe.TYPE_VATTHE.AttackPlayer, type, x, y, 1.2f, 1.1f, true);
+            w.gameObject.With<WeaponScript>();
             w.diemEffectVaCham = w.gameObject.With<DiemEffectVaCham>(d =>
             {
                 d.effectDam1 = Engine.Asset(() => Effect("hit1"));
@@ -130,6 +139,8 @@ namespace Start
             bool boss = id.StartsWith("Boss");
             var (script, weapon, flies) = boss ? ("Boss1", InfoWeapon.TYPE_WEAPON.BAN_XA, false)
                 : robots.TryGetValue(id, out var known) ? known
+                : id.StartsWith("S1M") ? ("Robot" + id, InfoWeapon.TYPE_WEAPON.BAO_LUC, false)
+                : id.StartsWith("S2M") ? ("Robot" + id, InfoWeapon.TYPE_WEAPON.VU_KHI, false)
                 : ("Robot" + id, InfoWeapon.TYPE_WEAPON.CAN_CHIEN, false);
             GameObject g = new GameObject(id) { layer = Enemy };
             SkeletonData data = Skeletons.Plain(0.6f);
@@ -175,7 +186,7 @@ namespace Start
 
             MonoBehaviour control = (MonoBehaviour)g.AddComponent(Type.GetType(script + ", Game"));
             control.Clips();
-            var fields = control.GetType();
+            Type fields = control.GetType();
             InfoWeapon attack1 = Weapon("objectAttack1", g, AttackEnemy, MoTaVatThe.TYPE_VATTHE.AttackEnemy, weapon, -1, h / 2, 1.6f, h);
             if (weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) attack1.prefabBullet = Bullet(MoTaVatThe.TYPE_VATTHE.AttackEnemy, AttackEnemy);
             InfoWeapon.TYPE_WEAPON melee = weapon == InfoWeapon.TYPE_WEAPON.BAN_XA ? InfoWeapon.TYPE_WEAPON.CAN_CHIEN : weapon;

@@ -102,14 +102,7 @@ namespace Start
             player.speed = player.speedThuc = new Vector2(3, 3);
             player.timeFzzeHit = 0.5f;
             player.timeFzzeAttack = 0.3f;
-            player.sendMessageTarget = g;
-            player.SendMessageAttackDamThangMethodName = "skeAttackThang";
-            player.SendMessageAttackDamLenMethodName = "skeAttackJump";
-            player.SendMessageIdleMethodName = "skeIdle";
-            player.SendMessageMoveMethodName = "skeMove";
-            player.SendMessageHitMethodName = "skeHit";
-            player.SendMessageBlockMethodName = "skeBlock";
-            player.SendMessageDieMethodName = "skeDie";
+            Messages(player);
             player.attackThang = Make.Obj("attackThang", g);
             InfoWeapon.TYPE_WEAPON type = ranged ? InfoWeapon.TYPE_WEAPON.BAN_XA : InfoWeapon.TYPE_WEAPON.CAN_CHIEN;
             for (int i = 1; i <= 2; i++)

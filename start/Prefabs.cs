@@ -2,7 +2,6 @@
 // lifts, backgrounds, the heroes and the enemy robots. Art is missing: sprites carry only their
 // size, skeletons their slots and animation lengths.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Start

@@ -63,12 +63,7 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
                 return;
             }
-            foreach (GameObject g in objects) Kill(g);
-            objects.Clear();
-            behaviours.Clear();
-            coroutines.Clear();
-            destroyQueue.Clear();
-            Physics.Clear();
+            DropScene();
             CurrentScene = name;
             loading = true;
             try { build(); }
@@ -78,10 +73,7 @@ namespace UnityEngine
                 if (!mb.destroyed && mb.go.activeInHierarchy) Awaken(mb);
         }
 
-        internal static void RequestScene(string name) { pendingScene = name; }
-
-        /// <summary>Clears the scene and every pending request, for a fresh start.</summary>
-        public static void Reset()
+        static void DropScene()
         {
             foreach (GameObject g in objects) Kill(g);
             objects.Clear();
@@ -89,6 +81,14 @@ namespace UnityEngine
             coroutines.Clear();
             destroyQueue.Clear();
             Physics.Clear();
+        }
+
+        internal static void RequestScene(string name) { pendingScene = name; }
+
+        /// <summary>Clears the scene and every pending request, for a fresh start.</summary>
+        public static void Reset()
+        {
+            DropScene();
             Errors.Clear();
             pendingScene = null;
             CurrentScene = null;
