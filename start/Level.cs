@@ -19,7 +19,8 @@ namespace Start
             GameObject midGame = Make.Obj("midGame");
             GameObject landTide = Make.Obj("landTide");
 
-            ControlUi ui = Make.Script<ControlUi>();
+            // The HUD rides with the camera, as the screen does.
+            ControlUi ui = Make.Script<ControlUi>(camObj);
             ui.txtScore = Make.Text("txtScore", ui.gameObject, "0");
             ui.txtLevel = Make.Text("txtLevel", ui.gameObject, CreateMapDuoiDat.lvMap.ToString());
             ui.txtCoin = Make.Text("txtCoin", ui.gameObject);
