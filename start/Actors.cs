@@ -76,13 +76,17 @@ namespace Start
             w.gameObject.With<WeaponScript>();
             w.diemEffectVaCham = w.gameObject.With<DiemEffectVaCham>(d =>
             {
-                d.effectDam1 = Engine.Asset(() => Effect("hit1"));
+                d.effectDam1 = Engine.Asset(() =>
+                {
+                    tk2dSpriteAnimator e = Effect("hit1");
+                    e.gameObject.With<AuToDestroy>(a => a.timeTuHuy = 0.3f);
+                    return e.gameObject;
+                });
                 d.effectDam2 = Engine.Asset(() =>
                 {
-                    GameObject e = Effect("hit2");
-                    UnityEngine.Object.Destroy(e.GetComponent<AuToDestroy>());
-                    e.With<DestroyEffectDamTrung>(x2 => x2.newAnimator = e.GetComponent<tk2dSpriteAnimator>());
-                    return e;
+                    tk2dSpriteAnimator e = Effect("hit2");
+                    e.gameObject.With<DestroyEffectDamTrung>(a => a.newAnimator = e);
+                    return e.gameObject;
                 });
             });
             return w;

@@ -103,13 +103,10 @@ namespace Start
             return g;
         }
 
-        /// <summary>A short-lived hit effect.</summary>
-        static GameObject Effect(string name)
+        /// <summary>A hit effect's animation, which plays as soon as the effect appears.</summary>
+        static tk2dSpriteAnimator Effect(string name)
         {
-            GameObject g = new GameObject(name);
-            g.With<tk2dSpriteAnimator>(a => a.playAutomatically = true);
-            g.With<AuToDestroy>(a => a.timeTuHuy = 0.3f);
-            return g;
+            return new GameObject(name).With<tk2dSpriteAnimator>(a => a.playAutomatically = true);
         }
 
         /// <summary>An animator child that InfoWeapon and others clone to show an explosion.</summary>
