@@ -63,22 +63,40 @@ namespace Start
             return parent == null ? g.name : PathOf(parent.gameObject) + "/" + g.name;
         }
 
-        /// <summary>A tap on a button: sends the method to the named object, then runs a frame.</summary>
+        /// <summary>A tap on a button: sends the method to the named object (a path as `texts` shows it), or
+        /// through a wired button to its target, with a whole number if one is given; then runs a frame.</summary>
         public static void Tap(string objectName, string method, string arg, TextWriter output)
         {
-            GameObject target = Engine.Find(objectName);
+            GameObject target = Find(objectName);
+            Button button = target == null ? null : target.GetComponent<Button>();
+            Button wired = Engine.Objects.Select(o => o.GetComponent<Button>())
+                .FirstOrDefault(b => b != null && b.target == target && b.method == method);
+            int n = 0;
             if (objectName == "OnGUI") GUILayout.Tap(arg == null ? method : method + " " + arg);
             else if (target == null) output.WriteLine("no object named " + objectName);
+            else if (arg != null && !int.TryParse(arg, out n)) output.WriteLine("a tap carries a whole number, not " + arg);
             else if (!target.activeInHierarchy) output.WriteLine(objectName + " is not shown");
-            else if (arg == null) target.SendMessage(method);
-            else target.SendMessage(method, int.TryParse(arg, out int n) ? (object)n : arg);
+            else if (button != null && button.method != method) output.WriteLine(objectName + " sends " + button.method);
+            else if (button == null && wired != null) output.WriteLine(method + " is sent by " + PathOf(wired.gameObject));
+            else if (arg == null) (button != null ? button.target : target).SendMessage(method);
+            else (button != null ? button.target : target).SendMessage(method, n);
             Engine.Frame();
+        }
+
+        /// <summary>The named scene object, or a path from one to its child ("DetailAchieve2/btnGet").</summary>
+        static GameObject Find(string path)
+        {
+            string[] names = path.Split('/');
+            GameObject g = Engine.Find(names[0]);
+            foreach (string name in names.Skip(1))
+                g = g?.transform.Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(c => c.name == name);
+            return g;
         }
 
         /// <summary>One field or property of a component of the named object.</summary>
         public static string Get(string objectName, string path)
         {
-            GameObject target = Engine.Find(objectName);
+            GameObject target = Find(objectName);
             if (target == null) return "no object named " + objectName;
             string[] p = path.Split('.');
             object value = p[0] == "GameObject" ? target

@@ -64,6 +64,10 @@ namespace Start
             PausePopup pause = Make.Script<PausePopup>();
             pause.Clips().gameObject.With<AudioSource>();
             pause.pause = Make.Blank("pause", pause.gameObject, active: false);
+            create.btnPause.Wire(pause.gameObject, "touchDownPause");
+            Make.Blank("btnResume", pause.pause).Wire(pause.gameObject, "touchDownResume");
+            Make.Blank("btnHome", pause.pause).Wire(pause.gameObject, "touchBackHome");
+            Make.Blank("btnReplay", pause.pause).Wire(pause.gameObject, "replayGamePlay");
             pause.Ready = Make.Obj("Ready", pause.gameObject, active: false).Skeleton(Skeletons.Plain(1), "animation", false);
             pause.warning = Make.Blank("warning", pause.gameObject, active: false);
             SettingPopup settings = Menus.Settings(false);
@@ -74,6 +78,8 @@ namespace Start
             over.begin = Make.Obj("begin", over.gameObject).Skeleton(Skeletons.Plain(0.5f));
             over.showPane = Make.Blank("showPane", over.gameObject, active: false);
             over.btnSaveMeSprite = Make.Sprite("btnSaveMe", over.showPane);
+            over.btnSaveMeSprite.gameObject.Wire(over.gameObject, "TouchSaveMe");
+            Make.Blank("btnHome", over.showPane).Wire(over.gameObject, "touchBackHome");
             create.popupGameOver = over.gameObject;
 
             create.popupCompQuest = Make.Obj("popupCompQuest", active: false);
@@ -82,6 +88,8 @@ namespace Start
             win.begin = Make.Obj("begin", win.gameObject).Skeleton(Skeletons.Plain(0.5f));
             win.showPane = Make.Blank("showPane", win.gameObject, active: false);
             win.btnComp = Make.Blank("btnComp", win.showPane);
+            Make.Blank("btnHome", win.btnComp).Wire(win.gameObject, "touchBackHomeWin");
+            Make.Blank("btnReplay", win.btnComp).Wire(win.gameObject, "replayGamePlay");
             win.paneComp = Make.Blank("paneComp", win.showPane);
             create.textCountGold = Make.Text("textCountGold", win.paneComp);
             create.textCountGem = Make.Text("textCountGem", win.paneComp);

@@ -50,6 +50,13 @@ namespace Start
             return t;
         }
 
+        /// <summary>A button whose tap sends the method to the target, as the engine's UI wires it.</summary>
+        public static GameObject Wire(this GameObject button, GameObject target, string method)
+        {
+            button.With<Button>(b => { b.target = target; b.method = method; });
+            return button;
+        }
+
         /// <summary>A placeholder for missing art.</summary>
         public static GameObject Blank(string name, GameObject parent = null, bool active = true)
         {
@@ -65,5 +72,12 @@ namespace Start
                 if (f.FieldType == typeof(AudioClip) && f.GetValue(script) == null) f.SetValue(script, Clip(f.Name));
             return script;
         }
+    }
+
+    /// <summary>The engine UI's button: a tap on it sends its method to the object it is wired to.</summary>
+    public class Button : MonoBehaviour
+    {
+        public GameObject target;
+        public string method;
     }
 }

@@ -46,7 +46,7 @@ namespace Start
                 row.valueReceive = rows[i, 2];
                 row.isGem = rows[i, 3] == 1;
                 row.curQuest = Make.Text("curQuest", row.gameObject);
-                row.btnGet = Make.Blank("btnGet", row.gameObject, active: false);
+                row.btnGet = Make.Blank("btnGet", row.gameObject, active: false).Wire(row.gameObject, "touchReview");
                 row.bg = Make.Sprite("bg", row.gameObject, 89);
                 row.iconGold = Make.Blank("iconGold", row.gameObject);
                 Make.Blank("shine", row.iconGold);

@@ -58,6 +58,7 @@ namespace Start
                 page.heros[i] = Make.Obj("hero" + (hero[i] == 0 ? "Coming" : hero[i].ToString()), page.gameObject, x[i], i == 1 ? 0.45f : 0.69f);
                 Make.Obj("skeleton", page.heros[i]).Skeleton(hero[i] == 0 ? Skeletons.Plain(1) : Skeletons.Hero(hero[i]), "stand");
                 page.btnEquips[i] = Make.Obj("btnEquip" + (hero[i] == 0 ? "Coming" : hero[i].ToString()), page.gameObject, active: false);
+                if (hero[i] > 0) page.btnEquips[i].Wire(page.gameObject, "touchBtnEquip" + hero[i]);
                 tk2dSprite button = Make.Sprite("button", page.btnEquips[i], 51);
                 Make.Text("label", button.gameObject);
                 Make.Blank("price", button.gameObject);
@@ -122,7 +123,7 @@ namespace Start
             page.lblTitleItem = Make.Text("lblTitleItem", g);
             page.lblInfoItem = Make.Text("lblInfoItem", g);
             page.lblHaveItem = Make.Text("lblHaveItem", g);
-            page.btnEquip = Make.Blank("btnEquip", g);
+            page.btnEquip = Make.Blank("btnEquip", g).Wire(g, "btnEquipTouch");
             page.choiseItem = Make.Blank("choiseItem", g);
             page.content = Make.Blank("content", g);
             page.scrollArea = Make.Obj("scrollArea", g).With<tk2dUIScrollableArea>();
@@ -154,7 +155,7 @@ namespace Start
             page.barDamage = Bar("barDamage", g, 6);
             page.barHeath = Bar("barHeath", g, 6);
             page.barSpeed = Bar("barSpeed", g, 6);
-            page.btnEquip = Make.Blank("btnEquip", g);
+            page.btnEquip = Make.Blank("btnEquip", g).Wire(g, "touchBtnEquip");
             page.choiseItem = Make.Blank("choiseItem", g);
             page.numVer = new tk2dTextMesh[4];
             for (int i = 0; i < 4; i++)

@@ -126,18 +126,22 @@ public class MenuTests
         DetailAchieve.setAchie(1, 9);
         Engine.LoadScene("SelectMap");
         Play.Do("wait 0.1");
-        Assert.False(Play.Child("DetailAchieve1", "btnGet").activeSelf);
+        // A row short of its target pays nothing: its claim button is hidden.
+        Assert.Contains("is not shown", Play.Do("tap DetailAchieve1/btnGet touchReview"));
+        Assert.Contains("is sent by DetailAchieve1/btnGet", Play.Do("tap DetailAchieve1 touchReview"));
+        Assert.Equal(0, GameSetting.getGold());
         DetailAchieve.setAchie(1, 12);
         Engine.LoadScene("SelectMap");
         Play.Do("wait 0.1");
         Assert.Contains("DetailAchieve1/curQuest: 10/10", Play.Do("texts"));
-        Play.Do("tap DetailAchieve1 touchReview");
+        Play.Do("tap DetailAchieve1/btnGet touchReview");
         Play.Do("wait 1");
         Assert.Equal(1000, GameSetting.getGold());
         Assert.Contains("txtGold: 1000", Play.Do("texts"));
         Engine.LoadScene("SelectMap");
         Play.Do("wait 0.1");
-        Assert.False(Play.Child("DetailAchieve1", "btnGet").activeSelf);
+        Assert.Contains("is not shown", Play.Do("tap DetailAchieve1/btnGet touchReview"));
+        Assert.Equal(1000, GameSetting.getGold());
         Play.NoErrors();
     }
 

@@ -74,20 +74,23 @@ public class PlayTests
         Play.Do("wait 2");
         Assert.Equal(1, Time.timeScale);
         ControlPlayer hero = Play.Hero;
-        Play.Do("tap PausePopup touchDownPause");
+        Play.Do("tap btnPause touchDownPause");
         float x = hero.transform.position.x;
         Play.Do("wait 1");
         Assert.Equal(x, hero.transform.position.x);
         Assert.True(Engine.Find("pause").activeSelf);
-        Play.Do("tap PausePopup touchDownResume");
+        Play.Do("tap PausePopup/pause/btnResume touchDownResume");
         Play.Do("wait 0.5");
         Assert.True(hero.transform.position.x > x);
-        Play.Do("tap PausePopup replayGamePlay");
+        Assert.Contains("is not shown", Play.Do("tap PausePopup/pause/btnReplay replayGamePlay"));
+        Play.Do("tap btnPause touchDownPause");
+        Play.Do("tap PausePopup/pause/btnReplay replayGamePlay");
         Play.Do("wait 0.2");
         Assert.Equal("testSpine", Engine.CurrentScene);
         Assert.NotSame(hero, Play.Hero);
         Play.Do("wait 2");
-        Play.Do("tap PausePopup touchBackHome");
+        Play.Do("tap btnPause touchDownPause");
+        Play.Do("tap PausePopup/pause/btnHome touchBackHome");
         Play.Do("wait 0.2");
         Assert.Equal("SelectMap", Engine.CurrentScene);
         Play.NoErrors();
@@ -104,7 +107,7 @@ public class PlayTests
         Assert.Equal(1, over.GetComponent<PausePopup>().btnSaveMeSprite.color.a);
         Play.Do("wait 1");
         Assert.True(Engine.Find("showPane").activeSelf);
-        Play.Do("tap PausePopup2 TouchSaveMe");
+        Play.Do("tap PausePopup2/showPane/btnSaveMe TouchSaveMe");
         Assert.Equal(hero.fullHp, hero.hp);
         Assert.False(over.activeSelf);
         Assert.Equal(1, Time.timeScale);
@@ -119,9 +122,9 @@ public class PlayTests
         Assert.True(Play.Fight(30, () => over.activeSelf, attack: false));
         Assert.False(hero.gameObject.activeSelf);
         Assert.Equal(0.9f, over.GetComponent<PausePopup>().btnSaveMeSprite.color.a);
-        Play.Do("tap PausePopup2 TouchSaveMe");
+        Play.Do("tap PausePopup2/showPane/btnSaveMe TouchSaveMe");
         Assert.True(over.activeSelf);
-        Play.Do("tap PausePopup2 touchBackHome");
+        Play.Do("tap PausePopup2/showPane/btnHome touchBackHome");
         Play.Do("wait 0.2");
         Assert.Equal("SelectMap", Engine.CurrentScene);
     }

@@ -18,17 +18,26 @@ public class ShopTests
 
     static string Label(string button) { return Play.Child(button, "label").GetComponent<tk2dTextMesh>().text; }
 
+    /// <summary>Turns the carousel with a tap on a hero until its equip button is shown.</summary>
+    static void ShowHero(string touchHero, int taps = 1)
+    {
+        for (int i = 0; i < taps; i++) { Play.Do("tap ControlHero " + touchHero); Play.Do("wait 0.5"); }
+    }
+
     [Fact]
     public void BuyingAndEquippingAHero()
     {
         OpenShop(50000, 0);
-        Play.Do("tap ControlHero touchBtnEquip2");
+        Assert.Contains("is not shown", Play.Do("tap ControlHero/btnEquip2 touchBtnEquip2"));
+        ShowHero("touchHero2");
+        Play.Do("tap ControlHero/btnEquip2 touchBtnEquip2");
         Assert.Equal(0, GameSetting.getGold());
         Assert.Equal(2, ControlHero.getEquipState(2));
-        Play.Do("tap ControlHero touchBtnEquip2");
+        Play.Do("tap ControlHero/btnEquip2 touchBtnEquip2");
         Assert.Equal(new[] { 2, 1, 3, 3 }, new[] { 1, 2, 3, 4 }.Select(ControlHero.getEquipState));
         Assert.Equal("Upgrade", Label("btnEquip2"));
-        Play.Do("tap ControlHero touchBtnEquip1");
+        ShowHero("touchHero1");
+        Play.Do("tap ControlHero/btnEquip1 touchBtnEquip1");
         Assert.Equal(new[] { 1, 2, 3, 3 }, new[] { 1, 2, 3, 4 }.Select(ControlHero.getEquipState));
         Assert.False(Engine.Find("Notification").activeSelf);
         Play.NoErrors();
@@ -38,7 +47,8 @@ public class ShopTests
     public void TooLittleMoneyOpensTheNotification()
     {
         OpenShop(49999, 0);
-        Play.Do("tap ControlHero touchBtnEquip2");
+        ShowHero("touchHero2");
+        Play.Do("tap ControlHero/btnEquip2 touchBtnEquip2");
         Assert.Equal(3, ControlHero.getEquipState(2));
         Assert.Contains("txtNotification: Not enough money. Buy more?", Play.Do("texts"));
         Play.Do("tap Notification clickYes");
@@ -50,10 +60,11 @@ public class ShopTests
     public void BuyingTheThirdHeroRelabelsItsOwnButton()
     {
         OpenShop(0, 499);
-        Play.Do("tap ControlHero touchBtnEquip3");
+        ShowHero("touchHero4", 2);
+        Play.Do("tap ControlHero/btnEquip3 touchBtnEquip3");
         Assert.Equal(0, GameSetting.getGem());
         Assert.Equal("Equip", Label("btnEquip3"));
-        Play.Do("tap ControlHero touchBtnEquip3");
+        Play.Do("tap ControlHero/btnEquip3 touchBtnEquip3");
         Assert.Equal("Upgrade", Label("btnEquip3"));
         Assert.Equal(1, ControlHero.getEquipState(3));
         Assert.Equal(2, ControlHero.getEquipState(1));
@@ -92,6 +103,10 @@ public class ShopTests
         Play.Do("tap ControlItem btnItem3");
         Play.Do("tap ControlItem btnBuyTouch");
         Assert.Equal((2000, 0), (GameSetting.getGold(), ControlItem.getHaveItem(3)));
+        // An item the player does not have can't be equipped: its button is hidden.
+        Assert.Contains("ControlItem/btnEquip is not shown", Play.Do("tap ControlItem/btnEquip btnEquipTouch"));
+        Assert.Contains("btnEquipTouch is sent by ControlItem/btnEquip", Play.Do("tap ControlItem btnEquipTouch"));
+        Assert.Equal(0, ControlCreate.idItem1);
         Play.Do("tap ControlItem btnItem2");
         Play.Do("tap ControlItem btnBuyTouch");
         Assert.Equal(1, ControlItem.getHaveItem(2));
@@ -100,6 +115,8 @@ public class ShopTests
         Assert.Contains("ControlItem/count1: x1", Play.Do("texts"));
         Play.Do("tap ControlItem btnSlot1");
         Assert.Equal(0, ControlCreate.idItem1);
+        Play.Do("tap ControlItem/btnEquip btnEquipTouch");
+        Assert.Equal(2, ControlCreate.idItem1);
     }
 
     [Fact]
@@ -109,10 +126,11 @@ public class ShopTests
         Play.Do("tap ShopScene selectVehicles");
         Play.Do("wait 0.5");
         Play.Do("tap ControlVehicles touchBtnItem3");
+        Assert.Contains("is not shown", Play.Do("tap ControlVehicles/btnEquip touchBtnEquip"));
         Play.Do("tap ControlVehicles touchBtnBuy");
         Assert.Equal(1, ControlVehicles.getNumVer(3));
         Assert.Equal(0, GameSetting.getGold());
-        Play.Do("tap ControlVehicles touchBtnEquip");
+        Play.Do("tap ControlVehicles/btnEquip touchBtnEquip");
         Assert.Equal(3, ControlVehicles.getEquipState());
         Assert.Equal(54, ControlVehicles.getDameVehicles());
         Play.Do("tap ControlVehicles touchBtnBuy");
@@ -131,6 +149,7 @@ public class ShopTests
         Play.Do("tap ShopScene selectBuyGem");
         Play.Do("wait 0.5");
         Play.Do("tap ControlGem touchBuy2");
+        Assert.Contains("a tap carries a whole number", Play.Do("tap ControlGem succeededPurchase robot.buy7.v2"));
         Assert.Equal(0, GameSetting.getGem());
         Assert.Contains(Play.Log, l => l.StartsWith("Store: robot.buy2.v2 not bought"));
         InAppPurchaseMain.Instance = new PaidStore();
