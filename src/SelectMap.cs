@@ -5,7 +5,8 @@
  * that ControlCreate.setupTextCompGame shows, opens the next map when the won map is the current
  * one, and raises the won map's level.
  * On its screen, Start seeds the saved stats through MySettings on the first launch. touchMap picks
- * an open map with its level and game mode, touchPlay starts it through LoadingScene and touchShop
+ * an open map with its level and game mode (maps 0 and 1 end with a boss; on maps 2 to 5 level L
+ * plays mode (L - 1) % 5 in the enum's order, so every mode comes up as the level rises), touchPlay starts it through LoadingScene and touchShop
  * opens the shop; each moves the tutorial on where Tutorial.setTut's steps point.
  */
 using UnityEngine;
@@ -26,22 +27,10 @@ public class SelectMap : MonoBehaviour {
 		SoundManager.Instance.btnClickTouch();
 		CreateMapDuoiDat.indexMap1 = map;
 		CreateMapDuoiDat.lvMap = getLevelQuest(map);
-		switch (map) {
-		case 2:
-			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_KILL;
-			break;
-		case 3:
-			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_TIME;
-			break;
-		case 4:
-			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_RANGE;
-			break;
-		case 5:
-			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.COUNT_ITEM;
-			break;
-		default:
+		if (map < 2) {
 			CreateMapDuoiDat.modelGame = CreateMapDuoiDat.MODEL_GAME.END_GAME;
-			break;
+		} else {
+			CreateMapDuoiDat.modelGame = (CreateMapDuoiDat.MODEL_GAME)((CreateMapDuoiDat.lvMap - 1) % 5);
 		}
 		if (map == 1 && Tutorial.getTutorial() == 5) {
 			Tutorial.setTutorial(6);

@@ -107,13 +107,14 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData(2)]
-    [InlineData(3)]
-    [InlineData(4)]
-    [InlineData(5)]
-    public void EachMissionModeCompletesOnItsTarget(int map)
+    [InlineData(2, 1, CreateMapDuoiDat.MODEL_GAME.COUNT_KILL)]
+    [InlineData(3, 3, CreateMapDuoiDat.MODEL_GAME.COUNT_TIME)]
+    [InlineData(4, 4, CreateMapDuoiDat.MODEL_GAME.COUNT_RANGE)]
+    [InlineData(5, 5, CreateMapDuoiDat.MODEL_GAME.COUNT_ITEM)]
+    public void EachMissionModeCompletesOnItsTarget(int map, int level, CreateMapDuoiDat.MODEL_GAME mode)
     {
-        ControlPlayer hero = Play.Level(map);
+        ControlPlayer hero = Play.Level(map, level: level);
+        Assert.Equal(mode, CreateMapDuoiDat.modelGame);
         hero.hp = 100000;
         ControlCreate create = ControlCreate.Instance;
         bool done = Play.Fight(200, () =>
@@ -126,8 +127,8 @@ public class LevelTests
         });
         Assert.True(done);
         if (map == 2) Assert.True(create.countKillInGame >= 22);
-        if (map == 3) Assert.True(create.countTimeScene >= 35);
-        if (map == 4) Assert.True(hero.transform.position.x >= 110);
-        if (map == 5) Assert.True(create.countItemModel >= 5);
+        if (map == 3) Assert.True(create.countTimeScene >= 45);
+        if (map == 4) Assert.True(hero.transform.position.x >= 140);
+        if (map == 5) Assert.True(create.countItemModel >= 7);
     }
 }

@@ -31,20 +31,20 @@ public class MenuTests
     }
 
     [Theory]
-    [InlineData(0, CreateMapDuoiDat.MODEL_GAME.END_GAME)]
-    [InlineData(3, CreateMapDuoiDat.MODEL_GAME.COUNT_TIME)]
-    public void PickedMapPlaysThroughLoadingScene(int map, CreateMapDuoiDat.MODEL_GAME mode)
+    [InlineData(0, 4, CreateMapDuoiDat.MODEL_GAME.END_GAME)]
+    [InlineData(3, 7, CreateMapDuoiDat.MODEL_GAME.END_GAME)]
+    public void PickedMapPlaysThroughLoadingScene(int map, int level, CreateMapDuoiDat.MODEL_GAME mode)
     {
         Play.Fresh();
         Launch();
         PlayerPrefs.SetInt(SelectMap.DAY, 3);
-        PlayerPrefs.SetInt(SelectMap.LEVEL_QUEST + map, 4);
+        PlayerPrefs.SetInt(SelectMap.LEVEL_QUEST + map, level);
         Play.Do("tap SelectMap touchMap " + map);
         Play.Do("tap SelectMap touchPlay");
         Play.Do("wait 0.2");
         Assert.Equal("testSpine", Engine.CurrentScene);
         Assert.Equal(map, CreateMapDuoiDat.indexMap1);
-        Assert.Equal(4, CreateMapDuoiDat.lvMap);
+        Assert.Equal(level, CreateMapDuoiDat.lvMap);
         Assert.Equal(mode, CreateMapDuoiDat.modelGame);
     }
 

@@ -65,16 +65,16 @@ public static class Play
     }
 
     /// <summary>Starts a map as a player does, from the map screen, and waits out the Ready countdown.</summary>
-    public static ControlPlayer Level(int map, int day = 5, Action setup = null, CreateMapDuoiDat.MODEL_GAME? mode = null)
+    public static ControlPlayer Level(int map, int day = 5, Action setup = null, int level = 1)
     {
         Fresh();
         setup?.Invoke();
         PlayerPrefs.SetInt(SelectMap.DAY, day);
+        PlayerPrefs.SetInt(SelectMap.LEVEL_QUEST + map, level);
         Tutorial.setTutorial(-1);
         Engine.LoadScene("SelectMap");
         Do("wait 0.1");
         Do("tap SelectMap touchMap " + map);
-        if (mode != null) CreateMapDuoiDat.modelGame = mode.Value;
         Do("tap SelectMap touchPlay");
         Do("wait 1.2");
         if (map == 0) Do("tap TutorialGamePlay clickCloseTutorial");

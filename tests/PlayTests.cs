@@ -214,7 +214,7 @@ public class PlayTests
     [Fact]
     public void MapFiveLiftsAndTheLastBossOnAMovingWalkway()
     {
-        ControlPlayer hero = Play.Level(5, mode: CreateMapDuoiDat.MODEL_GAME.END_GAME);
+        ControlPlayer hero = Play.Level(5, level: 2);
         hero.hp = 100000;
         CreateMapDuoiDat.Instance.setupEndMission();
         ThangMayMap5 lift = Play.Lay("BgMap5/TMmap5", hero.transform.position.x + 1.5f, hero.transform.position.y).GetComponent<ThangMayMap5>();
