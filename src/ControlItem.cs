@@ -33,7 +33,6 @@ public class ControlItem : MonoBehaviour
 
 		void Start ()
 		{
-				setHaveItem (1,0);
 				curItemSelect=1;
 				lblTitleItem.Key="small_health";
 				lblInfoItem.Key="restore_20_hp";

@@ -43,7 +43,7 @@ public class PausePopup : MonoBehaviour
     private IEnumerator setTutorFinish()
     {
         isSetRoi = true;
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSecondsRealtime(0.5f);
         ControlCreate.Instance.tutorialgamplay.gameObject.SetActive(true);
         ControlCreate.Instance.tutorialgamplay.setFnishBoss();
     }

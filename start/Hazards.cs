@@ -107,7 +107,9 @@ namespace Start
             InfoWeapon.TYPE_WEAPON type = ranged ? InfoWeapon.TYPE_WEAPON.BAN_XA : InfoWeapon.TYPE_WEAPON.CAN_CHIEN;
             for (int i = 1; i <= 2; i++)
             {
-                InfoWeapon w = Weapon("attackNgang" + i, player.attackThang, AttackPlayer, MoTaVatThe.TYPE_VATTHE.AttackPlayer, type, 1, 0.7f, 1.4f, 1.2f);
+                // The gun sits at the body's height, ahead of it, so its shots fly clear of the ground.
+                InfoWeapon w = Weapon("attackNgang" + i, player.attackThang, AttackPlayer, MoTaVatThe.TYPE_VATTHE.AttackPlayer, type, 0.4f, 0, 1.4f, 1.2f);
+                w.transform.localPosition = new Vector3(0.6f, 0.7f, 0);
                 if (ranged) w.prefabBullet = Bullet(MoTaVatThe.TYPE_VATTHE.AttackPlayer, AttackPlayer);
             }
             player.objectDiemCanBang = Make.Obj("diemCanBang", g, 0, 0.7f);

@@ -22,7 +22,7 @@ namespace Start
             // The HUD rides with the camera, as the screen does.
             ControlUi ui = Make.Script<ControlUi>(camObj);
             ui.txtScore = Make.Text("txtScore", ui.gameObject, "0");
-            ui.txtLevel = Make.Text("txtLevel", ui.gameObject, CreateMapDuoiDat.lvMap.ToString());
+            ui.txtLevel = Make.Text("txtLevel", ui.gameObject);
             ui.txtCoin = Make.Text("txtCoin", ui.gameObject);
             ui.txtGem = Make.Text("txtGem", ui.gameObject);
             ui.spriteHp = Make.Obj("hpBar", ui.gameObject).With<tk2dClippedSprite>();

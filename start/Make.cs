@@ -43,10 +43,10 @@ namespace Start
         }
 
         /// <summary>A text label whose counting effect the shop and achievements drive.</summary>
-        public static tk2dTextMesh Counter(string name, GameObject parent, int value)
+        public static tk2dTextMesh Counter(string name, GameObject parent)
         {
-            tk2dTextMesh t = Text(name, parent, value.ToString());
-            t.gameObject.With<EffectGold>(e => e.curMoney = value);
+            tk2dTextMesh t = Text(name, parent);
+            t.gameObject.With<EffectGold>();
             return t;
         }
 

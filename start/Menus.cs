@@ -24,8 +24,8 @@ namespace Start
         {
             Make.Script<LanguageController>();
             Sound();
-            tk2dTextMesh gold = Make.Counter("txtGold", null, GameSetting.getGold());
-            tk2dTextMesh gem = Make.Counter("txtGem", null, GameSetting.getGem());
+            tk2dTextMesh gold = Make.Counter("txtGold", null);
+            tk2dTextMesh gem = Make.Counter("txtGem", null);
             global::SelectMap select = Make.Script<global::SelectMap>();
             select.tut = Tutorial(null);
 

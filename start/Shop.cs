@@ -12,8 +12,8 @@ namespace Start
         {
             ShopScene shop = Make.Script<ShopScene>();
             Menus.Sound();
-            shop.txtCoin = Make.Counter("txtGold", null, GameSetting.getGold());
-            shop.txtGem = Make.Counter("txtGem", null, GameSetting.getGem());
+            shop.txtCoin = Make.Counter("txtGold", null);
+            shop.txtGem = Make.Counter("txtGem", null);
             string[] tabs = { "tabHero", "tabItem", "tabUpgrade", "tabVehicles", "tabGem" };
             shop.buttonShop = new GameObject[5];
             for (int i = 0; i < 5; i++)

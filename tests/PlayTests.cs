@@ -50,9 +50,10 @@ public class PlayTests
         Assert.False(hero.gameObject.activeSelf);
         Assert.Equal(1, ControlVehicles.getNumVer(2));
         Assert.Equal(ControlVehicles.getHeathVehicles(), car.hp);
-        Play.Do("press K");
-        Play.Do("wait 0.2");
-        Assert.Contains(Engine.Objects, o => o.GetComponent<MoveScript>() != null && o.activeInHierarchy);
+        // The police car's shots fly at the body's height and bring down a robot ahead.
+        car.hp = 100000;
+        ControlRobot robot = Play.Lay("Enemy/R9SkeletonAnimation", car.transform.position.x + 4, car.transform.position.y + 0.5f).GetComponent<ControlRobot>();
+        Assert.True(Play.Fight(10, () => robot.type_state == ControlRobot.TYPE_STATE_ROBOT.DIE, jump: false));
         car.hp = 1;
         Assert.True(Play.Fight(30, () => Play.Hero == hero, attack: false));
         Assert.Same(hero, Play.Hero);
@@ -154,6 +155,13 @@ public class PlayTests
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("ControlUseItemInGame1/count: x1", Play.Do("texts"));
         Assert.Contains(Engine.Objects, o => o.name == "RainBom(Clone)");
+        // Step 3 shows once the boss is down, while the win popup holds the clock.
+        Play.Hero.hp = 100000;
+        Play.Hero.transform.position = new Vector3(ControlCreate.rangeMap - 2, 12, 0);
+        Assert.True(Play.Fight(90, () => ControlCreate.Instance.popupCompQuest.activeSelf, jump: false));
+        Play.Do("wait 2");
+        Assert.Equal(3, TutorialGamePlay.indexTutor);
+        Assert.Contains("textTutorial: The boss is down. Well done!", Play.Do("texts"));
     }
 
     [Fact]

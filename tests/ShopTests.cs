@@ -117,6 +117,12 @@ public class ShopTests
         Assert.Equal(0, ControlCreate.idItem1);
         Play.Do("tap ControlItem/btnEquip btnEquipTouch");
         Assert.Equal(2, ControlCreate.idItem1);
+        // Another visit keeps the items bought before.
+        ControlItem.setHaveItem(1, 3);
+        Engine.LoadScene("ShopScene");
+        Play.Do("tap ShopScene selectItem");
+        Play.Do("wait 0.5");
+        Assert.Equal(3, ControlItem.getHaveItem(1));
     }
 
     [Fact]

@@ -109,6 +109,7 @@ namespace UnityEngine
             Input.BeginFrame();
             float dt = FrameTime * Time.timeScale;
             Time.now += dt;
+            Time.realtimeNow += FrameTime;
             RunStarts();
             fixedAccumulator += dt;
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-7)
@@ -325,7 +326,7 @@ namespace UnityEngine
                     if (!co.waitingOn.done) continue;
                     co.waitingOn = null;
                 }
-                else if (FrameCount <= co.yieldFrame || Time.now < co.resumeAt - 1e-6) continue;
+                else if (FrameCount <= co.yieldFrame || Time.now < co.resumeAt - 1e-6 || Time.realtimeNow < co.resumeAtRealtime - 1e-6) continue;
                 Step(co);
             }
         }
@@ -345,8 +346,9 @@ namespace UnityEngine
                     object y = top.Current;
                     if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                     co.yieldFrame = FrameCount;
-                    co.resumeAt = 0;
+                    co.resumeAt = co.resumeAtRealtime = 0;
                     if (y is WaitForSeconds w) co.resumeAt = Time.now + w.seconds;
+                    else if (y is WaitForSecondsRealtime r) co.resumeAtRealtime = Time.realtimeNow + r.seconds;
                     else if (y is Coroutine other) co.waitingOn = other;
                     return;
                 }

@@ -200,7 +200,7 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal string methodName;
         internal Coroutine waitingOn;
-        internal double resumeAt;
+        internal double resumeAt, resumeAtRealtime;
         internal int yieldFrame;
         internal bool done;
         internal MonoBehaviour owner;
@@ -212,6 +212,13 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>A wait in unscaled time, which goes on while timeScale is 0.</summary>
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
     }
 
     public class MonoBehaviour : Behaviour

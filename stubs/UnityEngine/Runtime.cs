@@ -11,13 +11,13 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double now;
+        internal static double now, realtimeNow;
         /// <summary>Scaled seconds since the start; timeScale 0 stops it.</summary>
         public static float time { get { return (float)now; } internal set { now = value; } }
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
-        internal static void Reset() { now = 0; deltaTime = 0; timeScale = 1; }
+        internal static void Reset() { now = 0; realtimeNow = 0; deltaTime = 0; timeScale = 1; }
     }
 
     public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Escape }
