@@ -30,7 +30,7 @@ namespace Start
             g.With<LandBac>(l => { l.player = g; l.bongM = new Material("afterimage"); });
             Shadow(g);
 
-            player.speed = player.speedThuc = new Vector2(2.5f, 2.5f);
+            player.speed = new Vector2(2.5f, 2.5f);
             player.timeFzzeHit = 0.5f;
             player.timeFzzeAttack = 0.3f;
             player.timeJumpMax = 0.6f;

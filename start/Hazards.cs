@@ -99,7 +99,7 @@ namespace Start
             });
             player.isNguoiMayBanXa = ranged;
             player.isNguoiMayDanhGan = !ranged;
-            player.speed = player.speedThuc = new Vector2(3, 3);
+            player.speed = new Vector2(3, 3);
             player.timeFzzeHit = 0.5f;
             player.timeFzzeAttack = 0.3f;
             Messages(player);

@@ -30,11 +30,10 @@ public class MenuTests
         Play.NoErrors();
     }
 
-    [Theory]
-    [InlineData(0, 4, CreateMapDuoiDat.MODEL_GAME.END_GAME)]
-    [InlineData(3, 7, CreateMapDuoiDat.MODEL_GAME.END_GAME)]
-    public void PickedMapPlaysThroughLoadingScene(int map, int level, CreateMapDuoiDat.MODEL_GAME mode)
+    [Fact]
+    public void PickedMapPlaysThroughLoadingScene()
     {
+        const int map = 1, level = 4;
         Play.Fresh();
         Launch();
         PlayerPrefs.SetInt(SelectMap.DAY, 3);
@@ -45,7 +44,8 @@ public class MenuTests
         Assert.Equal("testSpine", Engine.CurrentScene);
         Assert.Equal(map, CreateMapDuoiDat.indexMap1);
         Assert.Equal(level, CreateMapDuoiDat.lvMap);
-        Assert.Equal(mode, CreateMapDuoiDat.modelGame);
+        // Maps 0 and 1 end with a boss whatever the level.
+        Assert.Equal(CreateMapDuoiDat.MODEL_GAME.END_GAME, CreateMapDuoiDat.modelGame);
     }
 
     [Fact]

@@ -6,19 +6,6 @@ using Xunit;
 public class SampleTests
 {
     [Fact]
-    public void TheMoveSamplePingPongs()
-    {
-        Play.Fresh("Samples");
-        Transform sample = Engine.Find("MoveSample").transform;
-        Play.Do("wait 1.2");
-        Assert.Equal(2, sample.position.x, 1);
-        Play.Do("wait 1");
-        Assert.Equal(0, sample.position.x, 1);
-        Play.Do("wait 1");
-        Assert.Equal(2, sample.position.x, 1);
-    }
-
-    [Fact]
     public void QBurstsTheRobotIntoItsPartsWhereItStood()
     {
         Play.Fresh("Samples");

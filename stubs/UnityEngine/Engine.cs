@@ -301,7 +301,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
         {
-            Coroutine co = new Coroutine { owner = owner, methodName = name };
+            Coroutine co = new Coroutine { methodName = name };
             if (routine == null) { co.done = true; return co; }
             if (!owner.go.activeInHierarchy)
             {

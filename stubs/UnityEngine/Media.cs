@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Material : Object
     {
-        public Material() { }
         public Material(string name) { this.name = name; }
     }
 
@@ -31,20 +30,18 @@ namespace UnityEngine
         public bool mute;
         public bool loop;
         public float volume = 1;
-        public bool isPlaying { get; private set; }
         /// <summary>Clips started, newest last: what the speaker would have played.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
 
-        public void Play() { isPlaying = clip != null; if (clip != null) played.Add(clip); }
-        public void Stop() { isPlaying = false; }
+        public void Play() { if (clip != null) played.Add(clip); }
+        public void Stop() { }
         public void PlayOneShot(AudioClip oneShot) { if (oneShot != null) played.Add(oneShot); }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public static class GUILayout

@@ -72,7 +72,6 @@ namespace UnityEngine
         internal readonly bool isAsset;
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -171,12 +170,9 @@ namespace UnityEngine
         internal virtual void CopyStateTo(Component clone, Func<object, object> remap) { }
 
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) where T : class { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -203,7 +199,6 @@ namespace UnityEngine
         internal double resumeAt, resumeAtRealtime;
         internal int yieldFrame;
         internal bool done;
-        internal MonoBehaviour owner;
     }
 
     public class YieldInstruction { }
@@ -241,10 +236,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true;
-        }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines) if (c.stack.Contains(routine)) c.done = true;
         }
         public void StopAllCoroutines()
         {

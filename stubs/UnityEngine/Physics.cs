@@ -7,8 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Impulse }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity;
@@ -18,11 +16,7 @@ namespace UnityEngine
         public bool isKinematic;
         internal Vector3 force;
 
-        public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
-        {
-            if (mode == ForceMode.Impulse) velocity += f / mass;
-            else force += f;
-        }
+        public void AddForce(Vector3 f) { force += f; }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
         public bool IsSleeping() { return false; }
         public void WakeUp() { }
@@ -82,7 +76,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
         public GameObject gameObject { get { Rigidbody r = rigidbody; return r != null ? r.gameObject : collider.gameObject; } }
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public struct Ray
@@ -94,7 +87,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
@@ -320,7 +312,7 @@ namespace UnityEngine
             {
                 if (!Live(c) || (layerMask & (1 << c.go.layer)) == 0) continue;
                 if (Intersect(ray, c.WorldBox, out float dist) && dist <= maxDistance && dist < hit.distance)
-                    hit = new RaycastHit { collider = c, distance = dist, point = ray.origin + ray.direction * dist };
+                    hit = new RaycastHit { collider = c, distance = dist };
             }
             return hit.collider != null;
         }

@@ -12,8 +12,6 @@ namespace UnityEngine
     public static class Time
     {
         internal static double now, realtimeNow;
-        /// <summary>Scaled seconds since the start; timeScale 0 stops it.</summary>
-        public static float time { get { return (float)now; } internal set { now = value; } }
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;

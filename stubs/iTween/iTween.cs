@@ -1,6 +1,6 @@
 // Stand-in for the iTween tweening plug-in: real tweens over scaled time (MoveTo, MoveBy, ScaleTo,
 // RotateBy, Stop), each a component on its target as in the plug-in; keys in any case; time,
-// delay, easetype, looptype (none, pingPong, loop) and oncomplete, sent to the target.
+// delay, easetype, looptype (none, pingPong) and oncomplete, sent to the target.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, easeInOutExpo, easeInOutBack }
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { none, pingPong }
 
     enum Kind { Move, Scale, Rotate }
 

@@ -13,7 +13,6 @@ public class tk2dBaseSprite : MonoBehaviour
     /// <summary>Size of the sprite's untrimmed art, set by the prefab builder.</summary>
     public Vector3 artSize = Vector3.one;
 
-    public int spriteId { get { return spriteIdValue; } }
     public Color color { get { return colorValue; } set { colorValue = value; } }
     public void SetSprite(int newSpriteId) { spriteIdValue = newSpriteId; }
     public Bounds GetUntrimmedBounds() { return new Bounds(new Vector3(artSize.x / 2, artSize.y / 2, 0), artSize); }
