@@ -41,7 +41,7 @@ namespace Start
             player.attackThang = Make.Obj("attackThang", g);
             HeroHit("attackNgang1", player.attackThang, InfoWeapon.TYPE_WEAPON.CAN_CHIEN, 0.8f, 0.65f).gameObject.SetActive(false);
             HeroHit("attackNgang2", player.attackThang, InfoWeapon.TYPE_WEAPON.CAN_CHIEN, 0.9f, 0.65f).gameObject.SetActive(false);
-            player.objectCheckLandT = Make.Blank("checkLandT", g);
+            player.objectCheckLandT = CheckLand(g, 0.7f);
             player.objectDiemCanBang = Make.Obj("diemCanBang", g, 0, 0.65f);
             tk2dSpriteAnimator useItem = Make.Obj("effectUseItem", g, active: false).With<tk2dSpriteAnimator>();
             foreach (string clip in new[] { "blood", "attack", "shield" })
@@ -118,7 +118,7 @@ namespace Start
             ["R7"] = ("RobotR7", InfoWeapon.TYPE_WEAPON.CHEM, false),
             ["R8"] = ("RobotR8", InfoWeapon.TYPE_WEAPON.BAN_XA, true),
             ["R9"] = ("RobotR9", InfoWeapon.TYPE_WEAPON.GAS, false),
-            ["R10"] = ("RobotR10", InfoWeapon.TYPE_WEAPON.TAY, false),
+            ["R10"] = ("RobotR10", InfoWeapon.TYPE_WEAPON.BAN_XA, false),
             ["R11"] = ("RobotR11", InfoWeapon.TYPE_WEAPON.BAN_XA, true),
             ["R12"] = ("RobotR12", InfoWeapon.TYPE_WEAPON.TAY, false),
             ["R13"] = ("RobotR13", InfoWeapon.TYPE_WEAPON.BAN_XA, true),
@@ -134,6 +134,9 @@ namespace Start
             ["SU5"] = ("RobotSU5", InfoWeapon.TYPE_WEAPON.TU_SAT, false),
             ["SU6"] = ("RobotSU6", InfoWeapon.TYPE_WEAPON.CAN_TAY, false),
         };
+
+        // The robot scripts that check ControlRobot.enemyTarget for null before they aim.
+        static readonly HashSet<string> searching = new HashSet<string> { "RobotN3", "RobotR2", "RobotR5", "RobotR8", "RobotR11", "RobotR13" };
 
         // The small robot each boss calls in.
         static readonly string[] bossCalls = { "R9", "R5", "R7", "R12", "R14" };
@@ -177,11 +180,15 @@ namespace Start
             robot.timeNextHit = 0.3f;
             robot.timeBlock = 1;
             robot.objectCheckLandT = Make.Blank("checkLandT", g);
-            // The area in which the robot sees the player and goes after it.
-            GameObject search = Make.Obj("search", g);
-            search.layer = AttackEnemy;
-            search.With<BoxCollider>(c => { c.isTrigger = true; c.center = new Vector3(-3, h / 2, 0); c.size = new Vector3(10, 4, 1); });
-            search.With<BoTimKiemScript>(b => b.objectRobot = g);
+            // The area in which the robot sees the player and goes after it, for the robots whose
+            // scripts allow for losing sight of it; the others keep the target ControlRobot.Start sets.
+            if (searching.Contains(script))
+            {
+                GameObject search = Make.Obj("search", g);
+                search.layer = AttackEnemy;
+                search.With<BoxCollider>(c => { c.isTrigger = true; c.center = new Vector3(-3, h / 2, 0); c.size = new Vector3(10, 4, 1); });
+                search.With<BoTimKiemScript>(b => b.objectRobot = g);
+            }
             robot.infoBarEnemy = Make.Obj("infoBar", g, 0, h + 0.2f).With<InfoEnemyBar>(b =>
             {
                 b.bloodS = Make.Obj("blood", b.gameObject).With<tk2dClippedSprite>();
@@ -193,6 +200,13 @@ namespace Start
             Type fields = control.GetType();
             InfoWeapon attack1 = Weapon("objectAttack1", g, AttackEnemy, MoTaVatThe.TYPE_VATTHE.AttackEnemy, weapon, -1, h / 2, 1.6f, h);
             if (weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) attack1.prefabBullet = Bullet(MoTaVatThe.TYPE_VATTHE.AttackEnemy, AttackEnemy);
+            if (id == "R10")
+            {
+                // R10's gun drops its bomb from the front of its top, over the player's head; the bomb hurts.
+                attack1.prefabBullet = Bomb();
+                attack1.transform.localPosition = new Vector3(-0.6f, h, 0);
+                attack1.GetComponent<BoxCollider>().enabled = false;
+            }
             InfoWeapon.TYPE_WEAPON melee = weapon == InfoWeapon.TYPE_WEAPON.BAN_XA ? InfoWeapon.TYPE_WEAPON.CAN_CHIEN : weapon;
             InfoWeapon attack2 = Weapon("objectAttack2", g, AttackEnemy, MoTaVatThe.TYPE_VATTHE.AttackEnemy, melee, -0.8f, h / 2, 1.2f, h);
             if (boss)

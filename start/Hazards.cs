@@ -16,7 +16,7 @@ namespace Start
             Falling("VatCan/MayATM", 1, 1.5f, MoTaVatThe.TYPE_VATTHE.Hom_sat);
             Falling("VatCan/PoliceCar", 2, 1, MoTaVatThe.TYPE_VATTHE.Hom_sat);
             Falling("VatCan/ThungRac", 0.8f, 1, MoTaVatThe.TYPE_VATTHE.Hom_sat);
-            Falling("Bay/CotSet", 0.85f, 2, MoTaVatThe.TYPE_VATTHE.Cot_set);
+            Falling("Bay/CotSet", 0.85f, 1, MoTaVatThe.TYPE_VATTHE.Cot_set);
             Resources.Register("Bay/BayMin", () =>
             {
                 GameObject g = new GameObject("BayMin") { layer = Obstacle };
@@ -104,6 +104,7 @@ namespace Start
             player.timeFzzeAttack = 0.3f;
             Messages(player);
             player.attackThang = Make.Obj("attackThang", g);
+            player.objectCheckLandT = CheckLand(g, 1.2f);
             InfoWeapon.TYPE_WEAPON type = ranged ? InfoWeapon.TYPE_WEAPON.BAN_XA : InfoWeapon.TYPE_WEAPON.CAN_CHIEN;
             for (int i = 1; i <= 2; i++)
             {

@@ -9,6 +9,9 @@ namespace Start
     public static partial class Prefabs
     {
         public const int Land = 8, Obstacle = 9, Player = 10, AttackPlayer = 11, Enemy = 12, AttackEnemy = 13;
+        // Upper platforms, which the player's body and the obstacles laid on the ground below pass,
+        // and the player's feet part (checkLandT) that lands on them.
+        public const int LandT = 14, CheckLandT = 15;
 
         public static void Register()
         {
@@ -17,6 +20,10 @@ namespace Start
             Physics.IgnoreLayerCollision(AttackPlayer, AttackEnemy);
             Physics.IgnoreLayerCollision(AttackPlayer, AttackPlayer);
             Physics.IgnoreLayerCollision(AttackEnemy, AttackEnemy);
+            Physics.IgnoreLayerCollision(Player, LandT);
+            Physics.IgnoreLayerCollision(Obstacle, LandT);
+            for (int layer = 0; layer < 32; layer++)
+                if (layer != LandT) Physics.IgnoreLayerCollision(CheckLandT, layer);
 
             // Ground: 2.01 wide; slopes are stairs low enough to walk up.
             Ground("LandElement/ElementLandNgangDuoi1", 0.95f, 0.95f, LandTideScript.TYPE_LAND.NGANG_DUOI);
@@ -25,7 +32,7 @@ namespace Start
             Ground("LandElement/ElementLandXuong1", 1.9f, 0.95f, LandTideScript.TYPE_LAND.DOC_XUONG);
             Ground("LandElement/ElementLandDe1", 0.95f, 0.95f, LandTideScript.TYPE_LAND.DE);
             Ground("LandElement/ElementLandDe2", 0.95f, 0.95f, LandTideScript.TYPE_LAND.DE);
-            Ground("LandElement/ElementLandNgangDuoiT1", 0.95f, 0.95f, LandTideScript.TYPE_LAND.TREN_NGANG_DUOI);
+            Ground("LandElement/ElementLandNgangDuoiT1", 0.95f, 0.95f, LandTideScript.TYPE_LAND.TREN_NGANG_DUOI, LandT);
             Ground("LandElement/ElementLandLenT1", 0.95f, 1.9f, LandTideScript.TYPE_LAND.TREN_DOC_LEN);
             Ground("LandElement/ElementLandXuongT1", 1.9f, 0.95f, LandTideScript.TYPE_LAND.TREN_DOC_XUONG);
             Ground("LandElement/Map2/Map2ElementLandNgangDuoi1", 0.95f, 0.95f, LandTideScript.TYPE_LAND.NGANG_DUOI);
@@ -54,11 +61,11 @@ namespace Start
         }
 
         /// <summary>A ground piece, pivot at its bottom left: flat, or stairs from the left height to the right one.</summary>
-        static void Ground(string path, float left, float right, LandTideScript.TYPE_LAND type)
+        static void Ground(string path, float left, float right, LandTideScript.TYPE_LAND type, int layer = Land)
         {
             Resources.Register(path, () =>
             {
-                GameObject g = Solid(path.Substring(path.LastIndexOf('/') + 1), Land, 2.01f, Math.Max(left, right), left == right);
+                GameObject g = Solid(path.Substring(path.LastIndexOf('/') + 1), layer, 2.01f, Math.Max(left, right), left == right);
                 g.GetComponent<LandTideScript>().typeLand = type;
                 g.GetComponent<MoTaVatThe>().scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.Land;
                 if (left != right)
@@ -101,6 +108,30 @@ namespace Start
             fan.fan = Make.Obj("fan", g, 1, 4.23f, -0.1f);
             fan.candk = Make.Obj("candk", g, 1, 0.85f, -0.1f, active: false);
             return g;
+        }
+
+        /// <summary>The feet part that lands on upper platforms while ControlPlayer turns it on.</summary>
+        static GameObject CheckLand(GameObject body, float width)
+        {
+            GameObject g = Make.Obj("checkLandT", body);
+            g.layer = CheckLandT;
+            g.With<BoxCollider>(c => { c.center = new Vector3(0, 0.05f, 0); c.size = new Vector3(width, 0.1f, 1); });
+            return g;
+        }
+
+        /// <summary>A bomb that falls from where it is dropped and bursts on the ground or on the player.</summary>
+        static GameObject Bomb()
+        {
+            return Engine.Asset(() =>
+            {
+                GameObject g = new GameObject("bomb") { layer = AttackEnemy };
+                g.With<tk2dSprite>();
+                g.With<BoxCollider>(c => { c.isTrigger = true; c.size = new Vector3(0.3f, 0.3f, 1); });
+                g.With<Rigidbody>();
+                g.With<MoTaVatThe>(m => m.scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.AttackEnemy);
+                g.With<InfoWeapon>(i => i.collitionAnimator = Explosion(g));
+                return g;
+            });
         }
 
         /// <summary>A hit effect's animation, which plays as soon as the effect appears.</summary>

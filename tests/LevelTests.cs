@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -51,11 +52,15 @@ public class LevelTests
         CreateMapDuoiDat.Instance.setupEndMission();
         Play.Do("wait 1.5");
         float ground = hero.transform.position.y;
+        // Upper platforms let the body through from below and carry it once it lands on them.
+        for (int i = 0; i < 3; i++)
+            Play.Lay("LandElement/ElementLandNgangDuoiT1", hero.transform.position.x + 0.2f + 2.01f * i, ground + 1.2f);
         Play.Do("press J");
         Play.Do("wait 0.3");
         Assert.Equal(ControlPlayer.TYPE_STATE.DAM_LEN, hero.type_state);
         Assert.True(hero.transform.position.y > ground + 0.5f);
         Play.Do("wait 1.5");
+        Assert.Equal(ground + 2.15f, hero.transform.position.y, 2);
         Play.Do("press K");
         Play.Do("wait 0.1");
         Assert.Equal(ControlPlayer.TYPE_STATE.DAM_THANG, hero.type_state);
@@ -91,13 +96,50 @@ public class LevelTests
     }
 
     [Fact]
+    public void ABomberDropsBombsThatBurstOnThePlayer()
+    {
+        ControlPlayer hero = Play.Level(1);
+        CreateMapDuoiDat.Instance.setupEndMission();
+        Play.Do("wait 1.5");
+        // R10 drops a bomb that bursts on the player.
+        int hp = hero.hp;
+        ControlRobot bomber = Play.Lay("Enemy/R10SkeletonAnimation", hero.transform.position.x + 5, hero.transform.position.y + 0.5f).GetComponent<ControlRobot>();
+        bomber.probabilityAttack2 = 0;
+        bool bombed = false;
+        Assert.True(Play.Fight(10, () => (bombed |= Engine.Objects.Any(o => o.name == "bomb(Clone)")) && hero.hp < hp, jump: false, attack: false));
+    }
+
+    [Fact]
+    public void ADiverKeepsItsTargetOutOfItsSight()
+    {
+        ControlPlayer hero = Play.Level(1);
+        CreateMapDuoiDat.Instance.setupEndMission();
+        Play.Do("wait 1.5");
+        // SU2 keeps the target it starts with and dives at the player, even once a lift has
+        // carried the player out of its sight.
+        float x = hero.transform.position.x, y = hero.transform.position.y;
+        RobotSU2 diver = Play.Lay("Enemy/SU2SkeletonAnimation", x + 12, y).GetComponent<RobotSU2>();
+        Play.Lay("BgMap3/ThangMay", x + 1.5f, y - 0.95f);
+        FieldInfo diving = typeof(RobotSU2).GetField("isRoi", BindingFlags.NonPublic | BindingFlags.Instance);
+        bool dove = false;
+        for (int frame = 0; frame < 600 && !dove; frame++)
+        {
+            Engine.Frame();
+            dove = (bool)diving.GetValue(diver);
+        }
+        Assert.True(dove);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void TheBossComesAtTheEndAndItsDeathWinsTheLevel()
     {
         ControlPlayer hero = Play.Level(1, day: 1);
         hero.hp = 100000;
-        hero.transform.position = new Vector3(ControlCreate.rangeMap - 2, 12, 0);
-        Play.Do("wait 5");
-        Assert.True(hero.isWatting || Play.Robots().Any(r => r.idNameRobot == ControlRobot.ID_NAME_ROBOT.Boss1));
+        // The run to the boss jumps the poles on its way.
+        float pole = Play.Lay("Bay/CotSet", hero.transform.position.x + 4, hero.transform.position.y).transform.position.x;
+        Assert.True(Play.Fight(120, () => hero.isWatting || Play.Robots().Any(r => r.idNameRobot == ControlRobot.ID_NAME_ROBOT.Boss1)));
+        Assert.True(hero.transform.position.x > pole + 100);
         Assert.True(Play.Fight(90, () => ControlCreate.Instance.popupCompQuest.activeSelf, jump: false));
         Assert.Equal(1, DetailAchieve.getAchie(2));
         Assert.Equal(2, SelectMap.getDay());

@@ -84,8 +84,9 @@ public static class Play
 
     public static ControlPlayer Hero { get { return ControlCreate.player.GetComponent<ControlPlayer>(); } }
 
-    /// <summary>Plays on, as a player would: attacks twice a second and jumps when held up by a wall,
-    /// closes the tutorial's dialogs, until the condition holds or the time runs out.</summary>
+    /// <summary>Plays on, as a player would: attacks twice a second, jumps when held up by a wall or
+    /// at a run-up's length before a pole, closes the tutorial's dialogs, until the condition holds
+    /// or the time runs out.</summary>
     public static bool Fight(float seconds, Func<bool> until, bool jump = true, bool attack = true)
     {
         float lastX = float.MinValue;
@@ -95,7 +96,8 @@ public static class Play
             GameObject tutorial = Engine.Find("TutorialGamePlay");
             if (tutorial != null && tutorial.activeSelf) Do("tap TutorialGamePlay clickCloseTutorial");
             float x = ControlCreate.player.transform.position.x;
-            if (jump && x < lastX + 0.15f && !Hero.checkVaChamQuai) Do("press J");
+            bool pole = Engine.Objects.Any(o => o.name == "CotSet(Clone)" && o.transform.position.x - x > 1.5f && o.transform.position.x - x < 2.2f);
+            if (jump && (pole || x < lastX + 0.15f && !Hero.checkVaChamQuai)) Do("press J");
             else if (attack && step % 2 == 0) Do("press K");
             lastX = x;
             Engine.Run(0.25f);

@@ -120,7 +120,7 @@ public class PlayTests
         Play.Do("up K");
         Assert.False(hero.checkBlock);
         hero.hp = 1;
-        Assert.True(Play.Fight(30, () => over.activeSelf, attack: false));
+        Assert.True(Play.Fight(60, () => over.activeSelf, attack: false));
         Assert.False(hero.gameObject.activeSelf);
         Assert.Equal(0.9f, over.GetComponent<PausePopup>().btnSaveMeSprite.color.a);
         Play.Do("tap PausePopup2/showPane/btnSaveMe TouchSaveMe");

@@ -122,6 +122,8 @@ namespace UnityEngine
         static bool Live(Component c) { return !c.destroyed && c.go.activeInHierarchy; }
         static bool Live(Collider c) { return c.enabled && !c.destroyed && c.go.activeInHierarchy; }
         static bool Layers(Collider a, Collider b) { return !ignored[a.go.layer & 31, b.go.layer & 31]; }
+        /// <summary>A body meets a solid when any of its colliders' layers meets the solid's.</summary>
+        static bool Layers(List<Collider> shape, Collider s) { return shape.Exists(c => Layers(c, s)); }
 
         static bool Overlap(Bounds a, Bounds b, float skin)
         {
@@ -150,19 +152,19 @@ namespace UnityEngine
                 {
                     Transform t = body.transform;
                     Bounds box = Union(shape);
-                    Vector3 push = Depenetrate(box, solids, shape[0]);
+                    Vector3 push = Depenetrate(box, solids, shape);
                     if (push.y > 0 && v.y < 0) v.y = 0;
                     box.center += push;
                     Vector3 pos = t.position + push;
-                    float dx = Sweep(box, solids, shape[0], move.x, 0);
+                    float dx = Sweep(box, solids, shape, move.x, 0);
                     if (dx != move.x)
                     {
-                        float rise = StepUp(box, solids, shape[0], move.x, v.y);
+                        float rise = StepUp(box, solids, shape, move.x, v.y);
                         if (rise > 0) { dx = move.x; pos.y += rise; box.center += new Vector3(0, rise, 0); }
                         else v.x = 0;
                     }
                     box.center += new Vector3(dx, 0, 0);
-                    float dy = Sweep(box, solids, shape[0], move.y, 1);
+                    float dy = Sweep(box, solids, shape, move.y, 1);
                     if (dy != move.y) v.y = 0;
                     t.position = new Vector3(pos.x + dx, pos.y + dy, pos.z + move.z);
                 }
@@ -185,7 +187,7 @@ namespace UnityEngine
         }
 
         /// <summary>The shortest shift that takes the box out of a solid it sank into, as a moving platform pushes.</summary>
-        static Vector3 Depenetrate(Bounds box, List<Collider> solids, Collider self)
+        static Vector3 Depenetrate(Bounds box, List<Collider> solids, List<Collider> self)
         {
             foreach (Collider s in solids)
             {
@@ -202,7 +204,7 @@ namespace UnityEngine
         }
 
         /// <summary>How far the box can go along one axis before it meets a solid it was not already inside.</summary>
-        static float Sweep(Bounds box, List<Collider> solids, Collider self, float d, int axis)
+        static float Sweep(Bounds box, List<Collider> solids, List<Collider> self, float d, int axis)
         {
             if (d == 0) return 0;
             Vector3 shift = axis == 0 ? new Vector3(d, 0, 0) : new Vector3(0, d, 0);
@@ -226,7 +228,7 @@ namespace UnityEngine
         }
 
         /// <summary>The lift that puts a body walking on the ground onto a low static ledge, or 0.</summary>
-        static float StepUp(Bounds box, List<Collider> solids, Collider self, float dx, float vy)
+        static float StepUp(Bounds box, List<Collider> solids, List<Collider> self, float dx, float vy)
         {
             if (vy > 0.5f) return 0;
             Bounds moved = new Bounds(box.center + new Vector3(dx, 0, 0), box.size);
