@@ -6,8 +6,9 @@
  * one, and raises the won map's level.
  * On its screen, Start seeds the saved stats through MySettings on the first launch. touchMap picks
  * an open map with its level and game mode (maps 0 and 1 end with a boss; on maps 2 to 5 level L
- * plays mode (L - 1) % 5 in the enum's order, so every mode comes up as the level rises), touchPlay starts it through LoadingScene and touchShop
- * opens the shop; each moves the tutorial on where Tutorial.setTut's steps point.
+ * plays mode (L - 1) % 5 in the enum's order, so every mode comes up as the level rises),
+ * touchPlay starts it through LoadingScene and touchShop opens the shop; each moves the tutorial
+ * on where Tutorial.setTut's steps point.
  */
 using UnityEngine;
 

@@ -63,8 +63,9 @@ namespace Start
             return parent == null ? g.name : PathOf(parent.gameObject) + "/" + g.name;
         }
 
-        /// <summary>A tap on a button: sends the method to the named object (a path as `texts` shows it), or
-        /// through a wired button to its target, with a whole number if one is given; then runs a frame.</summary>
+        /// <summary>A tap on a button: sends the method to the named object (a path as `texts` shows
+        /// it), or through a wired button to its target, with a whole number if one is given; then
+        /// runs a frame.</summary>
         public static void Tap(string objectName, string method, string arg, TextWriter output)
         {
             GameObject target = Find(objectName);
