@@ -199,7 +199,6 @@ namespace Start
             control.Clips();
             Type fields = control.GetType();
             InfoWeapon attack1 = Weapon("objectAttack1", g, AttackEnemy, MoTaVatThe.TYPE_VATTHE.AttackEnemy, weapon, -1, h / 2, 1.6f, h);
-            if (weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) attack1.prefabBullet = Bullet(MoTaVatThe.TYPE_VATTHE.AttackEnemy, AttackEnemy);
             if (id == "R10")
             {
                 // R10's gun drops its bomb from the front of its top, over the player's head; the bomb hurts.
@@ -207,6 +206,7 @@ namespace Start
                 attack1.transform.localPosition = new Vector3(-0.6f, h, 0);
                 attack1.GetComponent<BoxCollider>().enabled = false;
             }
+            else if (weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) attack1.prefabBullet = Bullet(MoTaVatThe.TYPE_VATTHE.AttackEnemy, AttackEnemy);
             InfoWeapon.TYPE_WEAPON melee = weapon == InfoWeapon.TYPE_WEAPON.BAN_XA ? InfoWeapon.TYPE_WEAPON.CAN_CHIEN : weapon;
             InfoWeapon attack2 = Weapon("objectAttack2", g, AttackEnemy, MoTaVatThe.TYPE_VATTHE.AttackEnemy, melee, -0.8f, h / 2, 1.2f, h);
             if (boss)

@@ -70,17 +70,18 @@ namespace Start
         {
             GameObject target = Find(objectName);
             Button button = target == null ? null : target.GetComponent<Button>();
-            Button wired = Engine.Objects.Select(o => o.GetComponent<Button>())
+            Button wired = target == null || button != null ? null : Engine.Objects.Select(o => o.GetComponent<Button>())
                 .FirstOrDefault(b => b != null && b.target == target && b.method == method);
+            GameObject receiver = button != null ? button.target : target;
             int n = 0;
             if (objectName == "OnGUI") GUILayout.Tap(arg == null ? method : method + " " + arg);
             else if (target == null) output.WriteLine("no object named " + objectName);
             else if (arg != null && !int.TryParse(arg, out n)) output.WriteLine("a tap carries a whole number, not " + arg);
             else if (!target.activeInHierarchy) output.WriteLine(objectName + " is not shown");
             else if (button != null && button.method != method) output.WriteLine(objectName + " sends " + button.method);
-            else if (button == null && wired != null) output.WriteLine(method + " is sent by " + PathOf(wired.gameObject));
-            else if (arg == null) (button != null ? button.target : target).SendMessage(method);
-            else (button != null ? button.target : target).SendMessage(method, n);
+            else if (wired != null) output.WriteLine(method + " is sent by " + PathOf(wired.gameObject));
+            else if (arg == null) receiver.SendMessage(method);
+            else receiver.SendMessage(method, n);
             Engine.Frame();
         }
 
