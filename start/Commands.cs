@@ -64,21 +64,20 @@ namespace Start
         }
 
         /// <summary>A tap on a button: sends the method to the named object (a path as `texts` shows
-        /// it), or through a wired button to its target, with a whole number if one is given; then
-        /// runs a frame.</summary>
+        /// it), or a wired button's own method through it to its target, with a whole number if one
+        /// is given; then runs a frame.</summary>
         public static void Tap(string objectName, string method, string arg, TextWriter output)
         {
             GameObject target = Find(objectName);
             Button button = target == null ? null : target.GetComponent<Button>();
             Button wired = target == null || button != null ? null : Engine.Objects.Select(o => o.GetComponent<Button>())
                 .FirstOrDefault(b => b != null && b.target == target && b.method == method);
-            GameObject receiver = button != null ? button.target : target;
+            GameObject receiver = button != null && button.method == method ? button.target : target;
             int n = 0;
             if (objectName == "OnGUI") GUILayout.Tap(arg == null ? method : method + " " + arg);
             else if (target == null) output.WriteLine("no object named " + objectName);
             else if (arg != null && !int.TryParse(arg, out n)) output.WriteLine("a tap carries a whole number, not " + arg);
             else if (!target.activeInHierarchy) output.WriteLine(objectName + " is not shown");
-            else if (button != null && button.method != method) output.WriteLine(objectName + " sends " + button.method);
             else if (wired != null) output.WriteLine(method + " is sent by " + PathOf(wired.gameObject));
             else if (arg == null) receiver.SendMessage(method);
             else receiver.SendMessage(method, n);
@@ -95,7 +94,7 @@ namespace Start
             return g;
         }
 
-        /// <summary>One field or property of a component of the named object.</summary>
+        /// <summary>One field or property of a component of the named object, or of a base class.</summary>
         public static string Get(string objectName, string path)
         {
             GameObject target = Find(objectName);
@@ -107,9 +106,10 @@ namespace Start
             foreach (string member in p.Skip(1))
             {
                 const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-                Type t = value.GetType();
-                FieldInfo f = t.GetField(member, any);
-                PropertyInfo pr = f == null ? t.GetProperty(member, any) : null;
+                FieldInfo f = null;
+                PropertyInfo pr = null;
+                for (Type t = value.GetType(); t != null && f == null && pr == null; t = t.BaseType)
+                    (f, pr) = (t.GetField(member, any), t.GetProperty(member, any));
                 if (f == null && pr == null) return p[0] + " has no member " + member;
                 value = f != null ? f.GetValue(value) : pr.GetValue(value);
                 if (value == null) return "null";

@@ -115,7 +115,7 @@ namespace Start
 
             // The boss arena that replaces the map when boss 5 comes: a moving walkway to fight on.
             create.bgBoss5 = Make.Obj("bgBoss5", active: false);
-            create.thangCuonMap5 = Floor("ThangCuon", create.bgBoss5, -1, 0, 10);
+            create.thangCuonMap5 = Floor("ThangCuon", create.bgBoss5, -1, 0, 20);
             create.thangCuonMap5.With<ThangCuon>();
             create.thangCuonMap5.GetComponent<MoTaVatThe>().scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.ThangCuonTien;
             create.thangCuonMap5.transform.parent = null;

@@ -138,6 +138,7 @@ public class MenuTests
         Play.Do("wait 1");
         Assert.Equal(1000, GameSetting.getGold());
         Assert.Contains("txtGold: 1000", Play.Do("texts"));
+        Assert.Equal("90", Play.Do("get DetailAchieve1/bg tk2dSprite.spriteIdValue").Trim());
         Engine.LoadScene("SelectMap");
         Play.Do("wait 0.1");
         Assert.Contains("is not shown", Play.Do("tap DetailAchieve1/btnGet touchReview"));

@@ -222,7 +222,11 @@ public class PlayTests
     [Fact]
     public void MapFiveLiftsAndTheLastBossOnAMovingWalkway()
     {
-        ControlPlayer hero = Play.Level(5, level: 2);
+        ControlPlayer hero = Play.Level(5, level: 2, setup: () =>
+        {
+            new MySettings().Start(); // the first launch's stats, then a stronger hero
+            MyPrefs.setAttack(1, 500);
+        });
         hero.hp = 100000;
         CreateMapDuoiDat.Instance.setupEndMission();
         ThangMayMap5 lift = Play.Lay("BgMap5/TMmap5", hero.transform.position.x + 1.5f, hero.transform.position.y).GetComponent<ThangMayMap5>();
@@ -244,5 +248,7 @@ public class PlayTests
         Assert.True(hero.isBoss);
         Assert.True(hero.isThangCuonTien);
         Assert.True(Play.Robots().Exists(r => r.idNameRobot == ControlRobot.ID_NAME_ROBOT.Boss5));
+        // The boss leaps back past the hero's reach now and then; the walkway must hold it there.
+        Assert.True(Play.Fight(120, () => ControlCreate.Instance.popupCompQuest.activeSelf));
     }
 }

@@ -24,12 +24,12 @@ public class SampleTests
     [Fact]
     public void ButtonsLiftOnTouchAndLower()
     {
-        Play.Fresh("ShopScene");
-        Transform button = Engine.Find("tabItem").transform;
+        Play.Level(1);
+        Transform button = Engine.Find("btnPause").transform;
         float y = button.position.y;
-        Play.Do("tap tabItem touchDown");
+        Play.Do("tap btnPause touchDown");
         Assert.Equal(y + 0.05f, button.position.y, 3);
-        Play.Do("tap tabItem touchUp");
+        Play.Do("tap btnPause touchUp");
         Assert.Equal(y, button.position.y, 3);
     }
 
