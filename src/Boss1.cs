@@ -200,6 +200,7 @@ public class Boss1 : MonoBehaviour {
 				foreach(Transform child in objectAttack1.transform){
 					InfoWeapon infoW = child.GetComponent<InfoWeapon>();
 					infoW.lvParen = 1;
+					infoW.indexDam = controlSke.damAttack1;
 					if(infoW.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
 						infoW.skeMain = gameObject;
 						infoW.AttackWeapon();
@@ -207,7 +208,6 @@ public class Boss1 : MonoBehaviour {
 						objectAttack1.SetActive(true);
 						break;
 					}
-					infoW.indexDam = controlSke.damAttack1;
 				}
 		}
 		checkAtting1 = false;

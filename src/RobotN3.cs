@@ -113,6 +113,8 @@ public class RobotN3 : MonoBehaviour
             {
             }
             StopAllCoroutines();
+            checkMoveAttack1 = false;
+            controlSke.canCheckFlipSke = true;
             objectAttack1.SetActive(false);
         }
         if (!strHit.Equals(""))
@@ -231,18 +233,18 @@ public class RobotN3 : MonoBehaviour
             }
             else if (yK == 0)
             {
-                xOut = 1;
+                xOut = xK / Mathf.Abs(xK);
                 yOut = 0;
             }
-            else if (xK > yK)
+            else if (Mathf.Abs(xK) > Mathf.Abs(yK))
             {
-                yOut = yK / xK;
-                xOut = 1;
+                yOut = yK / Mathf.Abs(xK);
+                xOut = xK / Mathf.Abs(xK);
             }
             else
             {
-                xOut = (xK / yK);
-                yOut = 1;
+                xOut = (xK / Mathf.Abs(yK));
+                yOut = yK / Mathf.Abs(yK);
             }
             infoWeapon.AttackWeapon(gocBan,-xOut,-yOut);
         }

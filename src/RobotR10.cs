@@ -98,6 +98,8 @@ public class RobotR10 : MonoBehaviour
             controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
         }
         StopAllCoroutines();
+        checkMoveAttack1 = false;
+        controlSke.canCheckFlipSke = true;
         if (objectAttack1 != null && objectAttack1.activeSelf)
         {
             objectAttack1.SetActive(false);
@@ -179,6 +181,7 @@ public class RobotR10 : MonoBehaviour
         {
             float indexRd = Random.Range(0, 10) / 10f;
             Vector3 v3New = new Vector3(controlSke.enemyTarget.transform.position.x + 6f, controlSke.enemyTarget.transform.position.y + 0.1f + (indexRd), controlSke.enemyTarget.transform.position.z);
+            iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", v3New, "time", timeMoveAttack1, "easetype", iTween.EaseType.linear));
             controlSke.canCheckFlipSke = false; // không xét lật
             skeletonAnimation.skeleton.flipX = true;
             controlSke.robotMove();

@@ -111,6 +111,8 @@ public class RobotR11 : MonoBehaviour
             controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
         }
         StopAllCoroutines();
+        checkMoveAttack1 = false;
+        controlSke.canCheckFlipSke = true;
         if (objectAttack1 != null && objectAttack1.activeSelf)
         {
             objectAttack1.SetActive(false);
@@ -239,18 +241,18 @@ public class RobotR11 : MonoBehaviour
             }
             else if (d1 == 0)
             {
-                setV0 = 1;
+                setV0 = d0 / Mathf.Abs(d0);
                 setV1 = 0;
             }
-            else if (d0 > d1)
+            else if (Mathf.Abs(d0) > Mathf.Abs(d1))
             {
-                setV1 = d1 / d0;
-                setV0 = 1;
+                setV1 = d1 / Mathf.Abs(d0);
+                setV0 = d0 / Mathf.Abs(d0);
             }
             else
             {
-                setV0 = d0 / d1;
-                setV1 = 1;
+                setV0 = d0 / Mathf.Abs(d1);
+                setV1 = d1 / Mathf.Abs(d1);
             }
             infoWeapon.AttackWeapon(goc1, -setV0, -setV1);
         }

@@ -95,6 +95,8 @@ public class RobotR13 : MonoBehaviour {
       controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
     }
     StopAllCoroutines();
+    checkMoveAttack1 = false;
+    controlSke.canCheckFlipSke = true;
     if (objectAttack1 != null && objectAttack1.activeSelf) {
         objectAttack1.SetActive(false);
     }
@@ -190,13 +192,13 @@ public class RobotR13 : MonoBehaviour {
       if (distX == 0) {
           x = 0; y = 1;
       } else if (distY == 0) {
-          x = 1; y = 0;
-      } else if (distX > distY) {
-          y = distY / distX;
-          x = 1;
+          x = distX / Mathf.Abs(distX); y = 0;
+      } else if (Mathf.Abs(distX) > Mathf.Abs(distY)) {
+          y = distY / Mathf.Abs(distX);
+          x = distX / Mathf.Abs(distX);
       } else {
-          x = distX / distY;
-          y = 1;
+          x = distX / Mathf.Abs(distY);
+          y = distY / Mathf.Abs(distY);
       }
       infoWeapon.AttackWeapon(tempGocBan, -x, -y);
     }

@@ -164,7 +164,7 @@ public class RobotR14: MonoBehaviour {
 
   IEnumerator setupAttack2(){
       yield return new WaitForSeconds(0.5f);
-      objectAttack1.SetActive(true);
+      objectAttack2.SetActive(true);
   }
 
   public void skeBlock() {

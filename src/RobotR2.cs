@@ -174,13 +174,13 @@ public class RobotR2 : MonoBehaviour {
       if (distX == 0) {
           x = 0; y = 1;
       } else if (distY == 0) {
-          x = 1; y = 0;
-      } else if (distX > distY) {
-          y = distY / distX;
-          x = 1;
+          x = distX / Mathf.Abs(distX); y = 0;
+      } else if (Mathf.Abs(distX) > Mathf.Abs(distY)) {
+          y = distY / Mathf.Abs(distX);
+          x = distX / Mathf.Abs(distX);
       } else {
-          x = distX / distY;
-          y = 1;
+          x = distX / Mathf.Abs(distY);
+          y = distY / Mathf.Abs(distY);
       }
       infoWeapon.AttackWeapon(tempGocBan, -x, -y);
     }

@@ -83,6 +83,8 @@ public class RobotR5 : MonoBehaviour {
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strHit, false));
 		}
 		StopAllCoroutines();
+		checkMoveAttack1 = false;
+		controlSke.canCheckFlipSke = true;
 		if(objectAttack1 != null && objectAttack1.activeSelf){
 			objectAttack1.SetActive(false);
 		}
@@ -185,14 +187,14 @@ public class RobotR5 : MonoBehaviour {
 				scaleX = 0;
 				scaleY = 1;
 			} else if(c2 == 0){
-				scaleX = 1;
+				scaleX = k2/Mathf.Abs(k2);
 				scaleY = 0;
-			} else if(k2 > c2){
-				scaleY = c2/k2;
-				scaleX = 1;
+			} else if(Mathf.Abs(k2) > Mathf.Abs(c2)){
+				scaleY = c2/Mathf.Abs(k2);
+				scaleX = k2/Mathf.Abs(k2);
 			} else {
-				scaleX = k2/c2;
-				scaleY = 1;
+				scaleX = k2/Mathf.Abs(c2);
+				scaleY = c2/Mathf.Abs(c2);
 			}
 			infoWeapon.AttackWeapon(goc,-scaleX,-scaleY);
 		}

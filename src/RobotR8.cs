@@ -109,6 +109,8 @@ public class RobotR8 : MonoBehaviour
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
 		}
 		StopAllCoroutines();
+		checkMoveAttack1 = false;
+		controlSke.canCheckFlipSke = true;
 		if (objectAttack1 != null && objectAttack1.activeSelf)
 		{
 			objectAttack1.SetActive(false);
@@ -228,18 +230,18 @@ public class RobotR8 : MonoBehaviour
 			}
 			else if (num2 == 0f)
 			{
-				num3 = 1f;
+				num3 = num / Mathf.Abs(num);
 				num4 = 0f;
 			}
-			else if (num > num2)
+			else if (Mathf.Abs(num) > Mathf.Abs(num2))
 			{
-				num4 = num2 / num;
-				num3 = 1f;
+				num4 = num2 / Mathf.Abs(num);
+				num3 = num / Mathf.Abs(num);
 			}
 			else
 			{
-				num3 = num / num2;
-				num4 = 1f;
+				num3 = num / Mathf.Abs(num2);
+				num4 = num2 / Mathf.Abs(num2);
 			}
 			infoWeapon.AttackWeapon(gocBan, 0f - num3, 0f - num4);
 		}

@@ -177,7 +177,7 @@ public class RobotSU6 : MonoBehaviour {
 
 	IEnumerator setupAttack2(){
 		yield return new WaitForSeconds(0.5f);
-		objectAttack1.SetActive(true);
+		objectAttack2.SetActive(true);
 	}
 
 	public void skeBlock ()

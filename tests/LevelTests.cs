@@ -96,6 +96,47 @@ public class LevelTests
     }
 
     [Fact]
+    public void RobotsAimAtThePlayerAndArmEachAttacksOwnWeapon()
+    {
+        ControlPlayer hero = Play.Level(1);
+        CreateMapDuoiDat.Instance.setupEndMission();
+        Play.Do("wait 1.5");
+        hero.hp = 100000;
+        float x = hero.transform.position.x, y = hero.transform.position.y;
+        // A gunner behind the player, a boss ahead of it, and two robots that only make their second attack.
+        Play.Lay("Enemy/R11SkeletonAnimation", x - 3, y + 1);
+        ControlRobot boss = Play.Lay("Enemy/Boss1SkeletonAnimation", x + 5, y + 0.5f).GetComponent<ControlRobot>();
+        RobotR9 r9 = Play.Lay("Enemy/R9SkeletonAnimation", x + 1.5f, y + 0.5f).GetComponent<RobotR9>();
+        RobotSU6 su6 = Play.Lay("Enemy/SU6SkeletonAnimation", x + 1.5f, y + 0.5f).GetComponent<RobotSU6>();
+        foreach (ControlRobot r in new[] { r9.GetComponent<ControlRobot>(), su6.GetComponent<ControlRobot>() })
+        {
+            r.probabilityAttack1 = 0;
+            r.probabilityAttack2 = 100;
+        }
+        // Each bullet as it is fired: where, which way, and with what damage.
+        var bullets = new System.Collections.Generic.Dictionary<GameObject, (float x, Vector2 direction, int damage)>();
+        bool secondWeaponShown = false;
+        for (int frame = 0; frame < 600; frame++)
+        {
+            Engine.Frame();
+            foreach (GameObject b in Engine.Objects.Where(o => o.name == "bullet(Clone)" && !bullets.ContainsKey(o)).ToList())
+                bullets[b] = (b.transform.position.x, b.GetComponent<MoveScript>().direction, b.GetComponent<InfoWeapon>().indexDam);
+            secondWeaponShown |= su6.objectAttack2.activeSelf;
+        }
+        // The gunner's shot heads right and down at the player, at its set speed.
+        Vector2 shot = bullets.Values.First(b => b.x < x).direction;
+        Assert.Equal(1, shot.x, 3);
+        Assert.InRange(shot.y, -1, 0);
+        // The boss's first shot already carries its first attack's damage.
+        Assert.Equal(boss.damAttack1, bullets.Values.First(b => b.x > x).damage);
+        ControlRobot r9Control = r9.GetComponent<ControlRobot>();
+        Assert.Equal(r9Control.damAttack2, r9.objectAttack2.GetComponent<InfoWeapon>().indexDam);
+        Assert.NotEqual(r9Control.damAttack2, r9.objectAttack1.GetComponent<InfoWeapon>().indexDam);
+        Assert.True(secondWeaponShown);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void ABomberDropsBombsThatBurstOnThePlayer()
     {
         ControlPlayer hero = Play.Level(1);
