@@ -172,7 +172,7 @@ public class ControlItem : MonoBehaviour
 				item[0].gameObject.SetActive(false);
 				if(idSlot1!=curItemSelect && idSlot2!=curItemSelect && idSlot3!=curItemSelect){
 						if(idSlot1==0 || idSlot2==0||idSlot3==0){
-								btnEquip.SetActive(true);
+								btnEquip.SetActive(getHaveItem(curItemSelect)>0);
 						}
 						else{
 								btnEquip.SetActive(false);
@@ -192,7 +192,7 @@ public class ControlItem : MonoBehaviour
 				item[1].gameObject.SetActive(false);
 				if(idSlot1!=curItemSelect && idSlot2!=curItemSelect && idSlot3!=curItemSelect){
 						if(idSlot1==0 || idSlot2==0||idSlot3==0){
-								btnEquip.SetActive(true);
+								btnEquip.SetActive(getHaveItem(curItemSelect)>0);
 						}
 						else{
 								btnEquip.SetActive(false);
@@ -211,7 +211,7 @@ public class ControlItem : MonoBehaviour
 				item[2].gameObject.SetActive(false);
 				if(idSlot1!=curItemSelect && idSlot2!=curItemSelect && idSlot3!=curItemSelect){
 						if(idSlot1==0 || idSlot2==0||idSlot3==0){
-								btnEquip.SetActive(true);
+								btnEquip.SetActive(getHaveItem(curItemSelect)>0);
 						}
 						else{
 								btnEquip.SetActive(false);
