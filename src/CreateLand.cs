@@ -84,7 +84,6 @@ public class CreateLand : MonoBehaviour {
 		} else if (type == ItemLandInfo.TYPE_LAND_INFO.LEN) {
             landElement = Instantiate (Resources.Load ("LandElement/Map2/Map2ElementLandLen1", typeof(GameObject))) as GameObject;
 		}else if (type == ItemLandInfo.TYPE_LAND_INFO.XUONG) {
-            hNew -=(0.74f);
             landElement = Instantiate (Resources.Load ("LandElement/Map2/Map2ElementLandXuong1", typeof(GameObject))) as GameObject;
 		}
         landElement.transform.parent = transform;

@@ -57,7 +57,7 @@ public class CreateLandMap3 : MonoBehaviour {
 				land = Instantiate(Resources.Load("LandElement/Map3/NgangDuoi4" , typeof(GameObject))) as GameObject;
 			}
 			typeNgangDuoi = 5;
-			return;
+			if(land == null) return;
 		}
 		
 		

@@ -70,7 +70,7 @@ public class CreateMap : MonoBehaviour {
 					if(arrPosition[i].x <= xEnd) {
 						arrPosition[i] = new Vector3(arrPosition[i].x,arrPosition[i].y,1);
 						
-						int indexPrefabRan = Random.Range(0, arrPrefab.Count);
+						int indexPrefabRan = arrIndexLand[i];
 						GameObject objClone = (GameObject) Instantiate(arrPrefab[indexPrefabRan]);
 						objClone.transform.parent = parentLandTide.transform;
 						objClone.transform.position = new Vector3(arrPosition[i].x,arrPosition[i].y, objClone.transform.position.z + parentLandTide.transform.position.z);

@@ -1475,7 +1475,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 					countWidthMap += itemInfo.width - themVaoX;
 					arrLandInfo.Add( itemInfo);
 					indexTang++;
-					if(hoRanDom)
+					if(hoRanDom && indexTang<maxTang)
 					{
 						height =0;
 						ItemLandInfo itemInfo1 = new ItemLandInfo();
@@ -1521,7 +1521,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 					itemInfo.positionLandY =height;
 					countWidthMap += itemInfo.width - themVaoX;
 					arrLandInfo.Add( itemInfo);
-					if(hoRanDom)
+					if(hoRanDom && indexTang>minTang)
 					{
 						indexTang--;
 						ItemLandInfo itemInfo1 = new ItemLandInfo();

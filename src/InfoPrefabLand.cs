@@ -30,8 +30,8 @@ public class InfoPrefabLand : MonoBehaviour {
 	}
 
 	public void setupBefore(){
-		float maxX = 0;
-		float maxY = 0;
+		float maxX = float.MinValue;
+		float maxY = float.MinValue;
 		foreach(Transform child in transform){
 			child.GetComponent<LandTideScript>().setupBefore();
 			if(child.position.x > maxX){
@@ -43,7 +43,7 @@ public class InfoPrefabLand : MonoBehaviour {
 				childMaxY = child;
 			}
 		}
-		if(childMaxX.GetComponent<LandTideScript>()!=null){
+		if(childMaxX!=null && childMaxX.GetComponent<LandTideScript>()!=null){
 			prefabWidth =  maxX + childMaxX.GetComponent<LandTideScript>().width;
 			prefabHeight =  maxY + childMaxY.GetComponent<LandTideScript>().height;
 		}

@@ -46,19 +46,19 @@ namespace Start
             chunks.maxRageTowPrefab = 0;
             chunks.rangeHeightTowPrefab = 0;
             chunks.parentLandTide = Make.Obj("parentLandTide");
-            chunks.arrPrefab = new List<GameObject> { Engine.Asset(() => Chunk("chunk1")), Engine.Asset(() => Chunk("chunk2")) };
+            chunks.arrPrefab = new List<GameObject> { Engine.Asset(() => Chunk("chunk1", 2)), Engine.Asset(() => Chunk("chunk2", 3)) };
         }
 
-        /// <summary>A chunk of ground for the older generator: two pieces side by side.</summary>
-        static GameObject Chunk(string name)
+        /// <summary>A chunk of ground for the older generator: pieces side by side.</summary>
+        static GameObject Chunk(string name, int pieces)
         {
             GameObject g = new GameObject(name);
             g.With<InfoPrefabLand>();
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < pieces; i++)
             {
                 GameObject piece = Prefabs.Solid("piece" + (i + 1), Prefabs.Land, 2.01f, 0.95f);
                 piece.transform.parent = g.transform;
-                piece.transform.localPosition = new Vector3(0.001f + 2.01f * i, 0.001f, 0);
+                piece.transform.localPosition = new Vector3(2.01f * i, 0, 0);
             }
             return g;
         }

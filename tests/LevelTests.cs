@@ -42,7 +42,28 @@ public class LevelTests
             && o.GetComponent<MoTaVatThe>().scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Land).ToList();
         Assert.Contains(ground, g => g.transform.position.x > cam + 5);
         Assert.DoesNotContain(ground, g => g.transform.position.x < cam - 12);
+        // Map 2's plan of the ground holds together: only a slope moves the height, by one step.
+        var plan = CreateMapDuoiDat.Instance.arrLandInfo;
+        for (int i = 1; map == 2 && i < plan.Count; i++)
+            Assert.Equal(plan[i - 1].positionLandY + (plan[i - 1].typeInfo == ItemLandInfo.TYPE_LAND_INFO.LEN ? 0.74f : 0)
+                - (plan[i].typeInfo == ItemLandInfo.TYPE_LAND_INFO.XUONG ? 0.74f : 0), plan[i].positionLandY, 3);
         Play.NoErrors();
+    }
+
+    [Fact]
+    public void TheGroundHoldsTogetherToTheBoss()
+    {
+        // On this seed the last stretch of map 1 leaves the lowest tier with the roll for a second step.
+        Play.Level(1, seed: 10);
+        CreateMapDuoiDat create = CreateMapDuoiDat.Instance;
+        Assert.All(create.arrLandInfo, i => Assert.InRange(i.indexTang, create.minTang, create.maxTang));
+        // Map 3's upper walk ends with its last piece laid at the boss's end of the map.
+        ControlPlayer hero = Play.Level(3, level: 2);
+        hero.hp = 100000;
+        Assert.True(Play.Fight(80, () => hero.transform.position.x > ControlCreate.rangeMap - 5));
+        var ends = Engine.Objects.Where(o => o.name == "NgangDuoi4(Clone)").ToList();
+        Assert.All(ends, o => Assert.Equal("CreateLandMap3", o.transform.parent?.name));
+        Assert.Contains(ends, o => o.transform.position.x > ControlCreate.rangeMap);
     }
 
     [Fact]

@@ -65,9 +65,9 @@ public static class Play
     }
 
     /// <summary>Starts a map as a player does, from the map screen, and waits out the Ready countdown.</summary>
-    public static ControlPlayer Level(int map, int day = 5, Action setup = null, int level = 1)
+    public static ControlPlayer Level(int map, int day = 5, Action setup = null, int level = 1, int seed = 7)
     {
-        Fresh();
+        Fresh(null, seed);
         setup?.Invoke();
         PlayerPrefs.SetInt(SelectMap.DAY, day);
         PlayerPrefs.SetInt(SelectMap.LEVEL_QUEST + map, level);

@@ -39,16 +39,18 @@ public class SampleTests
         Play.Fresh("Samples");
         Play.Do("wait 0.1");
         GameObject parent = Engine.Find("parentLandTide");
-        float[] Starts() { return Enumerable.Range(0, parent.transform.childCount).Select(i => parent.transform.GetChild(i).position.x).OrderBy(x => x).ToArray(); }
-        Assert.Equal(new[] { 0f, 4.021f, 8.042f }, Starts(), new Close());
+        // Each chunk, two or three pieces wide, starts where the one before it ends.
+        void EndToEnd(int count)
+        {
+            var chunks = parent.transform.Cast<Transform>().OrderBy(t => t.position.x).ToList();
+            Assert.Equal(count, chunks.Count);
+            Assert.Equal(0, chunks[0].position.x, 3);
+            for (int i = 1; i < count; i++)
+                Assert.Equal(chunks[i - 1].position.x + chunks[i - 1].GetComponent<InfoPrefabLand>().prefabWidth, chunks[i].position.x, 3);
+        }
+        EndToEnd(3);
         Engine.Find("Camera").transform.position = new Vector3(10, 0, -10);
         Play.Do("wait 0.1");
-        Assert.Equal(new[] { 0f, 4.021f, 8.042f, 12.063f, 16.084f, 20.105f }, Starts(), new Close());
-    }
-
-    class Close : System.Collections.Generic.IEqualityComparer<float>
-    {
-        public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.01f; }
-        public int GetHashCode(float f) { return 0; }
+        EndToEnd(5);
     }
 }
