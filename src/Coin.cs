@@ -29,7 +29,7 @@ public class Coin : MonoBehaviour {
 		
 		
 		yield return new WaitForSeconds(0.6f);
-		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(0.3f,0.3f,transform.localPosition.z),
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(0.3f,0.3f,transform.localScale.z),
 		                                 "time",0.3f,
 		                                 "easetype",iTween.EaseType.linear));
 		iTween.MoveTo(gameObject,iTween.Hash("position",

@@ -168,6 +168,7 @@ public class ControlUi : MonoBehaviour
         {
             SoundManager.Instance.killEnemy(combo);
             comboSpine.gameObject.SetActive(true);
+            countTime = 0;
             comboSpine.state.SetAnimation(0, combo+ string.Empty, false);
         }else
         {

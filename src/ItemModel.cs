@@ -25,7 +25,7 @@ public class ItemModel : MonoBehaviour {
 		GetComponent<Rigidbody>().AddForce(700,350,0);
 		yield return new WaitForSeconds(1);
 		Destroy(gameObject.GetComponent<BoxCollider>());
-		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(0.3f,0.3f,transform.localPosition.z),
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(0.3f,0.3f,transform.localScale.z),
 		                                 "time",0.3f,
 		                                 "easetype",iTween.EaseType.linear));
 		iTween.MoveTo(gameObject,iTween.Hash("position",

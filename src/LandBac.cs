@@ -38,10 +38,10 @@ public class LandBac : MonoBehaviour {
     public void updateSetBong(){
         if(isAction){
             countTimeAction += Time.deltaTime;
-            // stopBong zeros countSetChuyen, so the frame that ends the burst adds only its own
-            // deltaTime below and normally spawns nothing.
+            // The frame that ends the burst hides every image and spawns none.
             if(countTimeAction >= timeAction){
                 stopBong();
+                return;
             }
 
             countSetChuyen += Time.deltaTime;

@@ -91,21 +91,21 @@ public class Monster2Player : MonoBehaviour
 		if (controlSke.indexCombo == 1) {
 			if (!controlSke.checkActionJump) {
 				if (!strAttackThangJump.Equals(string.Empty)) {
-					skeletonAnimation.state.TimeScale = 0.05f;
+					skeletonAnimation.state.TimeScale = 0.5f;
 					controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThangJump, loop: false), attack: true);
 				}
 			} else if (!strAttackThang.Equals(string.Empty)) {
-				skeletonAnimation.state.TimeScale = 0.05f;
+				skeletonAnimation.state.TimeScale = 0.5f;
 				controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThang, loop: false), attack: true);
 			}
 		} else if (controlSke.indexCombo == 2) {
 			if (!controlSke.checkActionJump) {
 				if (!strAttackThangJump2.Equals(string.Empty)) {
-					skeletonAnimation.state.TimeScale = 0.05f;
+					skeletonAnimation.state.TimeScale = 0.5f;
 					controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThangJump2, loop: false), attack: true);
 				}
 			} else if (!strAttackThang2.Equals(string.Empty)) {
-				skeletonAnimation.state.TimeScale = 0.05f;
+				skeletonAnimation.state.TimeScale = 0.5f;
 				controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttackThang2, loop: false), attack: true);
 			}
 		}

@@ -44,8 +44,8 @@ public class ShadowCollider : MonoBehaviour {
     void drawRaycast()
     {
         Debug.DrawLine(bottomLeft.gameObject.transform.position, new Vector3(bottomLeft.gameObject.transform.position.x, bottomLeft.gameObject.transform.position.y - rayDistance, bottomLeft.gameObject.transform.position.z), Color.red);
-        Debug.DrawLine(bottomRight.gameObject.transform.position, new Vector3(bottomRight.gameObject.transform.position.x, bottomRight.gameObject.transform.position.y - rayDistance, bottomLeft.gameObject.transform.position.z), Color.red);
-        Debug.DrawLine(bottomCenter.gameObject.transform.position, new Vector3(bottomCenter.gameObject.transform.position.x, bottomCenter.gameObject.transform.position.y - rayDistance, bottomLeft.gameObject.transform.position.z), Color.red);
+        Debug.DrawLine(bottomRight.gameObject.transform.position, new Vector3(bottomRight.gameObject.transform.position.x, bottomRight.gameObject.transform.position.y - rayDistance, bottomRight.gameObject.transform.position.z), Color.red);
+        Debug.DrawLine(bottomCenter.gameObject.transform.position, new Vector3(bottomCenter.gameObject.transform.position.x, bottomCenter.gameObject.transform.position.y - rayDistance, bottomCenter.gameObject.transform.position.z), Color.red);
     }
     void checkCollision()
     {

@@ -24,13 +24,13 @@ public class cameraShake : MonoBehaviour {
 			if(shake_intensity>0)
 			{
 				// Each random offset is at most 0.2 × 0.05 = 0.01 and shrinks as intensity decays.
-				transform.rotation = new Quaternion(0,0,originRotation.z + Random.Range(-shake_intensity,shake_intensity)*.05f,originRotation.w + Random.Range(-shake_intensity,shake_intensity)*.05f);
+				transform.rotation = new Quaternion(originRotation.x,originRotation.y,originRotation.z + Random.Range(-shake_intensity,shake_intensity)*.05f,originRotation.w + Random.Range(-shake_intensity,shake_intensity)*.05f);
 				shake_intensity -= shake_decay;
 			}
 			else
 			{
 				checkRung = false;
-				transform.rotation = new Quaternion();
+				transform.rotation = originRotation;
 			}
 		}
 	}

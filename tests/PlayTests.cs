@@ -62,6 +62,26 @@ public class PlayTests
         Assert.True(ControlCreate.Instance.controlItem4.isVehicleNotUse);
     }
 
+    [Theory]
+    [InlineData(1)]
+    [InlineData(4)]
+    public void AFightingVehiclesStrikeEndsAndItRunsOn(int vehicle)
+    {
+        Play.Level(1, setup: () =>
+        {
+            ControlVehicles.setNumVer(vehicle, 1);
+            ControlVehicles.setEquipState(vehicle);
+        });
+        CreateMapDuoiDat.Instance.setupEndMission();
+        Play.Do("tap ControlUseItemInGame4 useVehicle");
+        Play.Do("wait 1");
+        Play.Do("press K");
+        Assert.Equal(ControlPlayer.TYPE_STATE.DAM_THANG, Play.Hero.type_state);
+        // Its strike plays at half speed, times the vehicle's attack speed, as its siblings' do.
+        Play.Do("wait 0.3");
+        Assert.Equal(ControlPlayer.TYPE_STATE.RUN, Play.Hero.type_state);
+    }
+
     [Fact]
     public void ReadyPauseResumeReplayAndHome()
     {
@@ -176,6 +196,8 @@ public class PlayTests
         Play.Do("wait 1");
         Assert.Equal(hp - 25, hero.hp);
         Play.Do("wait 1");
+        // The blast's shake is over, and the camera turned back as it was.
+        Assert.Equal(Quaternion.identity, ControlCreate.Instance.cameraMain.transform.rotation);
         GameObject pole = Play.Lay("Bay/CotSet", hero.transform.position.x + 1.5f, ground);
         Play.Do("wait 1");
         Assert.Equal(hp - 40, hero.hp);
