@@ -136,6 +136,7 @@ public class RobotR1 : MonoBehaviour
         if (objectAttack1 != null)
         {
             InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+            infoWeapon.indexDam = controlSke.damAttack1;
             if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
             {
                 objectAttack1.SetActive(true);
@@ -146,8 +147,6 @@ public class RobotR1 : MonoBehaviour
             {
                 objectAttack1.SetActive(true);
             }
-
-            infoWeapon.indexDam = controlSke.damAttack1;
         }
         if (!strAttack1.Equals(""))
         {

@@ -148,6 +148,7 @@ public class RobotR14: MonoBehaviour {
   public void skeAttack2() {
     if (objectAttack2 != null) {
       InfoWeapon tempInfo = objectAttack2.GetComponent<InfoWeapon>();
+      tempInfo.indexDam = controlSke.damAttack2;
       if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
         objectAttack2.SetActive(true);
         tempInfo.skeMain = this.gameObject;
@@ -155,7 +156,6 @@ public class RobotR14: MonoBehaviour {
       } else if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
         StartCoroutine(setupAttack2());
       }
-      tempInfo.indexDam = controlSke.damAttack2;
     }
     if (!strAttack2.Equals(string.Empty)) {
       controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack2, false));

@@ -111,6 +111,7 @@ public class RobotR3 : MonoBehaviour {
   public void skeAttack1() {
     if (objectAttack1 != null) {
       InfoWeapon tempInfo = objectAttack1.GetComponent<InfoWeapon>();
+      tempInfo.indexDam = controlSke.damAttack1;
       if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
           objectAttack1.SetActive(true);
           tempInfo.skeMain = this.gameObject;
@@ -118,7 +119,6 @@ public class RobotR3 : MonoBehaviour {
       } else if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
         objectAttack1.SetActive(true);
       }
-      tempInfo.indexDam = controlSke.damAttack1;
     }
     if (!strAttack1.Equals(string.Empty)) {
       controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));

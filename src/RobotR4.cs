@@ -115,6 +115,7 @@ public class RobotR4 : MonoBehaviour {
 	public void skeAttack1(){
 		if(objectAttack1 != null){
 			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack1;
 			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
 				objectAttack1.SetActive(true);
 				infoWeapon.skeMain = gameObject;
@@ -122,7 +123,6 @@ public class RobotR4 : MonoBehaviour {
 			} else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.CHEM){
 				objectAttack1.SetActive(true);
 			}
-			infoWeapon.indexDam = controlSke.damAttack1;
 		}
 		if(!strAttack1.Equals(string.Empty)){
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack1, false));

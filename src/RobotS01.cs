@@ -133,6 +133,7 @@ public class RobotS01 : MonoBehaviour
 		if (objectAttack1 != null)
 		{
 			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
+			component.indexDam = controlSke.damAttack1;
 			if (component.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
 			{
 				objectAttack1.SetActive(true);
@@ -143,7 +144,6 @@ public class RobotS01 : MonoBehaviour
 			{
 				StartCoroutine(setupAttack1());
 			}
-			component.indexDam = controlSke.damAttack1;
 		}
 		if (!strAttack1.Equals(string.Empty))
 		{

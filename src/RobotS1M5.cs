@@ -105,6 +105,7 @@ public class RobotS1M5 : MonoBehaviour {
 	{
 		if(objectAttack1 != null){
 			InfoWeapon infoWeap = objectAttack1.GetComponent<InfoWeapon>();
+			infoWeap.indexDam = controlSke.damAttack1;
 			if(infoWeap.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
 				objectAttack1.SetActive(true);
 				infoWeap.skeMain = gameObject;
@@ -112,7 +113,6 @@ public class RobotS1M5 : MonoBehaviour {
 			}else if(infoWeap.type_weapon == InfoWeapon.TYPE_WEAPON.BAO_LUC){
 				objectAttack1.SetActive(true);
 			}
-			infoWeap.indexDam = controlSke.damAttack1;
 		}
 		if(!strAttack1.Equals("")){
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack1,false));

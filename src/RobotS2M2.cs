@@ -78,6 +78,7 @@ public class RobotS2M2 : MonoBehaviour {
 	public void skeAttack1(){
 		if(objectAttack1!=null){
 			InfoWeapon weaponAttack=objectAttack1.GetComponent<InfoWeapon>();
+			weaponAttack.indexDam=controlSke.damAttack1;
 			if(weaponAttack.type_weapon==InfoWeapon.TYPE_WEAPON.BAN_XA){
 				objectAttack1.SetActive(true);
 				weaponAttack.skeMain=gameObject;
@@ -85,7 +86,6 @@ public class RobotS2M2 : MonoBehaviour {
 			}else if(weaponAttack.type_weapon==InfoWeapon.TYPE_WEAPON.VU_KHI){
 				objectAttack1.SetActive(true);
 			}
-			weaponAttack.indexDam=controlSke.damAttack1;
 		}
 		if(!strAttack1.Equals(string.Empty))
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack1,false));

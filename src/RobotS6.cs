@@ -101,6 +101,7 @@ public class RobotS6 : MonoBehaviour
 	{
 		if (objectAttack1 != null) {
 			InfoWeapon infoW = objectAttack1.GetComponent<InfoWeapon> ();
+			infoW.indexDam = controlSke.damAttack1;
 			if (infoW.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
 				objectAttack1.SetActive (true);
 				infoW.skeMain = gameObject;
@@ -108,7 +109,6 @@ public class RobotS6 : MonoBehaviour
 			} else if (infoW.type_weapon == InfoWeapon.TYPE_WEAPON.DON_DANH) {
 				objectAttack1.SetActive (true);
 			}
-			infoW.indexDam = controlSke.damAttack1;
 		}
 
 		if (!strAttack1.Equals (string.Empty))

@@ -102,6 +102,7 @@ public class RobotS7 : MonoBehaviour
 	{
 		if (objectAttack1 != null) {
 			InfoWeapon infoW = objectAttack1.GetComponent<InfoWeapon> ();
+			infoW.indexDam = controlSke.damAttack1;
 			if (infoW.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
 				objectAttack1.SetActive (true);
 				infoW.skeMain = gameObject;
@@ -109,7 +110,6 @@ public class RobotS7 : MonoBehaviour
 			} else if (infoW.type_weapon == InfoWeapon.TYPE_WEAPON.DON_DANH) {
 				StartCoroutine (setupAttack1 ());
 			}
-			infoW.indexDam = controlSke.damAttack1;
 		}
 
 		if (!strAttack1.Equals (string.Empty))

@@ -160,6 +160,7 @@ public class RobotSU6 : MonoBehaviour {
 	{
 		if(objectAttack2!=null){
 			InfoWeapon info = objectAttack2.GetComponent<InfoWeapon>();
+			info.indexDam = controlSke.damAttack2;
 			if(info.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
 				objectAttack2.SetActive(true);
 				info.skeMain = gameObject;
@@ -168,7 +169,6 @@ public class RobotSU6 : MonoBehaviour {
 				if(info.type_weapon == InfoWeapon.TYPE_WEAPON.CAN_TAY){
 				StartCoroutine(setupAttack2());
 			}
-			info.indexDam = controlSke.damAttack2;
 		}
 		if(!strAttack2.Equals(string.Empty)){
 			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strAttack2, false));
