@@ -98,7 +98,6 @@ public class RobotR10 : MonoBehaviour
             controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
         }
         StopAllCoroutines();
-        checkMoveAttack1 = false;
         controlSke.canCheckFlipSke = true;
         if (objectAttack1 != null && objectAttack1.activeSelf)
         {
