@@ -145,10 +145,10 @@ public class Boss1 : MonoBehaviour {
 			controlSke.setTrackSke (skeletonAnimation.state.SetAnimation (0, strDie, false));
 		}
 		if (componentR1Die != null) {
-			GameObject objetR1 = (GameObject)Instantiate (componentR1Die);
-			objetR1.transform.position = transform.position;
-			objetR1.SetActive (true);
-			objetR1.transform.parent = transform.parent;
+			GameObject objDie = Instantiate (componentR1Die);
+			objDie.transform.position = transform.position;
+			objDie.SetActive (true);
+			objDie.transform.parent = transform.parent;
 		}
 		ControlCreate.Instance.setupEndGameWhileBossDie ();
 	}

@@ -91,7 +91,7 @@ public class ControlRobot : MonoBehaviour
     MoTaVatThe moTaVatTheCuaMinh;
 
     bool isNhanRoi = false;
-    float rageNhanRoi = 1.3f;
+    float rangeNhanRoi = 1.3f;
     float timeMoveNhanRoi = 1;
     bool moveLui = true;
     float xStartMove;
@@ -350,8 +350,8 @@ public class ControlRobot : MonoBehaviour
             if (canBlock)
             {
                 countTimeProbabilityBlock = 0;
-                int typerun = Random.Range(0, 100);
-                if (typerun <= probabilityBlock - 1)
+                int roll = Random.Range(0, 100);
+                if (roll <= probabilityBlock - 1)
                 {
                     robotBlock();
                 }
@@ -452,8 +452,8 @@ public class ControlRobot : MonoBehaviour
                 {
                     countTimeProbabilityAttack1 = 0;
                     countTimeProbabilityAttack2 = 0;
-                    int typerun = Random.Range(0, 100);
-                    if (typerun <= probabilityAttack1 - 1)
+                    int roll = Random.Range(0, 100);
+                    if (roll <= probabilityAttack1 - 1)
                     {
                         robotAttack1();
                     }
@@ -476,8 +476,8 @@ public class ControlRobot : MonoBehaviour
                 {
                     countTimeProbabilityAttack2 = 0;
                     countTimeProbabilityAttack1 = 0;
-                    int typerun = Random.Range(0, 100);
-                    if (typerun <= probabilityAttack2 - 1)
+                    int roll = Random.Range(0, 100);
+                    if (roll <= probabilityAttack2 - 1)
                     {
                         robotAttack2();
                     }
@@ -502,7 +502,7 @@ public class ControlRobot : MonoBehaviour
                     InfoWeapon infoWeapon = col.gameObject.GetComponent<InfoWeapon>();
                     if (infoWeapon != null)
                     {
-                        CompponenRobot nameRobot = col.gameObject.GetComponent<CompponenRobot>();
+                        CompponenRobot robotPart = col.gameObject.GetComponent<CompponenRobot>();
                         //------check xử lý Block
                         if (moTaVatTheCuaMinh != null)
                         {
@@ -539,7 +539,7 @@ public class ControlRobot : MonoBehaviour
                                         ControlUi.Instance.setHeart(hp);
                                     }
                                 }
-                                if (nameRobot == null)
+                                if (robotPart == null)
                                 {
                                     if (infoWeapon.diemEffectVaCham != null)
                                     {
@@ -563,7 +563,7 @@ public class ControlRobot : MonoBehaviour
                             {
                                 if (infoBarEnemy != null)
                                 {
-                                    infoBarEnemy.setupBlood((float)hp / (float)fullHp);
+                                    infoBarEnemy.setupBlood((float)hp / fullHp);
                                 }
 
                                 if (col.GetComponent<MoveScript>() != null)
@@ -572,7 +572,7 @@ public class ControlRobot : MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (nameRobot == null)
+                                    if (robotPart == null)
                                     {
                                         if (infoWeapon.diemEffectVaCham != null)
                                         {
@@ -619,7 +619,7 @@ public class ControlRobot : MonoBehaviour
                         }
                         else
                         {
-                            if (nameRobot == null)
+                            if (robotPart == null)
                             {
                                 if (infoWeapon.diemEffectVaCham != null)
                                 {
@@ -835,8 +835,8 @@ public class ControlRobot : MonoBehaviour
         onCompMove();
         isNhanRoi = true;
         xStartMove = this.transform.position.x;
-        xEndMove = this.transform.position.x + rageNhanRoi;
-        iTween.MoveBy(gameObject, iTween.Hash("x", rageNhanRoi, "time", timeMoveNhanRoi, "onComplete", "onCompMove", "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
+        xEndMove = this.transform.position.x + rangeNhanRoi;
+        iTween.MoveBy(gameObject, iTween.Hash("x", rangeNhanRoi, "time", timeMoveNhanRoi, "onComplete", "onCompMove", "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
     }
 
     void onCompMove()

@@ -156,7 +156,7 @@ public class RobotN3 : MonoBehaviour
         }
 
         if (componentDie != null) {
-            GameObject goComponentDie =  Instantiate(componentDie) as GameObject;
+            GameObject goComponentDie =  Instantiate(componentDie);
             goComponentDie.transform.position = transform.position;
             goComponentDie.SetActive(true);
             goComponentDie.transform.parent = transform.parent;
@@ -184,8 +184,7 @@ public class RobotN3 : MonoBehaviour
 
     private float changeGocBan(float kc2Object, float kcDoCao2Object)
     {
-        float gocBan = Mathf.Atan2(kcDoCao2Object, kc2Object) * 180 / Mathf.PI;
-        return gocBan;
+        return Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
     }
 
     private IEnumerator actionAttack1(InfoWeapon infoWeapon)

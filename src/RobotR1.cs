@@ -123,7 +123,7 @@ public class RobotR1 : MonoBehaviour
 
         if (componentDie != null)
         {
-            GameObject goComponentDie = Instantiate(componentDie) as GameObject;
+            GameObject goComponentDie = Instantiate(componentDie);
             goComponentDie.transform.position = transform.position;
             goComponentDie.SetActive(true);
             goComponentDie.transform.parent = transform.parent;

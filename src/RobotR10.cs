@@ -135,7 +135,7 @@ public class RobotR10 : MonoBehaviour
 
         if (componentDie != null)
         {
-            GameObject objDie = Instantiate(componentDie) as GameObject;
+            GameObject objDie = Instantiate(componentDie);
             objDie.transform.position = transform.position;
             objDie.SetActive(true);
             objDie.transform.parent = transform.parent;
@@ -168,8 +168,7 @@ public class RobotR10 : MonoBehaviour
 
     private float changeGocBan(float kc2Object, float kcDoCao2Object)
     {
-        float goc = Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
-        return goc;
+        return Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
 
     }
 

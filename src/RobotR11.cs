@@ -149,7 +149,7 @@ public class RobotR11 : MonoBehaviour
 
         if (componentDie != null)
         {
-            GameObject objDie = Instantiate(componentDie) as GameObject;
+            GameObject objDie = Instantiate(componentDie);
             objDie.transform.position = transform.position;
             objDie.SetActive(true);
             objDie.transform.parent = transform.parent;
@@ -180,8 +180,7 @@ public class RobotR11 : MonoBehaviour
 
     private float changeGocBan(float kc2Object, float kcDoCao2Object)
     {
-        float goc = Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
-        return goc;
+        return Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
 
     }
 

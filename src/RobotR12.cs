@@ -136,7 +136,7 @@ public class RobotR12 : MonoBehaviour
 
         if (componentDie != null)
         {
-            GameObject objDie = Instantiate(componentDie) as GameObject;
+            GameObject objDie = Instantiate(componentDie);
             objDie.transform.position = transform.position;
             objDie.SetActive(true);
 
@@ -146,7 +146,7 @@ public class RobotR12 : MonoBehaviour
         }
     }
 
-    private IEnumerator ationAttack1(InfoWeapon infoWeapon)
+    private IEnumerator actionAttack1(InfoWeapon infoWeapon)
     {
         if (s_FireBullet != null)
         {
@@ -168,7 +168,7 @@ public class RobotR12 : MonoBehaviour
             var infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
             if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
             {
-                StartCoroutine(ationAttack1(infoWeapon));
+                StartCoroutine(actionAttack1(infoWeapon));
             }
             else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.TAY)
             {

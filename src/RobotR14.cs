@@ -110,15 +110,15 @@ public class RobotR14: MonoBehaviour {
       controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strDie, false));
     }
     if (componentDie != null) {
-      GameObject tempObj = Instantiate(componentDie);
-      tempObj.transform.position = this.transform.position;
-      tempObj.SetActive(true);
-      tempObj.transform.parent = this.transform.parent;
+      GameObject objDie = Instantiate(componentDie);
+      objDie.transform.position = this.transform.position;
+      objDie.SetActive(true);
+      objDie.transform.parent = this.transform.parent;
       gameObject.SetActive(false);
     }
   }
 
-  IEnumerator ationAttack1(InfoWeapon infoWeapon) {
+  IEnumerator actionAttack1(InfoWeapon infoWeapon) {
       if (s_FireBullet != null) {
         GetComponent<AudioSource>().clip = s_FireBullet;
         GetComponent<AudioSource>().loop = false;
@@ -132,13 +132,13 @@ public class RobotR14: MonoBehaviour {
 
   public void skeAttack1() {
     if (objectAttack1 != null) {
-      InfoWeapon tempInfo = objectAttack1.GetComponent<InfoWeapon>();
-      if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
-        StartCoroutine(ationAttack1(tempInfo));
-      } else if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
+      InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+      if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
+        StartCoroutine(actionAttack1(infoWeapon));
+      } else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
         objectAttack1.SetActive(true);
       }
-      tempInfo.indexDam = controlSke.damAttack1;
+      infoWeapon.indexDam = controlSke.damAttack1;
     }
     if (!strAttack1.Equals(string.Empty)) {
       controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));
@@ -147,13 +147,13 @@ public class RobotR14: MonoBehaviour {
 
   public void skeAttack2() {
     if (objectAttack2 != null) {
-      InfoWeapon tempInfo = objectAttack2.GetComponent<InfoWeapon>();
-      tempInfo.indexDam = controlSke.damAttack2;
-      if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
+      InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+      infoWeapon.indexDam = controlSke.damAttack2;
+      if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
         objectAttack2.SetActive(true);
-        tempInfo.skeMain = this.gameObject;
-        tempInfo.AttackWeapon();
-      } else if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
+        infoWeapon.skeMain = this.gameObject;
+        infoWeapon.AttackWeapon();
+      } else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
         StartCoroutine(setupAttack2());
       }
     }

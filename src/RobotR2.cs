@@ -39,8 +39,8 @@ public class RobotR2 : MonoBehaviour {
   }
 
   void moveBeforePlayer() {
-        Vector3 temp = new Vector3(transform.position.x, ControlCreate.player.transform.position.y + 1.0f, controlSke.transform.position.z);
-        iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", temp, "time", 1.0f, "easetype", iTween.EaseType.linear));
+        Vector3 vectorMove = new Vector3(transform.position.x, ControlCreate.player.transform.position.y + 1.0f, controlSke.transform.position.z);
+        iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", vectorMove, "time", 1.0f, "easetype", iTween.EaseType.linear));
         controlSke.robotMove();
   }
 
@@ -114,32 +114,31 @@ public class RobotR2 : MonoBehaviour {
       controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strDie, false));
     }
     if (componentDie != null) {
-      GameObject tempObj = Instantiate(componentDie);
-      tempObj.transform.position = this.transform.position;
-      tempObj.SetActive(true);
-      tempObj.transform.parent = this.transform.parent;
+      GameObject objDie = Instantiate(componentDie);
+      objDie.transform.position = this.transform.position;
+      objDie.SetActive(true);
+      objDie.transform.parent = this.transform.parent;
       gameObject.SetActive(false);
     }
   }
 
   public void skeAttack1() {
     if (objectAttack1 != null) {
-      InfoWeapon tempInfo = objectAttack1.GetComponent<InfoWeapon>();
-      if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
-        StartCoroutine(actionAttack1(tempInfo));
-      } else if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
+      InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+      if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
+        StartCoroutine(actionAttack1(infoWeapon));
+      } else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
         objectAttack1.SetActive(true);
         if (!strAttack1.Equals(string.Empty)) {
             controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));
         }
       }
-      tempInfo.indexDam = controlSke.damAttack1;
+      infoWeapon.indexDam = controlSke.damAttack1;
     }
   }
 
   float changeGocBan(float kc2Object, float kcDoCao2Object) {
-      float temp = Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
-      return temp;
+      return Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
   }
 
   IEnumerator actionAttack1(InfoWeapon infoWeapon) {
@@ -167,7 +166,7 @@ public class RobotR2 : MonoBehaviour {
     infoWeapon.skeMain = this.gameObject;
 
       if (controlSke.enemyTarget != null) {
-      float tempGocBan = changeGocBan((objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x), (objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y));
+      float gocBan = changeGocBan((objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x), (objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y));
       float distX = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
       float distY = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
       float x = 0; float y = 0;
@@ -182,15 +181,15 @@ public class RobotR2 : MonoBehaviour {
           x = distX / Mathf.Abs(distY);
           y = distY / Mathf.Abs(distY);
       }
-      infoWeapon.AttackWeapon(tempGocBan, -x, -y);
+      infoWeapon.AttackWeapon(gocBan, -x, -y);
     }
   }
 
   public void skeAttack2() {
     if (objectAttack2 != null) {
         objectAttack2.SetActive(true);
-        InfoWeapon tempInfo = objectAttack2.GetComponent<InfoWeapon>();
-        tempInfo.indexDam = controlSke.damAttack2;
+        InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+        infoWeapon.indexDam = controlSke.damAttack2;
     }
     if (!strAttack2.Equals(string.Empty)) {
         controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack2, false));

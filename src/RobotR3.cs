@@ -100,23 +100,23 @@ public class RobotR3 : MonoBehaviour {
       controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strDie, false));
     }
     if (componentDie != null) {
-      GameObject tempObj = Instantiate(componentDie);
-      tempObj.transform.position = this.transform.position;
-      tempObj.SetActive(true);
-      tempObj.transform.parent = this.transform.parent;
+      GameObject objDie = Instantiate(componentDie);
+      objDie.transform.position = this.transform.position;
+      objDie.SetActive(true);
+      objDie.transform.parent = this.transform.parent;
       gameObject.SetActive(false);
     }
   }
 
   public void skeAttack1() {
     if (objectAttack1 != null) {
-      InfoWeapon tempInfo = objectAttack1.GetComponent<InfoWeapon>();
-      tempInfo.indexDam = controlSke.damAttack1;
-      if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
+      InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+      infoWeapon.indexDam = controlSke.damAttack1;
+      if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
           objectAttack1.SetActive(true);
-          tempInfo.skeMain = this.gameObject;
-          tempInfo.AttackWeapon();
-      } else if (tempInfo.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
+          infoWeapon.skeMain = this.gameObject;
+          infoWeapon.AttackWeapon();
+      } else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.Y_TE) {
         objectAttack1.SetActive(true);
       }
     }
@@ -128,8 +128,8 @@ public class RobotR3 : MonoBehaviour {
   public void skeAttack2() {
     if (objectAttack2 != null) {
         objectAttack2.SetActive(true);
-        InfoWeapon tempInfo = objectAttack2.GetComponent<InfoWeapon>();
-        tempInfo.indexDam = controlSke.damAttack2;
+        InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+        infoWeapon.indexDam = controlSke.damAttack2;
     }
     if (!strAttack2.Equals(string.Empty)) {
         controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack2, false));

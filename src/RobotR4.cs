@@ -102,10 +102,10 @@ public class RobotR4 : MonoBehaviour {
 		}	
 
 		if(componentDie != null){
-			GameObject gameComponent = Instantiate(componentDie) as GameObject;
-			gameComponent.transform.position = transform.position;
-			gameComponent.SetActive(true);
-			gameComponent.transform.parent = transform.parent;
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = transform.parent;
 			gameObject.SetActive(false);
 		}
 	}

@@ -115,10 +115,10 @@ public class RobotR5 : MonoBehaviour {
 		}	
 		
 		if(componentDie != null){
-			GameObject gameComponent = Instantiate(componentDie) as GameObject;
-			gameComponent.transform.position = transform.position;
-			gameComponent.SetActive(true);
-			gameComponent.transform.parent = transform.parent;
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = transform.parent;
 			gameObject.SetActive(false);
 		}
 	}
@@ -139,8 +139,7 @@ public class RobotR5 : MonoBehaviour {
 	}
 	
 	private float changeGocBan(float kc2Object, float kcDoCao2Object){ // tìm gốc đạn => trả về góc nâng đạn
-		float gocX = Mathf.Atan2(kcDoCao2Object,kc2Object) * Mathf.Rad2Deg;
-		return gocX;
+		return Mathf.Atan2(kcDoCao2Object,kc2Object) * Mathf.Rad2Deg;
 	}
 	
 	private IEnumerator actionAttack1(InfoWeapon infoWeapon){

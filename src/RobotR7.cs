@@ -108,15 +108,15 @@ public class RobotR7 : MonoBehaviour {
 		}	
 		
 		if(componentDie != null){
-			GameObject gameComponent = Instantiate(componentDie) as GameObject;
-			gameComponent.transform.position = transform.position;
-			gameComponent.SetActive(true);
-			gameComponent.transform.parent = transform.parent;
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = transform.parent;
 			gameObject.SetActive(false);
 		}
 	}
 	
-	IEnumerator ationAttack1(InfoWeapon infoWeapon){
+	IEnumerator actionAttack1(InfoWeapon infoWeapon){
 		if(s_FireBullet != null){
 			GetComponent<AudioSource>().clip = s_FireBullet;
 			GetComponent<AudioSource>().loop = false;
@@ -132,7 +132,7 @@ public class RobotR7 : MonoBehaviour {
 		if(objectAttack1 != null){
 			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
 			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
-				StartCoroutine(ationAttack1(infoWeapon));
+				StartCoroutine(actionAttack1(infoWeapon));
 			} else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.CHEM){
 				objectAttack1.SetActive(true);
 			}

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -97,7 +96,7 @@ public class RobotR8 : MonoBehaviour
 
 	private void moveBeforePlayer()
 	{
-		Vector3 vector = new Vector3(base.transform.position.x, ControlCreate.player.transform.position.y + 1f, controlSke.transform.position.z);
+		Vector3 vector = new Vector3(transform.position.x, ControlCreate.player.transform.position.y + 1f, controlSke.transform.position.z);
 		iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", vector, "time", 1f, "easetype", iTween.EaseType.linear));
 		controlSke.robotMove();
 	}
@@ -146,11 +145,11 @@ public class RobotR8 : MonoBehaviour
 		}
 		if (componentDie != null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(componentDie);
-			gameObject.transform.position = base.transform.position;
-			gameObject.SetActive(true);
-			gameObject.transform.parent = base.transform.parent;
-			base.gameObject.SetActive(false);
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = transform.parent;
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -158,12 +157,12 @@ public class RobotR8 : MonoBehaviour
 	{
 		if (objectAttack1 != null)
 		{
-			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
-			if (component.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
 			{
-				StartCoroutine(actionAttack1(component));
+				StartCoroutine(actionAttack1(infoWeapon));
 			}
-			else if (component.type_weapon == InfoWeapon.TYPE_WEAPON.GAS)
+			else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.GAS)
 			{
 				objectAttack1.SetActive(true);
 				if (!strAttack1.Equals(string.Empty))
@@ -171,14 +170,13 @@ public class RobotR8 : MonoBehaviour
 					controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strAttack1, false));
 				}
 			}
-			component.indexDam = controlSke.damAttack1;
+			infoWeapon.indexDam = controlSke.damAttack1;
 		}
 	}
 
 	private float changeGocBan(float kc2Object, float kcDoCao2Object)
 	{
-		float num = Mathf.Atan2(kcDoCao2Object, kc2Object) * 57.29578f;
-		return num;
+		return Mathf.Atan2(kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
 	}
 
 	private IEnumerator actionAttack1(InfoWeapon infoWeapon)
@@ -186,7 +184,7 @@ public class RobotR8 : MonoBehaviour
 		checkMoveAttack1 = true;
 		if (indexThongMinh == 3)
 		{
-			float indexRd = UnityEngine.Random.Range(0, 10) / 10f;
+			float indexRd = Random.Range(0, 10) / 10f;
 			Vector3 v3New = new Vector3(controlSke.enemyTarget.transform.position.x + 6f, controlSke.enemyTarget.transform.position.y + 0.1f + indexRd, controlSke.enemyTarget.transform.position.z);
 			iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", v3New, "time", timeMoveAttack1, "easetype", iTween.EaseType.linear));
 			controlSke.canCheckFlipSke = false;
@@ -215,35 +213,35 @@ public class RobotR8 : MonoBehaviour
 		}
 		yield return new WaitForSeconds(0.2f);
 		objectAttack1.SetActive(true);
-		infoWeapon.skeMain = base.gameObject;
+		infoWeapon.skeMain = gameObject;
 		if (controlSke.enemyTarget != null)
 		{
 			float gocBan = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x, objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
-			float num = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
-			float num2 = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
-			float num3 = 0f;
-			float num4 = 0f;
-			if (num == 0f)
+			float d0 = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
+			float d1 = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
+			float setV0 = 0f;
+			float setV1 = 0f;
+			if (d0 == 0f)
 			{
-				num3 = 0f;
-				num4 = 1f;
+				setV0 = 0f;
+				setV1 = 1f;
 			}
-			else if (num2 == 0f)
+			else if (d1 == 0f)
 			{
-				num3 = num / Mathf.Abs(num);
-				num4 = 0f;
+				setV0 = d0 / Mathf.Abs(d0);
+				setV1 = 0f;
 			}
-			else if (Mathf.Abs(num) > Mathf.Abs(num2))
+			else if (Mathf.Abs(d0) > Mathf.Abs(d1))
 			{
-				num4 = num2 / Mathf.Abs(num);
-				num3 = num / Mathf.Abs(num);
+				setV1 = d1 / Mathf.Abs(d0);
+				setV0 = d0 / Mathf.Abs(d0);
 			}
 			else
 			{
-				num3 = num / Mathf.Abs(num2);
-				num4 = num2 / Mathf.Abs(num2);
+				setV0 = d0 / Mathf.Abs(d1);
+				setV1 = d1 / Mathf.Abs(d1);
 			}
-			infoWeapon.AttackWeapon(gocBan, 0f - num3, 0f - num4);
+			infoWeapon.AttackWeapon(gocBan, -setV0, -setV1);
 		}
 	}
 
@@ -252,8 +250,8 @@ public class RobotR8 : MonoBehaviour
 		if (objectAttack2 != null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon component = objectAttack2.GetComponent<InfoWeapon>();
-			component.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		if (!strAttack2.Equals(string.Empty))
 		{

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -120,7 +119,7 @@ public class RobotR9 : MonoBehaviour
 		SoundManager.Instance.enemyDie();
 		if (objectAttack2 != null && objectAttack2.activeSelf)
 		{
-			UnityEngine.Object.Destroy(objectAttack2);
+			Object.Destroy(objectAttack2);
 		}
 		if (!strDie.Equals(string.Empty))
 		{
@@ -128,15 +127,15 @@ public class RobotR9 : MonoBehaviour
 		}
 		if (componentDie != null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(componentDie);
-			gameObject.transform.position = base.transform.position;
-			gameObject.SetActive(true);
-			gameObject.transform.parent = base.transform.parent;
-			base.gameObject.SetActive(false);
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = transform.parent;
+			gameObject.SetActive(false);
 		}
 	}
 
-	private IEnumerator ationAttack1(InfoWeapon infoWeapon)
+	private IEnumerator actionAttack1(InfoWeapon infoWeapon)
 	{
 		if (s_FireBullet != null)
 		{
@@ -146,7 +145,7 @@ public class RobotR9 : MonoBehaviour
 		}
 		yield return new WaitForSeconds(0.2f);
 		objectAttack1.SetActive(true);
-		infoWeapon.skeMain = base.gameObject;
+		infoWeapon.skeMain = gameObject;
 		infoWeapon.AttackWeapon();
 	}
 
@@ -154,16 +153,16 @@ public class RobotR9 : MonoBehaviour
 	{
 		if (objectAttack1 != null)
 		{
-			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
-			if (component.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
 			{
-				StartCoroutine(ationAttack1(component));
+				StartCoroutine(actionAttack1(infoWeapon));
 			}
-			else if (component.type_weapon == InfoWeapon.TYPE_WEAPON.GAS)
+			else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.GAS)
 			{
 				objectAttack1.SetActive(true);
 			}
-			component.indexDam = controlSke.damAttack1;
+			infoWeapon.indexDam = controlSke.damAttack1;
 		}
 		if (!strAttack1.Equals(string.Empty))
 		{
@@ -176,8 +175,8 @@ public class RobotR9 : MonoBehaviour
 		if (objectAttack2 != null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon component = objectAttack2.GetComponent<InfoWeapon>();
-			component.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		if (!strAttack2.Equals(string.Empty))
 		{

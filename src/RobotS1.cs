@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -120,11 +119,11 @@ public class RobotS1 : MonoBehaviour
 		}
 		if (componentDie != null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(componentDie);
-			gameObject.transform.position = base.transform.position;
-			gameObject.SetActive(true);
-			gameObject.transform.parent = base.transform.parent;
-			base.gameObject.SetActive(false);
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = transform.parent;
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -132,15 +131,15 @@ public class RobotS1 : MonoBehaviour
 	{
 		if (objectAttack1 != null)
 		{
-			InfoWeapon component = objectAttack1.GetComponent<InfoWeapon>();
-			component.indexDam = controlSke.damAttack1;
-			if (component.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack1;
+			if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
 			{
 				objectAttack1.SetActive(true);
-				component.skeMain = base.gameObject;
-				component.AttackWeapon();
+				infoWeapon.skeMain = gameObject;
+				infoWeapon.AttackWeapon();
 			}
-			else if (component.type_weapon == InfoWeapon.TYPE_WEAPON.GAS)
+			else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.GAS)
 			{
 				StartCoroutine(setupAttack1());
 			}
@@ -163,8 +162,8 @@ public class RobotS1 : MonoBehaviour
 		if (objectAttack2 != null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon component = objectAttack2.GetComponent<InfoWeapon>();
-			component.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		if (!strAttack2.Equals(string.Empty))
 		{

@@ -94,7 +94,7 @@ public class RobotS1M2 : MonoBehaviour {
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strDie,false));
 		}
 		if(componentDie != null){
-			GameObject go = (GameObject) Instantiate(componentDie);
+			GameObject go = Instantiate(componentDie);
 			go.transform.position = transform.position;
 			go.SetActive(true);
 			go.transform.parent = transform.parent;

@@ -68,7 +68,7 @@ public class RobotS2M3 : MonoBehaviour {
 		if(!strDie.Equals(string.Empty))
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strDie,false));
 		if(componentDie!=null){
-			GameObject newObj=Instantiate(componentDie) as GameObject;
+			GameObject newObj=Instantiate(componentDie);
 			newObj.transform.position=transform.position;
 			newObj.SetActive(true);
 			newObj.transform.parent=transform.parent;

@@ -89,7 +89,7 @@ public class RobotS5 : MonoBehaviour
 			controlSke.setTrackSke (skeletonAnimation.state.SetAnimation (0, strDie, false));
 
 		if (componentDie != null) {
-			GameObject obj = Instantiate (componentDie) as GameObject;
+			GameObject obj = Instantiate (componentDie);
 			obj.transform.position = transform.position;
 			obj.SetActive (true);
 			obj.transform.parent = transform.parent;

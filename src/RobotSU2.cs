@@ -86,8 +86,7 @@ public class RobotSU2 : MonoBehaviour
 
 	float changeGocBan (float kc2Object, float kcDoCao2Object)
 	{
-		float goc = Mathf.Atan2 (kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
-		return goc;
+		return Mathf.Atan2 (kcDoCao2Object, kc2Object) * Mathf.Rad2Deg;
 	}
 
 	void updateTrangThaiSke ()
@@ -139,7 +138,7 @@ public class RobotSU2 : MonoBehaviour
 			controlSke.setTrackSke (skeletonAnimation.state.SetAnimation (0, strDie, false));
 
 		if (componentDie != null) {
-			GameObject obj = Instantiate (componentDie) as GameObject;
+			GameObject obj = Instantiate (componentDie);
 			obj.transform.position = transform.position;
 			obj.SetActive (true);
 			obj.transform.parent = transform.parent;

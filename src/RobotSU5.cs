@@ -113,10 +113,10 @@ public class RobotSU5 : MonoBehaviour {
 			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strDie, false));
 		}
 		if(componentDie!=null){
-			GameObject game = Instantiate(componentDie) as GameObject;
-			game.transform.position = this.transform.position;
-			game.SetActive(true);
-			game.transform.parent = this.transform.parent;
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = this.transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = this.transform.parent;
 			this.gameObject.SetActive(false);
 		}
 	}

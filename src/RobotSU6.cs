@@ -119,15 +119,15 @@ public class RobotSU6 : MonoBehaviour {
 			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strDie, false));
 		}
 		if(componentDie!=null){
-			GameObject game = Instantiate(componentDie) as GameObject;
-			game.transform.position = this.transform.position;
-			game.SetActive(true);
-			game.transform.parent = this.transform.parent;
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = this.transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = this.transform.parent;
 			this.gameObject.SetActive(false);
 		}
 	}
 
-	IEnumerator ationAttack1(InfoWeapon infoWeapon){
+	IEnumerator actionAttack1(InfoWeapon infoWeapon){
 		if(s_FireBullet!=null){
 			GetComponent<AudioSource>().clip = s_FireBullet;
 			GetComponent<AudioSource>().loop = false;
@@ -142,14 +142,14 @@ public class RobotSU6 : MonoBehaviour {
 	public void skeAttack1 ()
 	{
 		if(objectAttack1!=null){
-			InfoWeapon info = objectAttack1.GetComponent<InfoWeapon>();
-			if(info.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
-				StartCoroutine(ationAttack1(info));
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
+				StartCoroutine(actionAttack1(infoWeapon));
 			}else
-			if(info.type_weapon == InfoWeapon.TYPE_WEAPON.CAN_TAY){
+			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.CAN_TAY){
 				objectAttack1.SetActive(true);
 			}
-			info.indexDam = controlSke.damAttack1;
+			infoWeapon.indexDam = controlSke.damAttack1;
 		}
 		if(!strAttack1.Equals(string.Empty)){
 			controlSke.setTrackSke( skeletonAnimation.state.SetAnimation(0, strAttack1, false));
@@ -159,14 +159,14 @@ public class RobotSU6 : MonoBehaviour {
 	public void skeAttack2 ()
 	{
 		if(objectAttack2!=null){
-			InfoWeapon info = objectAttack2.GetComponent<InfoWeapon>();
-			info.indexDam = controlSke.damAttack2;
-			if(info.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
+			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
 				objectAttack2.SetActive(true);
-				info.skeMain = gameObject;
-				info.AttackWeapon();
+				infoWeapon.skeMain = gameObject;
+				infoWeapon.AttackWeapon();
 			}else
-				if(info.type_weapon == InfoWeapon.TYPE_WEAPON.CAN_TAY){
+				if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.CAN_TAY){
 				StartCoroutine(setupAttack2());
 			}
 		}
