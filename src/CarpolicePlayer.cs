@@ -46,11 +46,11 @@ public class CarpolicePlayer : MonoBehaviour
 			GetComponent<Rigidbody>().velocity = new Vector3(0f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z);
 		}
 		updateTrangThaiSke();
-		if (base.transform.eulerAngles.z > 300f && base.transform.eulerAngles.z < 330f) {
-			base.transform.eulerAngles = new Vector3(base.transform.eulerAngles.x, base.transform.eulerAngles.y, 330f);
+		if (transform.eulerAngles.z > 300f && transform.eulerAngles.z < 330f) {
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 330f);
 		}
-		else if (base.transform.eulerAngles.z > 20f && base.transform.eulerAngles.z < 40f) {
-			base.transform.eulerAngles = new Vector3(base.transform.eulerAngles.x, base.transform.eulerAngles.y, 20f);
+		else if (transform.eulerAngles.z > 20f && transform.eulerAngles.z < 40f) {
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 20f);
 		}
 	}
 

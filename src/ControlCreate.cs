@@ -334,7 +334,7 @@ public class ControlCreate : MonoBehaviour {
 					this.StopCoroutine ("compMisstionQuest");
 					this.StartCoroutine (compMisstionQuest ());
 				}
-				thanhTrangThai.setPhanTramQuangDuong ((float)countItemModel / (float)indexItemModel);
+				thanhTrangThai.setPhanTramQuangDuong ((float)countItemModel / indexItemModel);
 			} 
 		}
 	}
@@ -438,7 +438,7 @@ public class ControlCreate : MonoBehaviour {
 					this.StopCoroutine ("compMisstionQuest");
 					this.StartCoroutine (compMisstionQuest ());
 				}
-				thanhTrangThai.setPhanTramQuangDuong ((float)countKill / (float)countKillQuest);
+				thanhTrangThai.setPhanTramQuangDuong ((float)countKill / countKillQuest);
 			} else if (CreateMapDuoiDat.modelGame == CreateMapDuoiDat.MODEL_GAME.COUNT_ITEM) {
 				setDropItemModel (x, y);
 			}
@@ -860,7 +860,7 @@ public class ControlCreate : MonoBehaviour {
 				countKillDropItemModel = 0;
 			} 
 		} else {
-			int rd = (int)Random.Range (0, 100);
+			int rd = Random.Range (0, 100);
 			if (rd < 50) {
 				isCanDropItemModel = false;
 				setItemModelInMap (x, y);

@@ -84,7 +84,7 @@ public class ControlUi : MonoBehaviour
     }
     public void setHeart(int curHeart)
     {
-        recBar.width = (float)curHeart / (float)maxHeart;
+        recBar.width = (float)curHeart / maxHeart;
         spriteBar.ClipRect = recBar;
     }
 

@@ -59,21 +59,21 @@ public class InfoWeapon : MonoBehaviour {
 	{
 		/*xet goc ban queo by player*/
 		float gocQueo = ControlCreate.player.transform.eulerAngles.z;
-		GameObject shotTransform= Instantiate(prefabBullet) as GameObject;
-		shotTransform.transform.eulerAngles=new Vector3(0,0,gocQueo);
-		shotTransform.transform.position= new Vector3(transform.position.x,transform.position.y,shotTransform.transform.position.z);
+		GameObject shot= Instantiate(prefabBullet);
+		shot.transform.eulerAngles=new Vector3(0,0,gocQueo);
+		shot.transform.position= new Vector3(transform.position.x,transform.position.y,shot.transform.position.z);
 		if(lvParen==1)
 		{
-			shotTransform.transform.parent=transform.parent.parent.parent;
+			shot.transform.parent=transform.parent.parent.parent;
 		}
 		else
 		{
-			shotTransform.transform.parent=transform.parent.parent;
+			shot.transform.parent=transform.parent.parent;
 		}
-		MoveScript moveScipt=shotTransform.GetComponent<MoveScript>();
+		MoveScript moveScipt=shot.GetComponent<MoveScript>();
 		moveScipt.moveThuong=false;
 		moveScipt.moveKoThuongY=false;
-		InfoWeapon infoW=shotTransform.GetComponent<InfoWeapon>();
+		InfoWeapon infoW=shot.GetComponent<InfoWeapon>();
 		infoW.indexDam=indexDam;
 		moveScipt.transform.rotation= Quaternion.Euler(0,0,gocQueo);
 	}
@@ -92,20 +92,20 @@ public class InfoWeapon : MonoBehaviour {
 		float goc=-45;
 		for(int i =0;i<10;i++)
 		{
-			GameObject shotTransform= Instantiate(prefabBullet) as GameObject;
-			shotTransform.transform.position= new Vector3(transform.position.x,transform.position.y,shotTransform.transform.position.z);
+			GameObject shot= Instantiate(prefabBullet);
+			shot.transform.position= new Vector3(transform.position.x,transform.position.y,shot.transform.position.z);
 			
 			if(lvParen==1)
 			{
-				shotTransform.transform.parent=transform.parent.parent.parent;
+				shot.transform.parent=transform.parent.parent.parent;
 			}
 			else
 			{
-				shotTransform.transform.parent=transform.parent.parent;
+				shot.transform.parent=transform.parent.parent;
 			}
-			MoveScript moveScipt=shotTransform.GetComponent<MoveScript>();
+			MoveScript moveScipt=shot.GetComponent<MoveScript>();
 			moveScipt.moveThuong=false;		
-			InfoWeapon infoW=shotTransform.GetComponent<InfoWeapon>();
+			InfoWeapon infoW=shot.GetComponent<InfoWeapon>();
 			infoW.indexDam=indexDam;
 			moveScipt.transform.rotation= Quaternion.Euler(0,0,goc);
 			goc+=9;
@@ -116,77 +116,77 @@ public class InfoWeapon : MonoBehaviour {
 	
 	IEnumerator banTenLua()
 	{
-		GameObject shotTransform= Instantiate(prefabBullet) as GameObject;
-		shotTransform.transform.position= new Vector3(transform.position.x,transform.position.y,shotTransform.transform.position.z);
+		GameObject shot= Instantiate(prefabBullet);
+		shot.transform.position= new Vector3(transform.position.x,transform.position.y,shot.transform.position.z);
 		if(lvParen==1)
 		{
-			shotTransform.transform.parent=transform.parent.parent.parent;
+			shot.transform.parent=transform.parent.parent.parent;
 		}
 		else
 		{
-			shotTransform.transform.parent=transform.parent.parent;
+			shot.transform.parent=transform.parent.parent;
 		}
-		InfoWeapon infoW=shotTransform.GetComponent<InfoWeapon>();
+		InfoWeapon infoW=shot.GetComponent<InfoWeapon>();
 		infoW.indexDam=indexDam;
-		shotTransform.transform.rotation= Quaternion.Euler(0,0,180);
-		shotTransform.GetComponent<Rigidbody>().velocity=Vector3.zero;
-		shotTransform.GetComponent<Rigidbody>().AddForce(new Vector3(0,500,0));
-		shotTransform.GetComponent<BoxCollider>().enabled=false;
+		shot.transform.rotation= Quaternion.Euler(0,0,180);
+		shot.GetComponent<Rigidbody>().velocity=Vector3.zero;
+		shot.GetComponent<Rigidbody>().AddForce(new Vector3(0,500,0));
+		shot.GetComponent<BoxCollider>().enabled=false;
 		yield return new WaitForSeconds(1);
-		shotTransform.GetComponent<BoxCollider>().enabled=true;
-		shotTransform.transform.rotation= Quaternion.Euler(0,0,0);
-		shotTransform.transform.position=new Vector3(CreateMapDuoiDat.Instance.camera.transform.position.x+4+UnityEngine.Random.Range(-1f,1f),
+		shot.GetComponent<BoxCollider>().enabled=true;
+		shot.transform.rotation= Quaternion.Euler(0,0,0);
+		shot.transform.position=new Vector3(CreateMapDuoiDat.Instance.camera.transform.position.x+4+Random.Range(-1f,1f),
 		                                             CreateMapDuoiDat.Instance.camera.transform.position.y+5,
-		                                             shotTransform.transform.position.z);
+		                                             shot.transform.position.z);
 	}
 	
 	public void AttackThaBom()
 	{
-		GameObject shotTransform= Instantiate(prefabBullet) as GameObject;
-		shotTransform.transform.position= new Vector3(transform.position.x,transform.position.y,transform.position.z-0.2f);
+		GameObject shot= Instantiate(prefabBullet);
+		shot.transform.position= new Vector3(transform.position.x,transform.position.y,transform.position.z-0.2f);
 		if(lvParen==1)
 		{
-			shotTransform.transform.parent=transform.parent.parent.parent;
+			shot.transform.parent=transform.parent.parent.parent;
 		}
 		else
 		{
-			shotTransform.transform.parent=transform.parent.parent;
+			shot.transform.parent=transform.parent.parent;
 		}
-		InfoWeapon infoW=shotTransform.GetComponent<InfoWeapon>();
+		InfoWeapon infoW=shot.GetComponent<InfoWeapon>();
 		infoW.indexDam=indexDam;
 	}
 	
 	public void AttackWeapon(float goc,float xTile,float yTile)
 	{
-		GameObject shotTransform= Instantiate(prefabBullet) as GameObject;
-		shotTransform.transform.position= new Vector3(transform.position.x,transform.position.y,transform.position.z-0.2f);
+		GameObject shot= Instantiate(prefabBullet);
+		shot.transform.position= new Vector3(transform.position.x,transform.position.y,transform.position.z-0.2f);
 		if(lvParen==1)
 		{
-			shotTransform.transform.parent=transform.parent.parent.parent;
+			shot.transform.parent=transform.parent.parent.parent;
 		}
 		else
 		{
-			shotTransform.transform.parent=transform.parent.parent;
+			shot.transform.parent=transform.parent.parent;
 		}
-		MoveScript moveScipt=shotTransform.GetComponent<MoveScript>();
+		MoveScript moveScipt=shot.GetComponent<MoveScript>();
 		moveScipt.direction=new Vector2(xTile, yTile);	
-		InfoWeapon infoW=shotTransform.GetComponent<InfoWeapon>();
+		InfoWeapon infoW=shot.GetComponent<InfoWeapon>();
 		infoW.indexDam=indexDam;
 		moveScipt.transform.rotation= Quaternion.Euler(0,0,goc);
 	}
 	
 	public void thaEnemy(float xStart,float yStart,float xEnd,float yEnd,float timeStartToEnd)
 	{
-		GameObject shotTransform= Instantiate(prefabBullet) as GameObject;
-		shotTransform.transform.position= new Vector3(xStart,yStart,transform.position.z-0.1f);
-		shotTransform.transform.parent=transform.parent.parent;//map
-		Vector3 pos=new Vector3(xEnd,yEnd,shotTransform.transform.position.z);
-		iTween.MoveTo(shotTransform,iTween.Hash("position",pos,
+		GameObject shot= Instantiate(prefabBullet);
+		shot.transform.position= new Vector3(xStart,yStart,transform.position.z-0.1f);
+		shot.transform.parent=transform.parent.parent;//map
+		Vector3 pos=new Vector3(xEnd,yEnd,shot.transform.position.z);
+		iTween.MoveTo(shot,iTween.Hash("position",pos,
 		                                 "time",timeStartToEnd,
 		                                 "easetype",iTween.EaseType.linear));
-		shotTransform.GetComponent<ControlRobot>().pauseAttack();
-		shotTransform.GetComponent<ControlRobot>().rangeAttack1=2.4f;
-		CreateMapDuoiDat.Instance.arrEnemyShow.Add(shotTransform);
+		shot.GetComponent<ControlRobot>().pauseAttack();
+		shot.GetComponent<ControlRobot>().rangeAttack1=2.4f;
+		CreateMapDuoiDat.Instance.arrEnemyShow.Add(shot);
 	}
 	IEnumerator CallAnim()
 	{

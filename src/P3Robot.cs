@@ -71,28 +71,28 @@ public class P3Robot : MonoBehaviour
 
 	private void setupElementRobot()
 	{
-		bool flag = true;
+		bool isSkill5 = true;
 		if (ControlUpgrade.getUpgradeItem(1, ControlCreate.idPlayerInt) >= 5) {
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
 		if (ControlUpgrade.getUpgradeItem(2, ControlCreate.idPlayerInt) >= 5) {
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
 		if (ControlUpgrade.getUpgradeItem(3, ControlCreate.idPlayerInt) >= 5) {
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
 		if (ControlUpgrade.getUpgradeItem(4, ControlCreate.idPlayerInt) >= 5) {
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
-		if (flag) {
+		if (isSkill5) {
 			skeletonAnimation.skeleton.SetSkin(strProSkin);
 		}
 		skeletonAnimation.skeleton.SetToSetupPose();

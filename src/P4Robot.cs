@@ -75,14 +75,14 @@ public class P4Robot : MonoBehaviour
 
 	private void setupElementRobot()
 	{
-		bool flag = true;
+		bool isSkill5 = true;
 		if (ControlUpgrade.getUpgradeItem(1, ControlCreate.idPlayerInt) >= 5) {
 			attachments.Clear();
 			skeletonAnimation.skeleton.data.FindSkin(strSkill2).FindAttachmentsForSlot(skeletonAnimation.skeleton.data.FindSlotIndex(strSlotHead), attachments);
 			skeletonAnimation.skeleton.SetAttachmentSkin(strSlotHead, attachments[0]);
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
 		if (ControlUpgrade.getUpgradeItem(2, ControlCreate.idPlayerInt) >= 5) {
 			attachments.Clear();
@@ -90,7 +90,7 @@ public class P4Robot : MonoBehaviour
 			skeletonAnimation.skeleton.SetAttachmentSkin(strSlotBody, attachments[0]);
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
 		if (ControlUpgrade.getUpgradeItem(3, ControlCreate.idPlayerInt) >= 5) {
 			attachments.Clear();
@@ -101,7 +101,7 @@ public class P4Robot : MonoBehaviour
 			skeletonAnimation.skeleton.SetAttachmentSkin(strSlotTaySau, attachments[0]);
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
 		if (ControlUpgrade.getUpgradeItem(4, ControlCreate.idPlayerInt) >= 5) {
 			attachments.Clear();
@@ -118,9 +118,9 @@ public class P4Robot : MonoBehaviour
 			skeletonAnimation.skeleton.SetAttachmentSkin(strSlotChanSau, attachments[0]);
 		}
 		else {
-			flag = false;
+			isSkill5 = false;
 		}
-		if (flag) {
+		if (isSkill5) {
 			skeletonAnimation.skeleton.SetSkin(strProSkin);
 		}
 		skeletonAnimation.skeleton.SetToSetupPose();
