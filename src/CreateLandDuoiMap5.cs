@@ -67,7 +67,7 @@ public class CreateLandDuoiMap5 : MonoBehaviour {
 			land.transform.parent = group4.transform;
 			land.transform.localPosition = new Vector3(wGroup4, 0f, 0f);
 
-			int ram = UnityEngine.Random.Range(0, 100);
+			int ram = Random.Range(0, 100);
 			if(ram <= 10) {
 				createThangMay();
 			}
@@ -81,7 +81,7 @@ public class CreateLandDuoiMap5 : MonoBehaviour {
 		}
 		
 		if(group5.transform.childCount < 2) {
-			int numRa = UnityEngine.Random.Range(1, 4);
+			int numRa = Random.Range(1, 4);
 			Debug.Log(numRa);
 			GameObject land = Instantiate(Resources.Load("BgMap5/chan" + numRa , typeof(GameObject))) as GameObject;
 			land.transform.parent = group5.transform;
@@ -96,7 +96,7 @@ public class CreateLandDuoiMap5 : MonoBehaviour {
 		}
 		
 		if(group3.transform.childCount < 3) {
-			int numRa = UnityEngine.Random.Range(1, 3);
+			int numRa = Random.Range(1, 3);
 			GameObject land = Instantiate(Resources.Load("BgMap5/day" + numRa , typeof(GameObject))) as GameObject;
 			land.transform.parent = group3.transform;
 			land.transform.localPosition = new Vector3(wGroup3, 0f, 0f);
@@ -117,7 +117,7 @@ public class CreateLandDuoiMap5 : MonoBehaviour {
 		}
 
 		if(group1.transform.childCount < 3) {
-			int numRa = UnityEngine.Random.Range(1, 4);
+			int numRa = Random.Range(1, 4);
 			Debug.Log(numRa);
 			GameObject land = Instantiate(Resources.Load("BgMap5/phithuyen" + numRa , typeof(GameObject))) as GameObject;
 			land.transform.parent = group1.transform;
@@ -126,7 +126,7 @@ public class CreateLandDuoiMap5 : MonoBehaviour {
 		}
 
 		if(group2.transform.childCount < 3) {
-			int numRa = UnityEngine.Random.Range(1, 4);
+			int numRa = Random.Range(1, 4);
 			Debug.Log(numRa);
 			GameObject land = Instantiate(Resources.Load("BgMap5/nui" + numRa , typeof(GameObject))) as GameObject;
 			land.transform.parent = group2.transform;

@@ -65,9 +65,9 @@ public class CreateLandMap3 : MonoBehaviour {
 			land = Instantiate(Resources.Load("LandElement/Map3/NgangDuoi1" , typeof(GameObject))) as GameObject;
 			typeNgangDuoi = 1;
 		} else if(typeNgangDuoi == 1 || typeNgangDuoi == 2) {
-			int num = UnityEngine.Random.Range(2, 4);
+			int num = Random.Range(2, 4);
 			land = Instantiate(Resources.Load("LandElement/Map3/NgangDuoi" + num , typeof(GameObject))) as GameObject;
-			num = UnityEngine.Random.Range(0, 4);
+			num = Random.Range(0, 4);
 			if(num != 0) {
 				typeNgangDuoi = 2;
 			} else {
@@ -77,7 +77,7 @@ public class CreateLandMap3 : MonoBehaviour {
 			land = Instantiate(Resources.Load("LandElement/Map3/NgangDuoi4" , typeof(GameObject))) as GameObject;
 			typeNgangDuoi = 4;
 		} else if(typeNgangDuoi == 4) {
-			int numRand = UnityEngine.Random.Range(1, 4);
+			int numRand = Random.Range(1, 4);
 			if(numRand == 1) {
 				createThangMay();
 			}
@@ -109,11 +109,11 @@ public class CreateLandMap3 : MonoBehaviour {
 
 		if(countLand == 4) {
 			countLand = 0;
-			int num = UnityEngine.Random.Range(0, 2);
+			int num = Random.Range(0, 2);
 
 			if(num == 0) {
 				GameObject vatcan = null;
-				num = UnityEngine.Random.Range(0, 5);
+				num = Random.Range(0, 5);
 				if(num == 0) {
 					vatcan = Instantiate(Resources.Load("VatCan/Barrier" , typeof(GameObject))) as GameObject;
 				}
@@ -141,7 +141,7 @@ public class CreateLandMap3 : MonoBehaviour {
 
 	void createLandTop() {
 		if(hightMap >= 4) {
-			int num = UnityEngine.Random.Range(0, 10);
+			int num = Random.Range(0, 10);
 			if(num < 2) {
 				GameObject land = Instantiate(Resources.Load("LandElement/Map2/Map2ElementLandNgangTren1" , typeof(GameObject))) as GameObject;
 				land.transform.parent = this.transform;

@@ -49,13 +49,13 @@ public class CreateLandMap4 : MonoBehaviour {
 
 		if(typeNgangDuoi <= 3 ) {
 			land = Instantiate(Resources.Load("LandElement/Map4/LandTrenMap1" , typeof(GameObject))) as GameObject;
-			typeNgangDuoi =  UnityEngine.Random.Range(0, 5);
+			typeNgangDuoi =  Random.Range(0, 5);
 		} else if(typeNgangDuoi >= 4) {
 			int numRand;
 			if(ControlCreate.player.transform.localPosition.y >= 4f) {
-				numRand = UnityEngine.Random.Range(2, 4);
+				numRand = Random.Range(2, 4);
 			} else {
-				numRand = UnityEngine.Random.Range(1, 4);
+				numRand = Random.Range(1, 4);
 			}
 			
 			if(numRand == 1) {
@@ -89,11 +89,11 @@ public class CreateLandMap4 : MonoBehaviour {
 		
 		if(countLand == 4) {
 			countLand = 0;
-			int num = UnityEngine.Random.Range(0, 2);
+			int num = Random.Range(0, 2);
 			
 			if(num == 0) {
 				GameObject vatcan = null;
-				num = UnityEngine.Random.Range(0, 5);
+				num = Random.Range(0, 5);
 				if(num == 0) {
 					vatcan = Instantiate(Resources.Load("VatCan/Barrier" , typeof(GameObject))) as GameObject;
 				}

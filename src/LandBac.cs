@@ -79,7 +79,7 @@ public class LandBac : MonoBehaviour {
         // The copy sits 0.01 further along z than the player and is then stripped. Every child
         // object is destroyed, and every component except Transform, Renderer, MeshFilter and
         // SkeletonAnimation is removed.
-        GameObject newObject =(GameObject) Instantiate(itemToDuplicate, new Vector3 (itemToDuplicate.transform.position.x,itemToDuplicate.transform.position.y,itemToDuplicate.transform.position.z + 0.01f), itemToDuplicate.transform.rotation);
+        GameObject newObject = Instantiate(itemToDuplicate, new Vector3 (itemToDuplicate.transform.position.x,itemToDuplicate.transform.position.y,itemToDuplicate.transform.position.z + 0.01f), itemToDuplicate.transform.rotation);
         SkeletonAnimation ske = null;
         Transform[] arrTransformChild =newObject.GetComponentsInChildren<Transform>();
         foreach(Transform trans1 in arrTransformChild){
@@ -96,9 +96,9 @@ public class LandBac : MonoBehaviour {
                             // Track 0 of the copy is set to the animation named by the player's
                             // state string and moved to the player's current track time. It is
                             // then posed once with a single Update and marked isUpdate false.
-                            var b1 = ((SkeletonAnimation)compo2).state.SetAnimation(0, skeThis.state.ToString(), false);
-                            TrackEntry a1 = skeThis.state.GetCurrent(0);
-                            b1.time = a1.time;
+                            var trackBong = ((SkeletonAnimation)compo2).state.SetAnimation(0, skeThis.state.ToString(), false);
+                            TrackEntry trackPlayer = skeThis.state.GetCurrent(0);
+                            trackBong.time = trackPlayer.time;
                             ske = ((SkeletonAnimation)compo2);
                             ske.skeleton.SetToSetupPose();
                             ((SkeletonAnimation)compo2).Update();
@@ -168,21 +168,21 @@ public class LandBac : MonoBehaviour {
 
         if(!(skeYou.state.ToString().Equals("<none>")))
         {
-            var b1 = objectBong.GetComponent<SkeletonAnimation>().state.SetAnimation(0,skeYou.state.ToString(), false);
+            var trackBong = objectBong.GetComponent<SkeletonAnimation>().state.SetAnimation(0,skeYou.state.ToString(), false);
             if(skeYou.state.ToString().Equals("run")){
-                b1 = objectBong.GetComponent<SkeletonAnimation>().state.SetAnimation(0,"attack1", false);
+                trackBong = objectBong.GetComponent<SkeletonAnimation>().state.SetAnimation(0,"attack1", false);
         }
-            TrackEntry a2 = skeYou.state.GetCurrent(0);
+            TrackEntry trackPlayer = skeYou.state.GetCurrent(0);
 
 
         objectBong.GetComponent<SkeletonAnimation>().skeleton.SetToSetupPose();
         // A track time of zero becomes 0.2, so an animation that has just started is shown 0.2 s
         // in.
-        if(a2.time != 0){
-            b1.time = a2.time;
+        if(trackPlayer.time != 0){
+            trackBong.time = trackPlayer.time;
         }
         else{
-            b1.time = a2.time + 0.2f;}
+            trackBong.time = trackPlayer.time + 0.2f;}
             objectBong.GetComponent<SkeletonAnimation>().Update();
             // After one posed Update the component is disabled, so the image stays frozen in that
             // pose, drawn with bongM.
