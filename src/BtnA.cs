@@ -20,7 +20,7 @@ public class BtnA : MonoBehaviour {
 
 	public bool isBlock;
 
-	bool checkC = false;
+	bool fadingOut = false;
 
 	// Use this for initialization
 	void Start () {
@@ -60,27 +60,27 @@ public class BtnA : MonoBehaviour {
 	bool pDie;
 	void FixedUpdate(){
 		if(tk2dSprA !=null && tk2dSprJ != null){
-			Color C = tk2dSprA.color;
-			Color j = tk2dSprJ.color ;
+			Color colorA = tk2dSprA.color;
+			Color colorJ = tk2dSprJ.color ;
 			
-			// checkC flips at each end, so alpha swings between 0.3 and 1 at about one unit per
+			// fadingOut flips at each end, so alpha swings between 0.3 and 1 at about one unit per
 			// second in each direction.
-			if(C.a >=1){
-				checkC = true;
-			}else if(C.a<=0.3f ){
-				checkC = false;
+			if(colorA.a >=1){
+				fadingOut = true;
+			}else if(colorA.a<=0.3f ){
+				fadingOut = false;
 			}
 			
-			if(checkC == true){				
-				C.a -= Time.deltaTime;
-				j.a -= Time.deltaTime;
+			if(fadingOut == true){				
+				colorA.a -= Time.deltaTime;
+				colorJ.a -= Time.deltaTime;
 			}else{
-				C.a += Time.deltaTime;
-				j.a += Time.deltaTime;
+				colorA.a += Time.deltaTime;
+				colorJ.a += Time.deltaTime;
 
 			}
-			tk2dSprA.color = C;
-			tk2dSprJ.color = j;
+			tk2dSprA.color = colorA;
+			tk2dSprJ.color = colorJ;
 		}
 	}
 	//Btn Jump

@@ -32,7 +32,7 @@ public class GameSetting : MonoBehaviour {
     public static bool isMusicOn() {
         // The default of 1 means on when nothing is stored yet, and any stored value other than 1
         // reads as off.
-        return PlayerPrefs.GetInt(GameSetting.MUSIC_MANAGER, 1) == 1 ? true : false;
+        return PlayerPrefs.GetInt(GameSetting.MUSIC_MANAGER, 1) == 1;
     }
 
     public static void setMusic(bool isMusicOn) {
@@ -44,7 +44,7 @@ public class GameSetting : MonoBehaviour {
         PlayerPrefs.Save();
     }
     public static bool isSoundOn() {
-        return PlayerPrefs.GetInt(GameSetting.SOUND_MANAGER, 1) == 1 ? true : false;
+        return PlayerPrefs.GetInt(GameSetting.SOUND_MANAGER, 1) == 1;
     }
 
     public static void setSound(bool isSoundOn) {
