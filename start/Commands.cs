@@ -16,26 +16,26 @@ namespace Start
         {
             int hash = line.IndexOf('#');
             if (hash >= 0) line = line.Substring(0, hash);
-            string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0) return true;
-            switch (w[0])
+            string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
+            switch (words[0])
             {
                 case "quit":
                     return false;
                 case "wait":
-                    Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+                    Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                     break;
                 case "press":
-                    Input.Press(Input.Parse(w[1]));
+                    Input.Press(Input.Parse(words[1]));
                     Engine.Frame();
                     break;
                 case "down":
                 case "up":
-                    Input.SetKey(Input.Parse(w[1]), w[0] == "down");
+                    Input.SetKey(Input.Parse(words[1]), words[0] == "down");
                     Engine.Frame();
                     break;
                 case "tap":
-                    Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, output);
+                    Tap(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null, output);
                     break;
                 case "texts":
                     foreach (GameObject g in Engine.Objects.Where(o => o.activeInHierarchy))
@@ -44,14 +44,14 @@ namespace Start
                     foreach (string drawn in GUILayout.Drawn) output.WriteLine("OnGUI: " + drawn);
                     break;
                 case "get":
-                    output.WriteLine(Get(w[1], w[2]));
+                    output.WriteLine(Get(words[1], words[2]));
                     break;
                 case "prefs":
                     foreach (var kv in PlayerPrefs.All)
                         output.WriteLine(kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
                     break;
                 default:
-                    output.WriteLine("unknown command: " + w[0]);
+                    output.WriteLine("unknown command: " + words[0]);
                     break;
             }
             return true;
@@ -99,18 +99,18 @@ namespace Start
         {
             GameObject target = Find(objectName);
             if (target == null) return "no object named " + objectName;
-            string[] p = path.Split('.');
-            object value = p[0] == "GameObject" ? target
-                : target.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == p[0]);
-            if (value == null) return objectName + " has no " + p[0];
-            foreach (string member in p.Skip(1))
+            string[] steps = path.Split('.');
+            object value = steps[0] == "GameObject" ? target
+                : target.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == steps[0]);
+            if (value == null) return objectName + " has no " + steps[0];
+            foreach (string member in steps.Skip(1))
             {
                 const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
                 FieldInfo f = null;
                 PropertyInfo pr = null;
                 for (Type t = value.GetType(); t != null && f == null && pr == null; t = t.BaseType)
                     (f, pr) = (t.GetField(member, any), t.GetProperty(member, any));
-                if (f == null && pr == null) return p[0] + " has no member " + member;
+                if (f == null && pr == null) return steps[0] + " has no member " + member;
                 value = f != null ? f.GetValue(value) : pr.GetValue(value);
                 if (value == null) return "null";
             }

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 to 16: the level's ground and enemies on each map, the controls, fights, the boss and
+// The level's ground and enemies on each map, the controls, fights, the boss and
 // the mission modes.
 public class LevelTests
 {

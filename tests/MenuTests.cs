@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2, 9, 10, 11 and 12: launch, map select and progress, daily reward, achievements,
+// Launch, map select and progress, daily reward, achievements,
 // settings and sound, language.
 public class MenuTests
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 to 21: items and vehicles in play, pause and the Ready countdown, home and replay, game
+// Items and vehicles in play, pause and the Ready countdown, home and replay, game
 // over and Save Me, the map-0 tutorial, hazards and effects.
 public class PlayTests
 {

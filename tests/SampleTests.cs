@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 22: the samples and the small behaviours.
+// The samples and the small behaviours.
 public class SampleTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 to 8: heroes, upgrades, items, vehicles, gems and the shop's tabs and tutorial.
+// Heroes, upgrades, items, vehicles, gems and the shop's tabs and tutorial.
 public class ShopTests
 {
     static void OpenShop(int gold, int gems)
