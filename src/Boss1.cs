@@ -198,12 +198,12 @@ public class Boss1 : MonoBehaviour {
 			objectAttack1.SetActive(true);
 			if(objectAttack1.transform.childCount > 0)
 				foreach(Transform child in objectAttack1.transform){
-					InfoWeapon infoW = child.GetComponent<InfoWeapon>();
-					infoW.lvParen = 1;
-					infoW.indexDam = controlSke.damAttack1;
-					if(infoW.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
-						infoW.skeMain = gameObject;
-						infoW.AttackWeapon();
+					InfoWeapon infoWeapon = child.GetComponent<InfoWeapon>();
+					infoWeapon.lvParen = 1;
+					infoWeapon.indexDam = controlSke.damAttack1;
+					if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
+						infoWeapon.skeMain = gameObject;
+						infoWeapon.AttackWeapon();
 					}else{
 						objectAttack1.SetActive(true);
 						break;
@@ -229,8 +229,8 @@ public class Boss1 : MonoBehaviour {
 		yield return new WaitForSeconds (.75f);
 		if(objectAttack3 != null){
 			objectAttack3.SetActive(true);
-			InfoWeapon infoO = objectAttack3.GetComponent<InfoWeapon>();
-			infoO.thaEnemy(objectAttack3.transform.position.x + 1f, objectAttack3.transform.position.y, 
+			InfoWeapon infoWeapon = objectAttack3.GetComponent<InfoWeapon>();
+			infoWeapon.thaEnemy(objectAttack3.transform.position.x + 1f, objectAttack3.transform.position.y, 
 			               objectAttack3.transform.position.x + 3f, objectAttack3.transform.position.y + 0.4f, .5f);
 		}
 	}

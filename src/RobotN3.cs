@@ -156,10 +156,10 @@ public class RobotN3 : MonoBehaviour
         }
 
         if (componentDie != null) {
-            GameObject goComponentDie =  Instantiate(componentDie);
-            goComponentDie.transform.position = transform.position;
-            goComponentDie.SetActive(true);
-            goComponentDie.transform.parent = transform.parent;
+            GameObject objDie =  Instantiate(componentDie);
+            objDie.transform.position = transform.position;
+            objDie.SetActive(true);
+            objDie.transform.parent = transform.parent;
             gameObject.SetActive(false);
         }
     }
@@ -221,31 +221,31 @@ public class RobotN3 : MonoBehaviour
         {
             float gocBan = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x,
                 objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
-            float xK = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
-            float yK = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
-            float xOut = 0;
-            float yOut = 0;
-            if (xK == 0)
+            float distX = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
+            float distY = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
+            float dirX = 0;
+            float dirY = 0;
+            if (distX == 0)
             {
-                xOut = 0;
-                yOut = 1;
+                dirX = 0;
+                dirY = 1;
             }
-            else if (yK == 0)
+            else if (distY == 0)
             {
-                xOut = xK / Mathf.Abs(xK);
-                yOut = 0;
+                dirX = distX / Mathf.Abs(distX);
+                dirY = 0;
             }
-            else if (Mathf.Abs(xK) > Mathf.Abs(yK))
+            else if (Mathf.Abs(distX) > Mathf.Abs(distY))
             {
-                yOut = yK / Mathf.Abs(xK);
-                xOut = xK / Mathf.Abs(xK);
+                dirY = distY / Mathf.Abs(distX);
+                dirX = distX / Mathf.Abs(distX);
             }
             else
             {
-                xOut = (xK / Mathf.Abs(yK));
-                yOut = yK / Mathf.Abs(yK);
+                dirX = (distX / Mathf.Abs(distY));
+                dirY = distY / Mathf.Abs(distY);
             }
-            infoWeapon.AttackWeapon(gocBan,-xOut,-yOut);
+            infoWeapon.AttackWeapon(gocBan,-dirX,-dirY);
         }
       
 

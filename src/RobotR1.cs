@@ -123,10 +123,10 @@ public class RobotR1 : MonoBehaviour
 
         if (componentDie != null)
         {
-            GameObject goComponentDie = Instantiate(componentDie);
-            goComponentDie.transform.position = transform.position;
-            goComponentDie.SetActive(true);
-            goComponentDie.transform.parent = transform.parent;
+            GameObject objDie = Instantiate(componentDie);
+            objDie.transform.position = transform.position;
+            objDie.SetActive(true);
+            objDie.transform.parent = transform.parent;
             gameObject.SetActive(false);
         }
     }

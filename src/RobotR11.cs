@@ -228,32 +228,32 @@ public class RobotR11 : MonoBehaviour
         infoWeapon.skeMain = gameObject;
         if (controlSke.enemyTarget != null)
         {
-            float goc1 = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x, objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
-            float d0 = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
-            float d1 = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
-            float setV0 = 0f;
-            float setV1 = 0f;
-            if (d0 == 0)
+            float gocBan = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x, objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
+            float distX = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
+            float distY = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
+            float dirX = 0f;
+            float dirY = 0f;
+            if (distX == 0)
             {
-                setV0 = 0;
-                setV1 = 1;
+                dirX = 0;
+                dirY = 1;
             }
-            else if (d1 == 0)
+            else if (distY == 0)
             {
-                setV0 = d0 / Mathf.Abs(d0);
-                setV1 = 0;
+                dirX = distX / Mathf.Abs(distX);
+                dirY = 0;
             }
-            else if (Mathf.Abs(d0) > Mathf.Abs(d1))
+            else if (Mathf.Abs(distX) > Mathf.Abs(distY))
             {
-                setV1 = d1 / Mathf.Abs(d0);
-                setV0 = d0 / Mathf.Abs(d0);
+                dirY = distY / Mathf.Abs(distX);
+                dirX = distX / Mathf.Abs(distX);
             }
             else
             {
-                setV0 = d0 / Mathf.Abs(d1);
-                setV1 = d1 / Mathf.Abs(d1);
+                dirX = distX / Mathf.Abs(distY);
+                dirY = distY / Mathf.Abs(distY);
             }
-            infoWeapon.AttackWeapon(goc1, -setV0, -setV1);
+            infoWeapon.AttackWeapon(gocBan, -dirX, -dirY);
         }
     }
 

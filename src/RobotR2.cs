@@ -169,19 +169,19 @@ public class RobotR2 : MonoBehaviour {
       float gocBan = changeGocBan((objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x), (objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y));
       float distX = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
       float distY = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
-      float x = 0; float y = 0;
+      float dirX = 0; float dirY = 0;
       if (distX == 0) {
-          x = 0; y = 1;
+          dirX = 0; dirY = 1;
       } else if (distY == 0) {
-          x = distX / Mathf.Abs(distX); y = 0;
+          dirX = distX / Mathf.Abs(distX); dirY = 0;
       } else if (Mathf.Abs(distX) > Mathf.Abs(distY)) {
-          y = distY / Mathf.Abs(distX);
-          x = distX / Mathf.Abs(distX);
+          dirY = distY / Mathf.Abs(distX);
+          dirX = distX / Mathf.Abs(distX);
       } else {
-          x = distX / Mathf.Abs(distY);
-          y = distY / Mathf.Abs(distY);
+          dirX = distX / Mathf.Abs(distY);
+          dirY = distY / Mathf.Abs(distY);
       }
-      infoWeapon.AttackWeapon(gocBan, -x, -y);
+      infoWeapon.AttackWeapon(gocBan, -dirX, -dirY);
     }
   }
 

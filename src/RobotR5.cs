@@ -176,26 +176,26 @@ public class RobotR5 : MonoBehaviour {
 		objectAttack1.SetActive(true);
 		infoWeapon.skeMain = gameObject;
 		if(controlSke.enemyTarget != null){
-			float goc = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x,objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
-			float k2 = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
-			float c2 = objectAttack1.transform.position.y - (controlSke.enemyTarget.transform.position.y);
-			float scaleX = 0;
-			float scaleY = 0;
-			if(k2 == 0)
+			float gocBan = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x,objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
+			float distX = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
+			float distY = objectAttack1.transform.position.y - (controlSke.enemyTarget.transform.position.y);
+			float dirX = 0;
+			float dirY = 0;
+			if(distX == 0)
 			{
-				scaleX = 0;
-				scaleY = 1;
-			} else if(c2 == 0){
-				scaleX = k2/Mathf.Abs(k2);
-				scaleY = 0;
-			} else if(Mathf.Abs(k2) > Mathf.Abs(c2)){
-				scaleY = c2/Mathf.Abs(k2);
-				scaleX = k2/Mathf.Abs(k2);
+				dirX = 0;
+				dirY = 1;
+			} else if(distY == 0){
+				dirX = distX/Mathf.Abs(distX);
+				dirY = 0;
+			} else if(Mathf.Abs(distX) > Mathf.Abs(distY)){
+				dirY = distY/Mathf.Abs(distX);
+				dirX = distX/Mathf.Abs(distX);
 			} else {
-				scaleX = k2/Mathf.Abs(c2);
-				scaleY = c2/Mathf.Abs(c2);
+				dirX = distX/Mathf.Abs(distY);
+				dirY = distY/Mathf.Abs(distY);
 			}
-			infoWeapon.AttackWeapon(goc,-scaleX,-scaleY);
+			infoWeapon.AttackWeapon(gocBan,-dirX,-dirY);
 		}
 	}
 	

@@ -96,8 +96,8 @@ public class RobotR8 : MonoBehaviour
 
 	private void moveBeforePlayer()
 	{
-		Vector3 vector = new Vector3(transform.position.x, ControlCreate.player.transform.position.y + 1f, controlSke.transform.position.z);
-		iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", vector, "time", 1f, "easetype", iTween.EaseType.linear));
+		Vector3 vectorMove = new Vector3(transform.position.x, ControlCreate.player.transform.position.y + 1f, controlSke.transform.position.z);
+		iTween.MoveTo(controlSke.gameObject, iTween.Hash("position", vectorMove, "time", 1f, "easetype", iTween.EaseType.linear));
 		controlSke.robotMove();
 	}
 
@@ -217,31 +217,31 @@ public class RobotR8 : MonoBehaviour
 		if (controlSke.enemyTarget != null)
 		{
 			float gocBan = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x, objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
-			float d0 = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
-			float d1 = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
-			float setV0 = 0f;
-			float setV1 = 0f;
-			if (d0 == 0f)
+			float distX = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
+			float distY = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
+			float dirX = 0f;
+			float dirY = 0f;
+			if (distX == 0f)
 			{
-				setV0 = 0f;
-				setV1 = 1f;
+				dirX = 0f;
+				dirY = 1f;
 			}
-			else if (d1 == 0f)
+			else if (distY == 0f)
 			{
-				setV0 = d0 / Mathf.Abs(d0);
-				setV1 = 0f;
+				dirX = distX / Mathf.Abs(distX);
+				dirY = 0f;
 			}
-			else if (Mathf.Abs(d0) > Mathf.Abs(d1))
+			else if (Mathf.Abs(distX) > Mathf.Abs(distY))
 			{
-				setV1 = d1 / Mathf.Abs(d0);
-				setV0 = d0 / Mathf.Abs(d0);
+				dirY = distY / Mathf.Abs(distX);
+				dirX = distX / Mathf.Abs(distX);
 			}
 			else
 			{
-				setV0 = d0 / Mathf.Abs(d1);
-				setV1 = d1 / Mathf.Abs(d1);
+				dirX = distX / Mathf.Abs(distY);
+				dirY = distY / Mathf.Abs(distY);
 			}
-			infoWeapon.AttackWeapon(gocBan, -setV0, -setV1);
+			infoWeapon.AttackWeapon(gocBan, -dirX, -dirY);
 		}
 	}
 

@@ -94,23 +94,23 @@ public class RobotS1M5 : MonoBehaviour {
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strDie,false));
 		}
 		if(componentDie != null){
-			GameObject go = Instantiate(componentDie);
-			go.transform.position = transform.position;
-			go.SetActive(true);
-			go.transform.parent = transform.parent;
+			GameObject objDie = Instantiate(componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent = transform.parent;
 			gameObject.SetActive(false);
 		}
 	}
 	public void skeAttack1()
 	{
 		if(objectAttack1 != null){
-			InfoWeapon infoWeap = objectAttack1.GetComponent<InfoWeapon>();
-			infoWeap.indexDam = controlSke.damAttack1;
-			if(infoWeap.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack1;
+			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
 				objectAttack1.SetActive(true);
-				infoWeap.skeMain = gameObject;
-				infoWeap.AttackWeapon();
-			}else if(infoWeap.type_weapon == InfoWeapon.TYPE_WEAPON.BAO_LUC){
+				infoWeapon.skeMain = gameObject;
+				infoWeapon.AttackWeapon();
+			}else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAO_LUC){
 				objectAttack1.SetActive(true);
 			}
 		}
@@ -122,9 +122,9 @@ public class RobotS1M5 : MonoBehaviour {
 	{
 		if(objectAttack2 != null){
 			objectAttack2.SetActive(true);
-			InfoWeapon infoWeap = objectAttack2.GetComponent<InfoWeapon>();
-			if(infoWeap != null){
-				infoWeap.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			if(infoWeapon != null){
+				infoWeapon.indexDam = controlSke.damAttack2;
 			}
 		}
 		if(!strAttack2.Equals("")){

@@ -68,22 +68,22 @@ public class RobotS2M4 : MonoBehaviour {
 		if(!strDie.Equals(string.Empty))
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strDie,false));
 		if(componentDie!=null){
-			GameObject newObj=Instantiate(componentDie);
-			newObj.transform.position=transform.position;
-			newObj.SetActive(true);
-			newObj.transform.parent=transform.parent;
+			GameObject objDie=Instantiate(componentDie);
+			objDie.transform.position=transform.position;
+			objDie.SetActive(true);
+			objDie.transform.parent=transform.parent;
 			gameObject.SetActive(false);
 		}
 	}
 	public void skeAttack1(){
 		if(objectAttack1!=null){
-			InfoWeapon weaponAttack=objectAttack1.GetComponent<InfoWeapon>();
-			weaponAttack.indexDam=controlSke.damAttack1;
-			if(weaponAttack.type_weapon==InfoWeapon.TYPE_WEAPON.BAN_XA){
+			InfoWeapon infoWeapon=objectAttack1.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam=controlSke.damAttack1;
+			if(infoWeapon.type_weapon==InfoWeapon.TYPE_WEAPON.BAN_XA){
 				objectAttack1.SetActive(true);
-				weaponAttack.skeMain=gameObject;
-				weaponAttack.AttackWeapon();
-			}else if(weaponAttack.type_weapon==InfoWeapon.TYPE_WEAPON.VU_KHI){
+				infoWeapon.skeMain=gameObject;
+				infoWeapon.AttackWeapon();
+			}else if(infoWeapon.type_weapon==InfoWeapon.TYPE_WEAPON.VU_KHI){
 				objectAttack1.SetActive(true);
 			}
 		}
@@ -93,8 +93,8 @@ public class RobotS2M4 : MonoBehaviour {
 	public void skeAttack2(){
 		if(objectAttack2!=null){
 			objectAttack2.SetActive(true);
-			InfoWeapon weaponAttack=objectAttack2.GetComponent<InfoWeapon>();
-			weaponAttack.indexDam=controlSke.damAttack2;
+			InfoWeapon infoWeapon=objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam=controlSke.damAttack2;
 		}
 		if(!strAttack2.Equals(string.Empty))
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strAttack2,false));

@@ -90,10 +90,10 @@ public class RobotS7 : MonoBehaviour
 			controlSke.setTrackSke (skeletonAnimation.state.SetAnimation (0, strDie, false));
 
 		if (componentDie != null) {
-			GameObject obj = Instantiate (componentDie);
-			obj.transform.position = transform.position;
-			obj.SetActive (true);
-			obj.transform.parent = transform.parent;
+			GameObject objDie = Instantiate (componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive (true);
+			objDie.transform.parent = transform.parent;
 			gameObject.SetActive (false);
 		}
 	}
@@ -101,13 +101,13 @@ public class RobotS7 : MonoBehaviour
 	public void skeAttack1 ()
 	{
 		if (objectAttack1 != null) {
-			InfoWeapon infoW = objectAttack1.GetComponent<InfoWeapon> ();
-			infoW.indexDam = controlSke.damAttack1;
-			if (infoW.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon> ();
+			infoWeapon.indexDam = controlSke.damAttack1;
+			if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA) {
 				objectAttack1.SetActive (true);
-				infoW.skeMain = gameObject;
-				infoW.AttackWeapon ();
-			} else if (infoW.type_weapon == InfoWeapon.TYPE_WEAPON.DON_DANH) {
+				infoWeapon.skeMain = gameObject;
+				infoWeapon.AttackWeapon ();
+			} else if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.DON_DANH) {
 				StartCoroutine (setupAttack1 ());
 			}
 		}
@@ -126,9 +126,9 @@ public class RobotS7 : MonoBehaviour
 	{
 		if (objectAttack2 != null) {
 			objectAttack2.SetActive (true);
-			InfoWeapon infoW = objectAttack2.GetComponent<InfoWeapon> ();
-			if (infoW != null)
-				infoW.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon> ();
+			if (infoWeapon != null)
+				infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		if (!strAttack2.Equals (string.Empty))
 			controlSke.setTrackSke (skeletonAnimation.state.SetAnimation (0, strAttack2, false));

@@ -138,10 +138,10 @@ public class RobotSU2 : MonoBehaviour
 			controlSke.setTrackSke (skeletonAnimation.state.SetAnimation (0, strDie, false));
 
 		if (componentDie != null) {
-			GameObject obj = Instantiate (componentDie);
-			obj.transform.position = transform.position;
-			obj.SetActive (true);
-			obj.transform.parent = transform.parent;
+			GameObject objDie = Instantiate (componentDie);
+			objDie.transform.position = transform.position;
+			objDie.SetActive (true);
+			objDie.transform.parent = transform.parent;
 			gameObject.SetActive (false);
 		}
 	}
@@ -158,9 +158,9 @@ public class RobotSU2 : MonoBehaviour
 	{
 		if (objectAttack2 != null) {
 			objectAttack2.SetActive (true);
-			InfoWeapon infoW = objectAttack2.GetComponent<InfoWeapon> ();
-			if (infoW != null)
-				infoW.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon> ();
+			if (infoWeapon != null)
+				infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		if (!strAttack2.Equals (string.Empty))
 			controlSke.setTrackSke (skeletonAnimation.state.SetAnimation (0, strAttack2, false));

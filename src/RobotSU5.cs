@@ -133,9 +133,9 @@ public class RobotSU5 : MonoBehaviour {
 	{
 		if(objectAttack2!=null){
 			objectAttack2.SetActive(true);
-			InfoWeapon info = objectAttack2.GetComponent<InfoWeapon>();
-			if(info!=null){
-				info.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			if(infoWeapon!=null){
+				infoWeapon.indexDam = controlSke.damAttack2;
 			}
 		}
 		if(!strAttack2.Equals(string.Empty)){
