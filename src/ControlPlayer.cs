@@ -275,14 +275,14 @@ public class ControlPlayer : MonoBehaviour
 			// Every combo stage therefore starts equal, and indexCombo starts at 1, so the first
 			// press plays stage 2.
 			foreach (Transform tr in attackThang.transform) {
-				InfoWeapon abc = tr.GetComponent<InfoWeapon> ();
-				if (abc == null) {
-					abc = tr.GetComponentInChildren<InfoWeapon> ();
+				InfoWeapon infoWeapon = tr.GetComponent<InfoWeapon> ();
+				if (infoWeapon == null) {
+					infoWeapon = tr.GetComponentInChildren<InfoWeapon> ();
 
 				}
-				abc.indexDam = damAttack;
+				infoWeapon.indexDam = damAttack;
 				if (!isNguoiMayBanXa && !isNguoiMayDanhGan) {
-					abc.diemEffectVaCham.midGame = objectMidGame;
+					infoWeapon.diemEffectVaCham.midGame = objectMidGame;
 				}
 			}
 			indexCombo = 1;
@@ -954,12 +954,12 @@ public class ControlPlayer : MonoBehaviour
 		// canHit makes this run once per invulnerability window, even though it is called from
 		// trigger and collision enter and stay every step.
 		if (canHit && canDie) {
-			MoTaVatThe abc = col.gameObject.GetComponent<MoTaVatThe> ();
-			if (abc != null) {
-				if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackEnemy 
-					|| abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy
-					|| abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Bay_min
-					|| abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set) {
+			MoTaVatThe moTaVatThe = col.gameObject.GetComponent<MoTaVatThe> ();
+			if (moTaVatThe != null) {
+				if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackEnemy 
+					|| moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy
+					|| moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Bay_min
+					|| moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set) {
 						InfoWeapon infoWeapon = col.gameObject.GetComponent<InfoWeapon> ();
 					if (infoWeapon != null) {
 						// A block or a shield item absorbs the hit completely. Weapons with
@@ -984,8 +984,8 @@ public class ControlPlayer : MonoBehaviour
 									}
 								}
 								else {
-									robotHit (abc.scrollTypeVatThe);
-									if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy) {
+									robotHit (moTaVatThe.scrollTypeVatThe);
+									if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy) {
 										StartCoroutine (SetHitOrBlockDayLui ());
 									}
 							}
@@ -1007,16 +1007,16 @@ public class ControlPlayer : MonoBehaviour
 	{
 		
 		checkHitFromSke (col);
-		MoTaVatThe abc = col.gameObject.GetComponent<MoTaVatThe> ();
-		if (abc != null) {
-			if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Item_MuaBom) {
+		MoTaVatThe moTaVatThe = col.gameObject.GetComponent<MoTaVatThe> ();
+		if (moTaVatThe != null) {
+			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Item_MuaBom) {
 				// A bomb pickup triggers its parent MuaBom. A lift trigger that is neither active
 				// nor used up is started with this player as rider, and the player is put in
 				// block.
 				MuaBom muaBom = col.transform.parent.GetComponent<MuaBom> ();
 				muaBom.goiBoom ();
 			} else
-			if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMayMap5) {
+			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMayMap5) {
 				ThangMayMap5 thangMay = col.gameObject.GetComponent<ThangMayMap5> ();
 				if (!thangMay.koHoatDongNua && !thangMay.active) {
 					thangMay.controlPlayer = this;
@@ -1042,11 +1042,11 @@ public class ControlPlayer : MonoBehaviour
 
 	void OnCollisionEnter (Collision col)
 	{
-		MoTaVatThe abc = col.gameObject.GetComponent<MoTaVatThe> ();
-		if (abc != null) {
+		MoTaVatThe moTaVatThe = col.gameObject.GetComponent<MoTaVatThe> ();
+		if (moTaVatThe != null) {
 			// Enemy and boss contacts count as blocking only when the right-side ray also hits, so
 			// landing on top does not stop forward motion.
-			if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy) {
+			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy) {
 				if (boxRaycasting.collisionRight) {
 					checkVaChamBoss = true;
 					inputX = 0;
@@ -1055,7 +1055,7 @@ public class ControlPlayer : MonoBehaviour
 					}
 				}
 			} else
-			if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy) {
+			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy) {
 				if (boxRaycasting.collisionRight) {
 					checkVaChamQuai = true;
 					if (!listCollEnemy.Contains (col.gameObject)) {
@@ -1063,7 +1063,7 @@ public class ControlPlayer : MonoBehaviour
 					}
 				}
 			}
-			if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy) {
+			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy) {
 				// Landing on an enemy from above restores the jump. The state returns to running
 				// only if no attack, block or hit is playing.
 				if (boxRaycasting.collisionDown && checkStartJump && !checkActionJump) {
@@ -1076,7 +1076,7 @@ public class ControlPlayer : MonoBehaviour
 					}
 				}
 			}
-			if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay) {
+			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay) {
 				ThangMay thangMay = col.gameObject.GetComponent<ThangMay> ();
 				if (!thangMay.koHoatDongNua && !thangMay.active) {
 					thangMay.controlPlayer = this;
@@ -1109,10 +1109,10 @@ public class ControlPlayer : MonoBehaviour
 					robotMove ();
 				}
 			}
-			if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Land
-				|| abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Hom_sat 
-				|| abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cua_chan
-				|| abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set) {
+			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Land
+				|| moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Hom_sat 
+				|| moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cua_chan
+				|| moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set) {
 				// A wall-type object in front sets the wall stop, but only when no enemy or boss
 				// contact is already stopping the player.
 				if (!checkLandRight && !checkVaChamQuai && !checkVaChamBoss && boxRaycasting.collisionRight) {
@@ -1125,18 +1125,18 @@ public class ControlPlayer : MonoBehaviour
 
 	void OnCollisionExit (Collision collisionInfo)
 	{
-		MoTaVatThe abc = collisionInfo.gameObject.GetComponent<MoTaVatThe> ();
+		MoTaVatThe moTaVatThe = collisionInfo.gameObject.GetComponent<MoTaVatThe> ();
 		// Removes the contact that is leaving, and clears the matching flag when its list becomes
 		// empty.
 		if (checkVaChamQuai || checkVaChamBoss) {
-			if (abc != null) {
-				if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy) {
+			if (moTaVatThe != null) {
+				if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy) {
 					listCollEnemy.Remove (collisionInfo.gameObject);
 					if (listCollEnemy.Count == 0) {
 						checkVaChamQuai = false;
 					}
 				} else
-				if (abc.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy) {
+				if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy) {
 					listCollBoss.Remove (collisionInfo.gameObject);
 					if (listCollBoss.Count == 0) {
 						checkVaChamBoss = false;
@@ -1337,15 +1337,15 @@ public class ControlPlayer : MonoBehaviour
 				countTimeActiveAttack -= Time.deltaTime;
 			} else {
 				foreach (Transform tr in attackThang.transform) {
-					InfoWeapon abc = tr.GetComponent<InfoWeapon> ();
+					InfoWeapon infoWeapon = tr.GetComponent<InfoWeapon> ();
 					foreach (Transform tr2 in tr) {
-						InfoWeapon abc2 = tr2.GetComponent<InfoWeapon> ();
-						if (abc2 != null) {
-							abc = abc2;
+						InfoWeapon childWeapon = tr2.GetComponent<InfoWeapon> ();
+						if (childWeapon != null) {
+							infoWeapon = childWeapon;
 							break;
 						}
 					}
-					abc.indexDam = damAttackThuc;
+					infoWeapon.indexDam = damAttackThuc;
 				}
 				objectEffectUseAttack1.SetActive (false);
 				objectEffectUseAttack2.SetActive (false);
@@ -1423,17 +1423,17 @@ public class ControlPlayer : MonoBehaviour
 				isTangAttack = true;
 				if (attackThang != null) {
 					foreach (Transform tr in attackThang.transform) {
-						InfoWeapon abc = tr.GetComponent<InfoWeapon> ();
-						if (abc == null) {
+						InfoWeapon infoWeapon = tr.GetComponent<InfoWeapon> ();
+						if (infoWeapon == null) {
 							foreach (Transform tr2 in tr) {
-								InfoWeapon abc2 = tr2.GetComponent<InfoWeapon> ();
-								if (abc2 != null) {
-									abc = abc2;
+								InfoWeapon childWeapon = tr2.GetComponent<InfoWeapon> ();
+								if (childWeapon != null) {
+									infoWeapon = childWeapon;
 									break;
 								}
 							}
 						}
-						abc.indexDam = damAttack + (int)(0.2f * damAttack);
+						infoWeapon.indexDam = damAttack + (int)(0.2f * damAttack);
 					}
 				}
 				break;
@@ -1447,18 +1447,18 @@ public class ControlPlayer : MonoBehaviour
 				isTangAttack = true;
 				if (attackThang != null) {
 					foreach (Transform tr in attackThang.transform) {
-						InfoWeapon abc = tr.GetComponent<InfoWeapon> ();
-						if (abc == null) {
+						InfoWeapon infoWeapon = tr.GetComponent<InfoWeapon> ();
+						if (infoWeapon == null) {
 							foreach (Transform tr2 in tr) {
-								InfoWeapon abc2 = tr2.GetComponent<InfoWeapon> ();
-								if (abc2 != null) {
-									abc = abc2;
+								InfoWeapon childWeapon = tr2.GetComponent<InfoWeapon> ();
+								if (childWeapon != null) {
+									infoWeapon = childWeapon;
 									break;
 								}
 							}
 						}
 						// 40% version: damAttack 10 gives 14, and 2 gives 2.
-						abc.indexDam = damAttack + (int)(0.4f * damAttack);
+						infoWeapon.indexDam = damAttack + (int)(0.4f * damAttack);
 					}
 				}
 				break;
