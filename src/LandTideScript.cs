@@ -30,8 +30,8 @@ public class LandTideScript : MonoBehaviour {
 	}
 
 	public void setupBefore(){
-		Bounds bb = gameObject.GetComponent<tk2dSprite>().GetUntrimmedBounds();
-		height = (bb.max.y - bb.min.y);
-		width = (bb.max.x - bb.min.x);
+		Bounds bounds = gameObject.GetComponent<tk2dSprite>().GetUntrimmedBounds();
+		height = (bounds.max.y - bounds.min.y);
+		width = (bounds.max.x - bounds.min.x);
 	}
 }
