@@ -111,12 +111,12 @@ public class ControlUpgrade : MonoBehaviour {
     void Start()
 	{
 		curChoise = 1;
-		int id = getUpgradeItem(curChoise, curHero);
-		if (id >= 10)
+		int level = getUpgradeItem(curChoise, curHero);
+		if (level >= 10)
 			return;
-		nextDame = infoHead [id, 0];
-		nextHeath = infoHead [id, 1];
-		nextSpeed = infoHead [id, 2];
+		nextDame = infoHead [level, 0];
+		nextHeath = infoHead [level, 1];
+		nextSpeed = infoHead [level, 2];
 		resetBar();
 		nextBar();
 		Title.Key = "head";
@@ -202,12 +202,12 @@ public class ControlUpgrade : MonoBehaviour {
 	void UpgradeHead()
 	{
 		curChoise = 1;
-		int id = getUpgradeItem(curChoise, curHero);
-		if (id >= 10)
+		int level = getUpgradeItem(curChoise, curHero);
+		if (level >= 10)
 			return;
-		nextDame = infoHead [id, 0];
-		nextHeath = infoHead [id, 1];
-		nextSpeed = infoHead [id, 2];
+		nextDame = infoHead [level, 0];
+		nextHeath = infoHead [level, 1];
+		nextSpeed = infoHead [level, 2];
 		resetBar();
 		nextBar();
 		Title.Key = "head";
@@ -217,12 +217,12 @@ public class ControlUpgrade : MonoBehaviour {
 	void UpgradeBody()
 	{
 		curChoise = 2;
-		int id = getUpgradeItem(curChoise, curHero);
-		if (id >= 10)
+		int level = getUpgradeItem(curChoise, curHero);
+		if (level >= 10)
 			return;
-		nextDame = infoBody [id, 0];
-		nextHeath = infoBody [id, 1];
-		nextSpeed = infoBody [id, 2];
+		nextDame = infoBody [level, 0];
+		nextHeath = infoBody [level, 1];
+		nextSpeed = infoBody [level, 2];
 		resetBar();
 		nextBar();
 		Title.Key = "body";
@@ -232,12 +232,12 @@ public class ControlUpgrade : MonoBehaviour {
 	void UpgradeHand()
 	{
 		curChoise = 3;
-		int id = getUpgradeItem(curChoise, curHero);
-		if (id >= 10)
+		int level = getUpgradeItem(curChoise, curHero);
+		if (level >= 10)
 			return;
-		nextDame = infoHand [id, 0];
-		nextHeath = infoHand [id, 1];
-		nextSpeed = infoHand [id, 2];
+		nextDame = infoHand [level, 0];
+		nextHeath = infoHand [level, 1];
+		nextSpeed = infoHand [level, 2];
 		resetBar();
 		nextBar();
 		Title.Key = "hand";
@@ -247,12 +247,12 @@ public class ControlUpgrade : MonoBehaviour {
 	void UpgradeLeg()
 	{
 		curChoise = 4;
-		int id = getUpgradeItem(curChoise, curHero);
-		if (id >= 10)
+		int level = getUpgradeItem(curChoise, curHero);
+		if (level >= 10)
 			return;
-		nextDame = infoLeg [id, 0];
-		nextHeath = infoLeg [id, 1];
-		nextSpeed = infoLeg [id, 2];
+		nextDame = infoLeg [level, 0];
+		nextHeath = infoLeg [level, 1];
+		nextSpeed = infoLeg [level, 2];
 		resetBar();
 		nextBar();
 		Title.Key = "legs";
@@ -383,9 +383,9 @@ public class ControlUpgrade : MonoBehaviour {
 		AnalyticsClient.Instance.setEventLog ("Hero", "Update_" + item,hero, 1);
 	}
 
-	public static void setUpgradeItem (int id, int idHero,int attack)
+	public static void setUpgradeItem (int id, int idHero,int level)
 	{
-		PlayerPrefs.SetInt (UPGRADE_ITEM + id + idHero, attack);
+		PlayerPrefs.SetInt (UPGRADE_ITEM + id + idHero, level);
 		PlayerPrefs.Save ();
 	}
 
