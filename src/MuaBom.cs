@@ -88,7 +88,7 @@ public class MuaBom : MonoBehaviour {
 	
 	public void addTenLua(float xTenLua, float yTenLua)
 	{
-		tk2dSpriteAnimator obj = Instantiate(tenLua) as tk2dSpriteAnimator;
+		tk2dSpriteAnimator obj = Instantiate(tenLua);
 		obj.transform.parent = this.transform;
 		obj.gameObject.SetActive(true);
 		obj.transform.localPosition = new Vector3(xTenLua, yTenLua, 0);
@@ -98,7 +98,7 @@ public class MuaBom : MonoBehaviour {
 	
 	public void addDestroy(float xDestroy, float yNo)
 	{
-		tk2dSpriteAnimator obj = Instantiate(destroy) as tk2dSpriteAnimator;
+		tk2dSpriteAnimator obj = Instantiate(destroy);
 		obj.transform.parent = this.transform;
 		obj.gameObject.SetActive(true);
 		obj.transform.localPosition = new Vector3(xDestroy, yNo - 0.45f, 0);
