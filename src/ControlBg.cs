@@ -144,9 +144,9 @@ public class ControlBg : MonoBehaviour {
 					// piece goes at the group6 cursor and keeps its prefab's y, then the cursor
 					// advances 6.03.
 					int k = Random.Range(1,4);
-					GameObject obd = Instantiate(Resources.Load("BgMap1/under"+k,typeof(GameObject))) as GameObject;
-					obd.transform.parent = group6.transform;
-					obd.transform.localPosition = new Vector3(widthG6,obd.transform.position.y,0);
+					GameObject under = Instantiate(Resources.Load("BgMap1/under"+k,typeof(GameObject))) as GameObject;
+					under.transform.parent = group6.transform;
+					under.transform.localPosition = new Vector3(widthG6,under.transform.position.y,0);
 					widthG6+=6.03f;
 				}
 			}

@@ -67,8 +67,8 @@ public class CreateLandDuoiMap5 : MonoBehaviour {
 			land.transform.parent = group4.transform;
 			land.transform.localPosition = new Vector3(wGroup4, 0f, 0f);
 
-			int ram = Random.Range(0, 100);
-			if(ram <= 10) {
+			int roll = Random.Range(0, 100);
+			if(roll <= 10) {
 				createThangMay();
 			}
 			wGroup4 += 5.09f;

@@ -716,7 +716,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 						
 						widthMat = arrLandInfo [i].positionLandX + widthHom / 2f;
 						heightMat=arrLandInfo[i].positionLandY+arrLandInfo[i].height-truKhoangMatDuong;
-						bool scr=false;
+						bool occupied=false;
 						for(int j=0; j<arrTrapMin.Count;j++)
 						{
 							if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthHom/2f)
@@ -726,12 +726,12 @@ public class CreateMapDuoiDat : MonoBehaviour {
 							{
 								if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthHom/2f)
 								{
-									scr=true;
+									occupied=true;
 									break;
 								}
 							}
 						}
-						if(scr || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
+						if(occupied || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
 						{
 							int tiep=1;
 							while(i+tiep<arrLandInfo.Count)
@@ -744,7 +744,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										tiep++;
 									}else
 									{
-										bool scr2=false;
+										bool nextOccupied=false;
 										for(int j=0; j<arrTrapMin.Count;j++)
 										{
 											if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthHom/2f)
@@ -754,12 +754,12 @@ public class CreateMapDuoiDat : MonoBehaviour {
 											{
 												if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthHom/2f)
 												{
-													scr2=true;
+													nextOccupied=true;
 													break;
 												}
 											}
 										}
-										if(scr2)
+										if(nextOccupied)
 										{
 											tiep++;
 										}else
@@ -828,7 +828,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 						
 						widthMat = arrLandInfo [i].positionLandX + widthCotSet / 2f;
 						heightMat=arrLandInfo[i].positionLandY+arrLandInfo[i].height;
-						bool scr=false;
+						bool occupied=false;
 						for(int j=0; j<arrTrapMin.Count;j++)
 						{
 							if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -838,12 +838,12 @@ public class CreateMapDuoiDat : MonoBehaviour {
 							{
 								if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 								{
-									scr=true;
+									occupied=true;
 									break;
 								}
 							}
 						}
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrVCHom.Count; j++) {
 								if( arrVCHom[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -853,14 +853,14 @@ public class CreateMapDuoiDat : MonoBehaviour {
 								{
 									if(arrVCHom[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 									{
-										scr=true;
+										occupied=true;
 										break;
 									}
 								}
 							}
 						}
 						
-						if(scr|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
+						if(occupied|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
 						{
 							int tiep=1;
 							while(i+tiep<arrLandInfo.Count)
@@ -873,7 +873,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										tiep++;
 									}else
 									{
-										bool scr2=false;
+										bool nextOccupied=false;
 										for(int j=0; j<arrTrapMin.Count;j++)
 										{
 											if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -883,12 +883,12 @@ public class CreateMapDuoiDat : MonoBehaviour {
 											{
 												if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 												{
-													scr2=true;
+													nextOccupied=true;
 													break;
 												}
 											}
 										}
-										if(!scr2)
+										if(!nextOccupied)
 										{
 											for (int j=0; j<arrVCHom.Count; j++) {
 												if( arrVCHom[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -898,13 +898,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 												{
 													if(arrVCHom[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 													{
-														scr2=true;
+														nextOccupied=true;
 														break;
 													}
 												}
 											}
 										}
-										if(scr2)
+										if(nextOccupied)
 										{
 											tiep++;
 										}else
@@ -957,7 +957,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 						
 						widthMat = arrLandInfo [i].positionLandX + widthCotSet / 2f;
 						heightMat=arrLandInfo[i].positionLandY+arrLandInfo[i].height;
-						bool scr=false;
+						bool occupied=false;
 						for(int j=0; j<arrTrapMin.Count;j++)
 						{
 							if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -967,13 +967,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 							{
 								if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 								{
-									scr=true;
+									occupied=true;
 									break;
 								}
 							}
 						}
 						
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrVCHom.Count; j++) {
 								if( arrVCHom[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -983,14 +983,14 @@ public class CreateMapDuoiDat : MonoBehaviour {
 								{
 									if(arrVCHom[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 									{
-										scr=true;
+										occupied=true;
 										break;
 									}
 								}
 							}
 						}
 						
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrCotSet.Count; j++) {
 								if( arrCotSet[j].x>widthMat+arrLandInfo[i].width-widthCuaChan/2f)
@@ -1000,13 +1000,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 								{
 									if(arrCotSet[j].x<=widthMat+arrLandInfo[i].width-widthCuaChan/2f)
 									{
-										scr=true;
+										occupied=true;
 										break;
 									}
 								}
 							}
 						}
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrCotSet.Count; j++) {
 								if( arrCotSet[j].x>widthMat+arrLandInfo[i].width-widthCuaChan/2f)
@@ -1016,14 +1016,14 @@ public class CreateMapDuoiDat : MonoBehaviour {
 								{
 									if(arrCotSet[j].x<=widthMat+arrLandInfo[i].width-widthCuaChan/2f)
 									{
-										scr=true;
+										occupied=true;
 										break;
 									}
 								}
 							}
 						}
 						
-						if(scr|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
+						if(occupied|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
 						{
 							int tiep=1;
 							while(i+tiep<arrLandInfo.Count)
@@ -1036,7 +1036,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										tiep++;
 									}else
 									{
-										bool scr2=false;
+										bool nextOccupied=false;
 										for(int j=0; j<arrTrapMin.Count;j++)
 										{
 											if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -1046,12 +1046,12 @@ public class CreateMapDuoiDat : MonoBehaviour {
 											{
 												if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 												{
-													scr2=true;
+													nextOccupied=true;
 													break;
 												}
 											}
 										}
-										if(!scr2)
+										if(!nextOccupied)
 										{
 											for (int j=0; j<arrVCHom.Count; j++) {
 												if( arrVCHom[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -1061,13 +1061,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 												{
 													if(arrVCHom[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 													{
-														scr2=true;
+														nextOccupied=true;
 														break;
 													}
 												}
 											}
 										}
-										if(scr2)
+										if(nextOccupied)
 										{
 											tiep++;
 										}else
@@ -1124,7 +1124,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 						
 						widthMat = arrLandInfo [i].positionLandX + widthCotSet / 2f;
 						heightMat=arrLandInfo[i].positionLandY+arrLandInfo[i].height;
-						bool scr=false;
+						bool occupied=false;
 						for(int j=0; j<arrTrapMin.Count;j++)
 						{
 							if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -1134,12 +1134,12 @@ public class CreateMapDuoiDat : MonoBehaviour {
 							{
 								if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 								{
-									scr=true;
+									occupied=true;
 									break;
 								}
 							}
 						}
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrLandInfoT.Count; j++) {
 								if( arrLandInfoT[j].positionLandX+arrLandInfoT[j].width/2f>widthMat+arrLandInfo[i].width-widthCuaChan/2f)
@@ -1147,13 +1147,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 									break;
 								}else if(arrLandInfoT[j].positionLandX>=widthMat-widthCuaChan/2f && arrLandInfoT[j].positionLandX+arrLandInfoT[j].width/2f<=widthMat+arrLandInfo[i].width-widthCuaChan/2f)
 								{									
-										scr=true;
+										occupied=true;
 										break;
 								}
 							}
 						}
 						
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrVCHom.Count; j++) {
 								if( arrVCHom[j].x>widthMat+arrLandInfo[i].width-widthCuaChan/2f)
@@ -1163,13 +1163,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 								{
 									if(arrVCHom[j].x<=widthMat+arrLandInfo[i].width-widthCuaChan/2f)
 									{
-										scr=true;
+										occupied=true;
 										break;
 									}
 								}
 							}
 						}
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrCotSet.Count; j++) {
 								if( arrCotSet[j].x>widthMat+arrLandInfo[i].width-widthCuaChan/2f)
@@ -1179,13 +1179,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 								{
 									if(arrCotSet[j].x<=widthMat+arrLandInfo[i].width-widthCuaChan/2f)
 									{
-										scr=true;
+										occupied=true;
 										break;
 									}
 								}
 							}
 						}
-						if(!scr)
+						if(!occupied)
 						{
 							for (int j=0; j<arrHomHoaChat.Count; j++) {
 								if( arrHomHoaChat[j].x>widthMat+arrLandInfo[i].width-widthCuaChan/2f)
@@ -1195,14 +1195,14 @@ public class CreateMapDuoiDat : MonoBehaviour {
 								{
 									if(arrHomHoaChat[j].x<=widthMat+arrLandInfo[i].width-widthCuaChan/2f)
 									{
-										scr=true;
+										occupied=true;
 										break;
 									}
 								}
 							}
 						}
 						
-						if(scr|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
+						if(occupied|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.LEN|| arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_XUONG || arrLandInfo[i].typeInfo==ItemLandInfo.TYPE_LAND_INFO.TREN_LEN)
 						{
 							int tiep=1;
 							while(i+tiep<arrLandInfo.Count)
@@ -1215,7 +1215,7 @@ public class CreateMapDuoiDat : MonoBehaviour {
 										tiep++;
 									}else
 									{
-										bool scr2=false;
+										bool nextOccupied=false;
 										for(int j=0; j<arrTrapMin.Count;j++)
 										{
 											if(arrTrapMin[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -1225,12 +1225,12 @@ public class CreateMapDuoiDat : MonoBehaviour {
 											{
 												if(arrTrapMin[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 												{
-													scr2=true;
+													nextOccupied=true;
 													break;
 												}
 											}
 										}
-										if(!scr2)
+										if(!nextOccupied)
 										{
 											for (int j=0; j<arrLandInfoT.Count; j++) {
 												if( arrLandInfoT[j].positionLandX+arrLandInfoT[j].width/2f>widthMat+arrLandInfo[i].width-widthCuaChan/2f)
@@ -1238,13 +1238,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 													break;
 												}else if(arrLandInfoT[j].positionLandX+arrLandInfoT[j].width/2f>=widthMat-widthCuaChan/2f && arrLandInfoT[j].positionLandX+arrLandInfoT[j].width/2f<=widthMat+arrLandInfo[i].width-widthCuaChan/2f)
 												{									
-													scr2=true;
+													nextOccupied=true;
 													break;
 												}
 											}
 										}
 										
-										if(!scr2)
+										if(!nextOccupied)
 										{
 											for (int j=0; j<arrVCHom.Count; j++) {
 												if( arrVCHom[j].x>widthMat+arrLandInfo[i].width-widthCotSet/2f)
@@ -1254,13 +1254,13 @@ public class CreateMapDuoiDat : MonoBehaviour {
 												{
 													if(arrVCHom[j].x<=widthMat+arrLandInfo[i].width-widthCotSet/2f)
 													{
-														scr2=true;
+														nextOccupied=true;
 														break;
 													}
 												}
 											}
 										}
-										if(scr2)
+										if(nextOccupied)
 										{
 											tiep++;
 										}else

@@ -126,19 +126,19 @@ public class LandBac : MonoBehaviour {
     /// </summary>
     public void ResetBong() 
     { 
-        int bongTest = -1;
+        int hiddenIndex = -1;
         for(int i = 0 ; i < arrBong.Count ; i++){
             if(!arrBong[i].activeSelf){
-                bongTest = i;
+                hiddenIndex = i;
                 break;
             }
         }
-        if( bongTest != -1){
-            arrBong[bongTest].SetActive(true);
-            arrBong[bongTest].transform.position = new Vector3 (player.transform.position.x,
+        if( hiddenIndex != -1){
+            arrBong[hiddenIndex].SetActive(true);
+            arrBong[hiddenIndex].transform.position = new Vector3 (player.transform.position.x,
                                                               player.transform.position.y,
                                                               player.transform.position.z + 0.01f);
-            resetTrangThaiBong(arrBong[bongTest]);
+            resetTrangThaiBong(arrBong[hiddenIndex]);
         }
         else {
             for(int j = 0 ; j < arrBong.Count ; j ++){
