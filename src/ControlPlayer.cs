@@ -560,7 +560,7 @@ public class ControlPlayer : MonoBehaviour
 	}
 
 
-	bool checkC;
+	bool fadingOut;
 
 	float timeDayLui=1f;
 
@@ -931,12 +931,12 @@ public class ControlPlayer : MonoBehaviour
 			if (skeletonAnimation.skeleton != null) {
 				
 				if (skeletonAnimation.skeleton.g >= 1f) {
-					checkC = true;
+					fadingOut = true;
 				} else
 				if (skeletonAnimation.skeleton.g <= 0.1f) {
-					checkC = false;
+					fadingOut = false;
 				}
-				if (checkC) {
+				if (fadingOut) {
 					skeletonAnimation.skeleton.g -= Time.deltaTime * 5f;
 					skeletonAnimation.skeleton.b -= Time.deltaTime * 5f;
 				} else {
